@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+
+using Nova.DrataVik.TC;
+
+namespace Nova.DrataVik.TC
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            // Visual styles must be enabled before any control is created.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            // The process exits when this form closes.
+            Application.Run(new FrmUpdateDrataVikTC(args));
+        }
+    }
+}
