@@ -56,7 +56,7 @@ namespace Nova.DrataVik.TC {
 		private void CheckIfUpdateConfigFileExist() {
 			if (!File.Exists(UpdateSoftwareConfigPath)) return;
 
-			DataAccessor dataAccess = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.BINARY), UpdateSoftwareConfigPath);
+			DataAccessor dataAccess = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.Xml), UpdateSoftwareConfigPath);
 
 			UpdateDrataVikTCInfo updateInfo = (UpdateDrataVikTCInfo)dataAccess.LoadInfo();
 
@@ -105,7 +105,7 @@ namespace Nova.DrataVik.TC {
 		private void RecordApplicationStartReason() {
 			AddInfoToLog("");
 			if (File.Exists(UpdateSoftwareConfigPath)) {
-				DataAccessor dataAccess = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.BINARY), UpdateSoftwareConfigPath);
+				DataAccessor dataAccess = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.Xml), UpdateSoftwareConfigPath);
 
 				UpdateDrataVikTCInfo updateInfo = (UpdateDrataVikTCInfo)dataAccess.LoadInfo();
 

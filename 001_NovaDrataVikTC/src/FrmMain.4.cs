@@ -817,7 +817,7 @@ namespace Nova.DrataVik.TC
         #region  将需要保存的信息保存到文件，并修改标志位，供下次启动时判断使用
 
         /// <summary>
-        /// Saves the command to a binary file for the updater and sets _bUpdate before Close, so
+        /// Saves the command to the updater's XML file and sets _bUpdate before Close, so
         /// closing can tell an update exit from a normal one.
         /// </summary>
         private void RecordInfoAndStartUpDateSoftware(RequestCommand updateCmd)
@@ -839,7 +839,7 @@ namespace Nova.DrataVik.TC
             cmd.TempDirPath = TempDirectoryPath;
             cmd.ExecutePath = System.Windows.Forms.Application.ExecutablePath;
 
-            DataAccessor da = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.Binary), UpdateSoftwareConfigPath);
+            DataAccessor da = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.Xml), UpdateSoftwareConfigPath);
             da.SaveInfo(cmd);
 
             _bUpdate = true;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Nova.DrataVik.TC;
 using Nova.Runtime.Serialization;
-using Nova.DrataVik.Protocol;
 using Nova.Diagnostics;
 using Nova.Resource.Language;
 
@@ -87,6 +86,9 @@ namespace Nova.DrataVik.TC
             this._traceSaver.AddText("");
             _traceSaver.AddText("***************升级软件启动");
 
+            // The accessor is needed on every path, since each one records its result.
+            _accessor = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.Xml), ConfigInfoPath);
+
             //判断信修修改文件是否存在，若不存在则退出
             isExit = File.Exists(ConfigInfoPath);
             if (!isExit)
@@ -99,12 +101,12 @@ namespace Nova.DrataVik.TC
             }
 
             //初始化信息存储实例,加载更新信息，若更新信息为空，则退出
-            _accessor = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.XML), ConfigInfoPath);
             // If the loaded object is not an UpdateDrataVikTCInfo, "as" yields null and the update
             // is reported as failure 15.
             _info = _accessor.LoadInfo() as UpdateDrataVikTCInfo;
             if (_info == null)
             {
+                _info = new UpdateDrataVikTCInfo();
                 this.RecordExecuateResAndStartTC(CmdExcuteRes.Fail, 15.ToString());
                 return;
             }

@@ -16,8 +16,13 @@ namespace Nova.DrataVik.TC
             // Visual styles must be enabled before any control is created.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // The process exits when this form closes.
-            Application.Run(new FrmUpdateDrataVikTC(args));
+            // The process exits when this form closes. A form that already recorded a failure in its
+            // constructor has closed itself there and is not run.
+            FrmUpdateDrataVikTC form = new FrmUpdateDrataVikTC(args);
+            if (!form.IsDisposed)
+            {
+                Application.Run(form);
+            }
         }
     }
 }
