@@ -25,7 +25,7 @@ namespace Nova.DrataVik.TC
         public static readonly string zhCN_FontType = "宋体";
         public static readonly string zhCHT_FontType = "宋体";
 
-        public static void FontChange(string strTmpCulture, Control ctrl, AutoScaleMode autoScaleMode)
+        public static void FontChange(string strTmpCulture, System.Windows.Forms.Control ctrl, AutoScaleMode autoScaleMode)
         {
             Font font =null;
             // Matching is exact and case-sensitive, so "en-US" or "zh-cn" fall to default and

@@ -680,8 +680,8 @@ namespace Nova.DrataVik.TC
         }
         #endregion
         #region 跨线程调用
-        private delegate void EnableControlDelegate(Control enableControl,bool bEnable);
-        private void EnableControl(Control enableControl,bool bEnable)
+        private delegate void EnableControlDelegate(System.Windows.Forms.Control enableControl,bool bEnable);
+        private void EnableControl(System.Windows.Forms.Control enableControl,bool bEnable)
         {
             if (this.InvokeRequired)
             {
@@ -695,8 +695,8 @@ namespace Nova.DrataVik.TC
                 enableControl.Enabled = bEnable;
             }
         }
-        private delegate void SetControlTextDelegate(Control control,string text);
-        private void SetControlText(Control control, string text)
+        private delegate void SetControlTextDelegate(System.Windows.Forms.Control control,string text);
+        private void SetControlText(System.Windows.Forms.Control control, string text)
         {
             if (this.InvokeRequired)
             {

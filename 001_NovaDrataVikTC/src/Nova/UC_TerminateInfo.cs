@@ -19,7 +19,7 @@ namespace Nova
                 private DateTime _lastReadStatusTime;
                 private string _curListName;
 
-                private delegate void UpdateToolDelegate(Control control, string text);
+                private delegate void UpdateToolDelegate(System.Windows.Forms.Control control, string text);
 
  
 
@@ -224,7 +224,7 @@ namespace Nova
                 /// </summary>
                 /// <param name="control"></param>
                 /// <param name="text"></param>
-                private void SetControlText(Control control, string text)
+                private void SetControlText(System.Windows.Forms.Control control, string text)
                 {
                     // When called off the UI thread, the update is queued with BeginInvoke and
                     // this call returns at once, so the label changes later and a caller reading
