@@ -16,6 +16,16 @@ namespace Nova.DrataVik.TC
 	/// </summary>
 	public class ScrResolutionReplyData : Nova.Xml.XmlFile
 	{
+		private const string ScreenNodeName = "screen";
+		private const string WidthNodeName = "width";
+		private const string HeightNodeName = "height";
+
+		private static byte[] _xmlBytes;
+		private static bool _bSuccess;
+
+		private string[] _screenElementName;
+		private string[] _screenElementValue;
+
 		static ScrResolutionReplyData()
 		{
 			_xmlBytes = Encoding.UTF8.GetBytes("<screenList/>");
