@@ -16,7 +16,7 @@ using Nova.Systems.OSHelp;
 using Nova.Systems.Power;
 using Nova.Xml;
 using Nova.Xml.Files;
-using Nova.Xml.XmlFile;
+using static Nova.Xml.XmlFile;
 using Nova.Xml.Customer;
 using System.Diagnostics.Contracts;
 using Nova.DrataVik.TC;
@@ -426,8 +426,8 @@ namespace Nova.DrataVik.TC
 
             //插播列表
             List<Nova.DrataVik.EmergencyModel> emMsgList = null;
-            Nova.DrataVik.EmergencyPlayParser emfile = new EmergencyPlayParser(this.EmergenctPlayListFile, XmlFileFlag.Read, ref readResult);
-            emfile.GetEmergencyList(out emMsgList);
+            Nova.DrataVik.EmergencyPlayParser emfile = new EmergencyPlayParser(this.EmergenctPlayListFile, XmlFileFlag.Read, out readResult);
+            emfile.GetEmergencyList(ref emMsgList);
 
             bool canDelete = true;
 

@@ -19,6 +19,7 @@ using Nova.LCT.GigabitSystem.ConfigDVIEncryptInfo;
 using Nova.Studio.Player.NotificationPlayer;
 
 using Nova.DrataVik.MarsSite;
+using Nova.DrataVik.Common;
 using MarsSite.NetExchangeObj;
 namespace Nova.DrataVik.TC
 {
@@ -80,7 +81,7 @@ namespace Nova.DrataVik.TC
             _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.CameraInfo.ToString(), false,cameraInfo);
 
             //回复相应命令
-            replyCmd=new ReplyCommand(cmd.CommandId,(int)ReplayCmdExcuateRes.Success,replyInfo);
+            replyCmd=new ReplyCommand(cmd.CommandId,(int)CmdExcuteResVal.Success,replyInfo);
             RecordReplyCmd(replyCmd);
 
             //删除设置命令
@@ -278,7 +279,7 @@ namespace Nova.DrataVik.TC
             string cameraInfo = "";
             GetCameraInfo(out cameraInfo);
             //回复相应命令
-            replyCmd=new ReplyCommand(cmd.CommandId,(int)ReplayCmdExcuateRes.Success,cameraInfo);
+            replyCmd=new ReplyCommand(cmd.CommandId,(int)CmdExcuteResVal.Success,cameraInfo);
             RecordReplyCmd(replyCmd);
 
             //删除读取命令

@@ -26,7 +26,6 @@ using Nova.DrataVik.PlayProgramTransmitter2013;
 using Nova.DrataVik.HTTPConnect;
 using System.Security.Cryptography;
 using Nova.DrataVik.FileSetTransmitter;
-using Nova.DrataVik.EmergencyPlayParser;
 using Nova.DrataVik.EmergencyMsg;
 using Nova.DrataVik.PlayHelper;
 using Nova.DrataVik.EncryptCard;
@@ -439,7 +438,7 @@ namespace Nova.DrataVik.TC
             if (_ucDownLoadPlayProgram.CurrentDownLoadingCommand == null)
                 return;
 
-            if (_ucDownLoadPlayProgram.CurrentDownLoadingCommand.CommandMode == CmdModeTypes.PlayProgramMode)
+            if (_ucDownLoadPlayProgram.CurrentDownLoadingCommand.CommandMode == CmdModeTypes.DayPeriod)
             {
                 //检查是否可以下载
                 if (IsCanDownload() == false)

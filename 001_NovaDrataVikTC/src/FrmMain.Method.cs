@@ -940,7 +940,7 @@ namespace Nova.DrataVik.TC
         {      
             // The sent reply list is kept in a field, presumably so those results can be handled
             // after the heartbeat reply; the shown code only fills it here.
-            this._xmlLocalReplyCmdFile.GetCommandList(out this._lastBeingSendedReplyCmdList);
+            this._xmlLocalReplyCmdFile.GetCommandList(ref this._lastBeingSendedReplyCmdList);
             AddInfoToLog(LogRowHead(' ') + "命令结果数目：" + this._lastBeingSendedReplyCmdList.Count);
             AddInfoToLog(LogRowHead(' ') + "命令结果内容：");
             foreach (ReplyCommand command in this._lastBeingSendedReplyCmdList)
@@ -982,7 +982,7 @@ namespace Nova.DrataVik.TC
             }
 
             List<RequestCommand> cmdList = null;
-            if (!this._xmlLocalCmdFile.GetCommandList(out cmdList))
+            if (!this._xmlLocalCmdFile.GetCommandList(ref cmdList))
             {
                 return;
             }
