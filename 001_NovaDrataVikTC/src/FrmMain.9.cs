@@ -433,8 +433,8 @@ namespace Nova.DrataVik.TC
         private void timer_CheckDownload_Tick(object sender, EventArgs e)
         {
             #region  已经可以下载的界面要刷新掉
-            // The check runs only while a command is downloading. Only program-mode commands are
-            // checked.
+            // The check runs only while a command is downloading. Only commands bound to the
+            // download period (DayPeriod, the mode that starts this timer) are checked.
             if (_ucDownLoadPlayProgram.CurrentDownLoadingCommand == null)
                 return;
 
