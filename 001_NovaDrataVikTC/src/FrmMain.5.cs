@@ -907,7 +907,7 @@ namespace Nova.DrataVik.TC
             playMerryMedia.TextFont = new Nova.Xml.Serialization.SerializableFont(msgMerryGoRoundClass.MsgFont);
             playMerryMedia.TextFontColor = new Nova.Xml.Serialization.SerializebleColor(msgMerryGoRoundClass.MsgFrontColor);
             //播放形式按照设计应该为0,即覆盖其他方式，但后续发现覆盖形式方式的通知播放存在连续性问题，故不采用
-            SubtitTextLocationType locationType = GetNotificationLocationType(msgMerryGoRoundClass);
+            Studio.Player.NotificationLocationType locationType = GetNotificationLocationType(msgMerryGoRoundClass);
             // The notification plays in DirectReturnToProgram mode, for the message's own play
             // duration.
             notificationInfo = new Nova.Studio.Player.NotificationInfo(playMerryMedia, GetPlayRegion(msgMerryGoRoundClass), Nova.Studio.Player.NotificationPlayModeType.DirectReturnToProgram,0,msgMerryGoRoundClass.MsgPlayTimeSpan,locationType);
