@@ -349,7 +349,7 @@ namespace Nova.DrataVik.TC
                 }
                 if (this._sysData.bConnectionVPN)
                 {
-                    args.Url = "https://10.0.0.254/" + phpPath;
+                    args.Url = "https://" + this._sysData.VPNUri + "/" + phpPath;
 
                     // Waits up to 150 seconds for the migration VPN. If it fails, the URL is
                     // cleared so this heartbeat goes only to the admin server.
@@ -392,7 +392,7 @@ namespace Nova.DrataVik.TC
                 }
                 if (this._sysData.bConnectionVPN)
                 {
-                    args.Url = "https://10.0.0.254/" + phpPath;
+                    args.Url = "https://" + this._sysData.VPNUri + "/" + phpPath;
                 }
                 else
                 {

@@ -271,9 +271,9 @@ namespace Nova.DrataVik.TC
         public DateTime LastAlarmTime;
 
         /// <summary>
-        /// VPNUri
+        /// VPNUri: the server's address inside the VPN, where the heartbeat goes while bConnectionVPN is set
         /// </summary>
-        public string VPNUri = "";
+        public string VPNUri = "10.0.0.254";
 
         /// <summary>
         /// 是否连接了VPN
