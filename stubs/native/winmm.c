@@ -2,12 +2,19 @@
  * which Mono loads for DllImport("winmm.dll"). One mixer with one speaker line and one volume
  * control (0..65535); it keeps the volume set and reads it back. No sound device is touched. */
 #include <stdint.h>
+#include <string.h>
 
-/* Laid out as the caller declares them (MainVolumnControl.cs: dwUser is an int there). */
+/* Laid out as the caller declares them (MainVolumnControl.cs: dwUser, wMid and wPid are ints
+ * there). The names are filled in: the caller reads them back as strings. */
 typedef struct
 {
     uint32_t cbStruct, dwDestination, dwSource, dwLineID, fdwLine, dwUser, dwComponentType;
-} MIXERLINE_HEAD;
+    uint32_t cChannels, cConnections, cControls;
+    char szShortName[16];
+    char szName[64];
+    uint32_t dwType, dwDeviceID, wMid, wPid, vDriverVersion;
+    char szPname[32];
+} MIXERLINE;
 
 typedef struct
 {
@@ -21,7 +28,7 @@ typedef struct
     char szShortName[16];
     char szName[64];
     int32_t lMinimum, lMaximum;
-} MIXERCONTROL_HEAD;
+} MIXERCONTROL;
 
 typedef struct
 {
@@ -53,22 +60,30 @@ int mixerClose(int hmx)
     return MMSYSERR_NOERROR;
 }
 
-int mixerGetLineInfoA(int hmxobj, MIXERLINE_HEAD *pmxl, int fdwInfo)
+int mixerGetLineInfoA(int hmxobj, MIXERLINE *pmxl, int fdwInfo)
 {
     if (pmxl->dwComponentType != MIXERLINE_COMPONENTTYPE_DST_SPEAKERS)
         return MIXERR_INVALLINE;
     pmxl->dwLineID = SPEAKER_LINE_ID;
+    pmxl->cChannels = 1;
+    pmxl->cControls = 1;
+    strncpy(pmxl->szShortName, "Speakers", sizeof pmxl->szShortName);
+    strncpy(pmxl->szName, "Speakers", sizeof pmxl->szName);
+    strncpy(pmxl->szPname, "Stand-in mixer", sizeof pmxl->szPname);
     return MMSYSERR_NOERROR;
 }
 
 int mixerGetLineControlsA(int hmxobj, MIXERLINECONTROLS *pmxlc, int fdwControls)
 {
-    MIXERCONTROL_HEAD *control = (MIXERCONTROL_HEAD *)pmxlc->pamxctrl;
+    MIXERCONTROL *control = (MIXERCONTROL *)pmxlc->pamxctrl;
     if (pmxlc->dwLineID != SPEAKER_LINE_ID || pmxlc->dwControlType != MIXERCONTROL_CONTROLTYPE_VOLUME)
         return MIXERR_INVALCONTROL;
+    memset(control, 0, sizeof *control);
     control->cbStruct = pmxlc->cbmxctrl;
     control->dwControlID = VOLUME_CONTROL_ID;
     control->dwControlType = MIXERCONTROL_CONTROLTYPE_VOLUME;
+    strncpy(control->szShortName, "Volume", sizeof control->szShortName);
+    strncpy(control->szName, "Volume", sizeof control->szName);
     control->lMinimum = 0;
     control->lMaximum = VOLUME_MAX;
     return MMSYSERR_NOERROR;
