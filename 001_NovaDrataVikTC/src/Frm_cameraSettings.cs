@@ -6,7 +6,6 @@ using Nova.Camera.Common;
 using Nova.Diagnostics;
 using HIKVStreamProtocol;
 
-using Message = Nova.Resource.Language.Message;
 using MultiLanguageUtils = Nova.Resource.Language.MultiLanguageUtils;
 
 namespace Nova.DrataVik.TC

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Nova.Control.DoubleBufferControl;
 using Nova.Windows.Forms;
 using Nova.Class;
+using Nova.Resource.Language;
 
 namespace Nova.DrataVik.TC
 {
@@ -427,6 +428,31 @@ namespace Nova.DrataVik.TC
             }
             // Re-applies the language text so that newly added pages get translated titles.
             ReLoadLanguage(_langPath);
+        }
+        #endregion
+
+        #region ReLoadLanguage 加载语言
+        /// <summary>
+        /// 用语言包更新界面文字和屏体页名称；语言包不存在(内置中文)时不做任何事
+        /// </summary>
+        /// <param name="langPath">语言包(.resources)路径</param>
+        public void ReLoadLanguage(string langPath)
+        {
+            _langPath = langPath;
+            _infoTable = MultiLanguageUtils.GetLanguageTable(langPath);
+            if (_infoTable == null)
+            {
+                return;
+            }
+            MultiLanguageUtils.UpdateLanguage(langPath, this);
+            if (_infoTable.Contains("screenName".ToLower()))
+            {
+                _screenName = _infoTable["screenName".ToLower()].ToString();
+            }
+            for (int i = 0; i < this.tabControl_DispScreen.TabCount; i++)
+            {
+                this.tabControl_DispScreen.TabPages[i].Text = _screenName + (i + 1).ToString();
+            }
         }
         #endregion
 

@@ -3,6 +3,7 @@ namespace Nova.DrataVik.TC
     using Nova.Camera.Common;
     using Nova.Control;
     using Nova.Control.DoubleBufferControl;
+    using Nova.Resource.Language;
     using System;
     using System.Collections;
     using System.ComponentModel;
@@ -69,6 +70,14 @@ namespace Nova.DrataVik.TC
             this.InitializeComponent();
             this._camera = camStatus;
             this._langName = langName;
+        }
+
+        /// <summary>
+        /// 加载时读入语言包中的提示文字；内置中文时没有语言包
+        /// </summary>
+        private void UC_USBCamera_Load(object sender, EventArgs e)
+        {
+            this._infoTable = MultiLanguageUtils.GetLanguageTable(this._langName);
         }
 
         private void crystalButton_display_Click(object sender, EventArgs e)
