@@ -88,13 +88,18 @@ namespace Nova.DrataVik.TC
         }
 
         /// <summary>
-        /// 心跳间隔(秒)，超出范围的值取最近的边界
+        /// 心跳间隔(秒)，超出范围的值取最近的边界；可在其他线程设置
         /// </summary>
         public int HeartInterval
         {
             get { return (int)numericUpDown_heartInterval.Value; }
             set
             {
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new MethodInvoker(delegate { HeartInterval = value; }));
+                    return;
+                }
                 numericUpDown_heartInterval.Value = Math.Min(Math.Max(value, numericUpDown_heartInterval.Minimum), numericUpDown_heartInterval.Maximum);
             }
         }
@@ -255,10 +260,15 @@ namespace Nova.DrataVik.TC
 
         #region UpConfig 更新服务器设置的显示
         /// <summary>
-        /// 更新界面上显示的服务器地址、口令、用户标识和HTTPS设置
+        /// 更新界面上显示的服务器地址、口令、用户标识和HTTPS设置；可在其他线程调用
         /// </summary>
         public void UpConfig(string webUrl, string password, string userIdentifier, bool isEnableSsl)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(delegate { UpConfig(webUrl, password, userIdentifier, isEnableSsl); }));
+                return;
+            }
             textBox_webUri.Text = webUrl;
             textBox_password.Text = password;
             textBox_userIdentifier.Text = userIdentifier;
