@@ -263,6 +263,7 @@ namespace Nova.DrataVik.TC
                 // args, and DisplayListDownLoadRes reads it; running them earlier would report the
                 // previous download's result.
                 GetDownLoadRes(e.TransmiteRes);//获取下载结果
+                CheckIfDownLoadAgain();
                 OnDownLoadComplete(e.ListName, e.Token);
                 DisplayListDownLoadRes();//显示下载结果详细信息
             }

@@ -1,8 +1,6 @@
 namespace Nova.DrataVik.TC
 {
-    using DataAccessor;
     using Nova.Control;
-    using Nova.IO;
     using Nova.LCT.GigabitSystem.UI;
     using Nova.Windows.Forms;
     using System;
@@ -62,6 +60,11 @@ namespace Nova.DrataVik.TC
             _token = token;
         }
     }
+
+    /// <summary>
+    /// 播放列表下载完毕事件的处理方法
+    /// </summary>
+    public delegate void DownLoadCompleteEventHandler(object sender, DownLoadCompleteEventArgs e);
 
     /// <summary>
     /// 数字加密配置信息对象

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 using Nova.Windows.Forms;
 using Nova.Net.Ftp;
-using Nova.Runtime.InteropServices;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 

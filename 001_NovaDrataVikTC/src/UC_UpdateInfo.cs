@@ -413,17 +413,6 @@ namespace Nova.DrataVik.TC
         /// <param name="cmd"></param>
         public void BeginUpdate(RequestCommand cmd, Uri homeServerDir, string homeServerUserName, string homeServerPwd)
         {
-            IntPtr ptrFlag = new IntPtr(0);
-
-            bool bRever = InternetGetConnectedState(ref ptrFlag, 0);
-
-            if (!bRever)
-            {
-                Debug.WriteLine("########################### SF Update 网络连接异常");
-                this.OnUpdateComplete(false, UpdateFailReason.CannotConnectFtpServer);
-                return;
-            }
-
             if (null != this._updateCmd)   //如果命令不为空
             {
                 //如果是与正在执行的命令相同的最后更新命令
@@ -443,6 +432,17 @@ namespace Nova.DrataVik.TC
             _bCancelled = false;
             this._updateCmd = cmd;
             _waitReqCmd = null;
+
+            IntPtr ptrFlag = new IntPtr(0);
+
+            bool bRever = InternetGetConnectedState(ref ptrFlag, 0);
+
+            if (!bRever)
+            {
+                Debug.WriteLine("########################### SF Update 网络连接异常");
+                this.OnUpdateComplete(false, UpdateFailReason.CannotConnectFtpServer);
+                return;
+            }
             if (!File.Exists(_updateSoftwarePath))
             {
                 Debug.WriteLine(DebugInfoHead + "更新程序不存在，路径：" + _updateSoftwarePath + "更新失败");
@@ -803,7 +803,7 @@ namespace Nova.DrataVik.TC
                 }
                 if (!File.Exists(Path.Combine(destDir, Path.GetFileName(Application.ExecutablePath))))
                 {
-                    OnUpdateComplete(true, UpdateFailReason.ExeNotExist);
+                    OnUpdateComplete(false, UpdateFailReason.ExeNotExist);
                     return;
                 }
                 this.OnUpdateComplete(true, UpdateFailReason.UpdateOK);

@@ -3,6 +3,11 @@ namespace Nova.DrataVik.TC
     using System.Collections.Generic;
 
     /// <summary>
+    /// Handles the end of a playback-log upload.
+    /// </summary>
+    public delegate void UpLoadLogCompleteEventHandler(object sender, UpLoadLogCompleteEventArgs e);
+
+    /// <summary>
     /// Carries the outcome of a playback-log upload together with the log list and the caller's
     /// token, so the handler can match the result to its request.
     /// </summary>
