@@ -11,7 +11,6 @@ using Nova.Xml.Files;
 using Nova.Diagnostics;
 using System.Threading;
 using Nova.DrataVik.OfflinePlayProgram;
-using Nova.DrataVik.Utility;
 using Nova.DrataVik.Player;
 using Nova.MediaItem;
 using Nova.Xml;
@@ -580,6 +579,7 @@ namespace Nova.DrataVik.TC
             //开始下载时，更新各种基本显示信息
             ClearDataTable(_downLoadDataGridViewDataTable);
             _curDownloadingListName = playProgramName;
+            _curDownLoadingPlayProgramName = playProgramName;
             _bDownLoading = true;
 
             //  记录下载播放方案开始时间
@@ -925,7 +925,7 @@ namespace Nova.DrataVik.TC
             StaticFileMedia outSfm = outMedia as StaticFileMedia;
             if (sfm != null)
             {
-                outSfm.Path = Path.Combine(mediaDir, Path.GetFileNameWithoutExtension(sfm.Path) + "." + (outFm.CustomObj as MediaMd5Code).MediaFileMd5Code + Path.GetExtension(sfm.Path));
+                outSfm.Path = Path.Combine(mediaDir, Path.GetFileNameWithoutExtension(sfm.Path) + "." + (outSfm.CustomObj as MediaMd5Code).MediaFileMd5Code + Path.GetExtension(sfm.Path));
                 outMedia = outSfm;
                 return true;
             }
