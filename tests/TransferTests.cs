@@ -11,6 +11,7 @@ using Nova.Algorithms.CheckCodes;
 using Nova.DrataVik;
 using Nova.DrataVik.Common;
 using Nova.DrataVik.MarsSite;
+using Nova.DrataVik.Player;
 using Nova.DrataVik.TC;
 using Nova.MediaItem;
 using Nova.Studio.Codec;
@@ -79,11 +80,83 @@ namespace Tests
             return media;
         }
 
-        private static string MediaXml(string name, string md5)
+        private static string MediaXml(string name, string md5, string type = "File")
         {
-            return "<Window><Media Type=\"File\" Path=\"" + name + "\"><MediaMd5Code><MediaFileMd5Code>" + md5
+            return "<Window><Media Type=\"" + type + "\" Path=\"" + name + "\"><MediaMd5Code><MediaFileMd5Code>" + md5
                 + "</MediaFileMd5Code></MediaMd5Code></Media></Window>";
         }
+
+        #region 排期
+
+        private ListTransmiteCompleteEventArgs DownLoadPlayProgram(UC_DownLoadPlayProgram page, Uri dir, bool cancel)
+        {
+            ListTransmiteCompleteEventArgs done = null;
+            ListTransmiteCompleteEventHnadler handler = (s, e) => done = e;
+            page.DownLoadPlayProgramCompleteEvent += handler;
+            RequestCommand cmd = Cmd(11, CmdTypes.DownLoadPlaySchedule, "week.xml+x+2024-1-1+16+1");
+            page.DownLoadPlayProgram("week.xml", dir, FtpServer.User, FtpServer.Password, Path.Combine(_dir, "list"), Path.Combine(_dir, "media"), cmd, false);
+            if (cancel)
+            {
+                page.CancelDownLoadPlayProgram();
+            }
+            Wait(() => done);
+            page.DownLoadPlayProgramCompleteEvent -= handler;
+            Assert.Same(cmd, done.Token);
+            Assert.False(page.IsDownLoading);
+            return done;
+        }
+
+        private UC_DownLoadPlayProgram PlayProgramPage()
+        {
+            PlayHelper player = new PlayHelper(new List<ScreenLocationInfo> { new ScreenLocationInfo(0, 0, 64, 32) }, _dir);
+            return Host(new UC_DownLoadPlayProgram("mac", "pwd", Path.Combine(_dir, "media"), Path.Combine(_dir, "list"),
+                new DateTime(), new DateTime(), true, "", "", ref player));
+        }
+
+        [Fact]
+        public void ScheduleDownloadBringsTheProgramAndBothMediaIntoPlace()
+        {
+            string md5a, md5b;
+            byte[] a = Media(3, out md5a), b = Media(7, out md5b);
+            _ftp.Put("sch/a." + md5a + ".jpg", a);
+            _ftp.Put("sch/b." + md5b + ".mp4", b);
+            _ftp.Put("sch/week.xml", Encoding.UTF8.GetBytes("<PlayProgram><Playlist><BasicPage>" + MediaXml("a.jpg", md5a)
+                + "</BasicPage></Playlist><Playlist><GlobalPage>" + MediaXml("b.mp4", md5b, "StaticFile") + "</GlobalPage></Playlist></PlayProgram>"));
+            UC_DownLoadPlayProgram page = PlayProgramPage();
+
+            ListTransmiteCompleteEventArgs done = DownLoadPlayProgram(page, _ftp.Uri("sch"), false);
+
+            Assert.Equal(ListTransmiteRes.OK, done.TransmiteRes);
+            Assert.Equal("week.xml", done.ListName);
+            string mediaA = Path.Combine(done.MediaSaveDir, "a." + md5a + ".jpg"), mediaB = Path.Combine(done.MediaSaveDir, "b." + md5b + ".mp4");
+            Assert.Equal(a, File.ReadAllBytes(mediaA));
+            Assert.Equal(b, File.ReadAllBytes(mediaB));
+
+            // FrmMain's success handler copies the program into its play folder and points it at the media.
+            string playing = Path.Combine(_dir, "playing", "week", "week.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(playing));
+            File.Copy(Path.Combine(done.ListSaveDir, done.ListName), playing);
+            Assert.True(page.ModifyPlayProgramMediaPath(playing, done.MediaSaveDir));
+            bool ok = false;
+            List<string> files;
+            Assert.True(new PlayProgramXml(playing, XmlFile.XmlFileFlag.File, ref ok).GetAllFileListInPlaylist(out files));
+            Assert.Equal(new[] { mediaA, mediaB }, files);
+        }
+
+        [Fact]
+        public void ScheduleDownloadGoesToTheBackupServerWhenTheServerIsUnreachableAndAnswersACancel()
+        {
+            UC_DownLoadPlayProgram page = PlayProgramPage();
+            System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            closed.Start();
+            Uri unreachable = new Uri("ftp://127.0.0.1:" + ((System.Net.IPEndPoint)closed.LocalEndpoint).Port + "/sch");
+            closed.Stop();
+
+            Assert.Equal(ListTransmiteRes.ConnServerErr, DownLoadPlayProgram(page, unreachable, false).TransmiteRes);
+            Assert.Equal(ListTransmiteRes.Cancelled, DownLoadPlayProgram(page, _ftp.Uri("sch"), true).TransmiteRes);
+        }
+
+        #endregion
 
         #region 紧急播放列表
 
