@@ -29,8 +29,6 @@ namespace Nova.DrataVik.TC
         {
             _reqCmd = reqCmd;
             _bUpdateOk = bUpdateOk;
-            // The reason is stored even when the update succeeded, so check IsUpdateOk before
-            // reading FailReason.
             _failReason = failReason;
         }
 
