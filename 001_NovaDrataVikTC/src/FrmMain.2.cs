@@ -15,20 +15,13 @@ using System.Runtime.Remoting.Lifetime;
 using System.Resources;
 using System.Windows.Forms;
 
-using Nova.Xml.Serialization;
-using Nova.Windows.ChildForm;
 using Nova.Runtime.Serialization;
-using Nova.Security.FwAuthorizedHelper;
 using Nova.Zip;
 using Nova.Algorithms.CheckCodes;
 using Nova.Assistant;
 using Nova.Diagnostics;
-using Nova.Drawing;
-using Nova.Systems;
-using Nova.DrataVik.EmergencyPlay;
 using Nova.DrataVik.Player;
 using Nova.Hardware;
-using Nova.Hook;
 
 namespace Nova.DrataVik.TC {
 	public partial class FrmMain : Form {

@@ -4,36 +4,14 @@ using System.Windows.Forms;
 using System.IO;
 
 using Nova.DrataVik.MarsSite;
-using Nova.LCT.GigabitSystem.SimpleUDP.TCCommand;
 
-using Messir.Windows.Forms;
-using Nova.Windows.Forms;
-using Nova.Members;
 using System.Diagnostics;
 using Nova.DrataVik;
-using Nova.DrataVik.Player.MediaItemPlayer;
-using Nova.DrataVik.Player.ProgramItemPlayer;
-using Nova.DrataVik.Player.NotificationPlayer;
 using Nova.DrataVik.Common;
-using Nova.Net.Information;
 using Nova.Runtime.Serialization;
-using Nova.Hardware;
 using System.Net.Mail;
-using Nova.Net.Mail;
-using Nova.Net.VPN;
-using Nova.Runtime.InteropServices;
-using Nova.Runtime.InteropServices.Windows.Hardware;
-using Nova.LCT.GigabitSystem.ConfigViewRemoteAdapter;
-using Nova.Xml.Serialization;
-using Nova.XMLFile;
-using Nova.Studio;
 using Nova.Studio.Codec;
-using Nova.Security;
-using Nova.Net.Ftp;
-using Nova.Drawing;
 using Nova.Algorithms.CheckCodes;
-using Nova.DrataVik.CommonTransmiter;
-using Nova.DrataVik.ReplySaver;
 using System.Xml.Serialization;
 
 namespace Nova.DrataVik.TC

@@ -2,14 +2,11 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Nova.Drawing;
 using Nova.LCT.GigabitSystem.DataClass;
-using Nova.LCT.GigabitSystem.SupperDisplayConstruct;
 using Nova.Zip;
 using System.Collections.Generic;
 using Nova.DrataVik;
 using Nova.DrataVik.MarsSite;
-using Nova.DrataVik.HIKVisionIpCamerAdapter;
 using Nova.Systems;
 
 namespace Nova.DrataVik.TC

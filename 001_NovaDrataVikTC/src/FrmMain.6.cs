@@ -1,4 +1,3 @@
-using Messir.Windows.Forms;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -8,16 +7,10 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using Nova.Drawing;
 using Nova.DrataVik.Common;
-using Nova.System;
-using Nova.Systems;
-using Nova.Systems.OSHelp;
-using Nova.Systems.Power;
 using Nova.Xml;
 using Nova.Xml.Files;
 using static Nova.Xml.XmlFile;
-using Nova.Xml.Customer;
 using System.Diagnostics.Contracts;
 using Nova.DrataVik.TC;
 using Nova.Hardware;
@@ -302,18 +295,14 @@ namespace Nova.DrataVik.TC
             string ver_mars = Application.ProductVersion;
             string ver_loopx = "";
             AssemblyName assem;
-            if (_sysData.HwController == 1)
+            // Controller type 1 reads its version from ServerPath and other controllers read it
+            // from MarsServerFileName. Without that server program the controller part is empty.
+            string serverFile = _sysData.HwController == 1 ? this.ServerPath : this.MarsServerFileName;
+            if (File.Exists(serverFile))
             {
-                // Controller type 1 reads its version from ServerPath and other controllers read
-                // it from MarsServerFileName. Both files must exist and be .NET assemblies, or
-                // GetAssemblyName throws.
-                assem = AssemblyName.GetAssemblyName(this.ServerPath);
+                assem = AssemblyName.GetAssemblyName(serverFile);
+                ver_loopx = assem.Version.ToString();
             }
-            else
-            {
-                assem = AssemblyName.GetAssemblyName(this.MarsServerFileName);
-            }
-            ver_loopx = assem.Version.ToString();
             ver = "t" + ver_mars + "+l" + ver_loopx;
         }
 

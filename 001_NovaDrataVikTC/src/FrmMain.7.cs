@@ -3,24 +3,11 @@ using System.Data;
 using System.Xml;
 using System.Windows.Forms;
 using Nova.Runtime.Serialization;
-using PlayInfoUI=Nova.Studio.UI.PlayInfoUI;
 using Nova.Diagnostics;
 using Nova.Hardware;
-using Nova.DrataVik.PlaylistTransmitter2013;
-using Nova.DrataVik.FileSetTransmitter;
-using Nova.Zip;
-using Nova.DrataVik.HIKVisionIpCamerAdapter;
-using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.UI;
-using Nova.LCT.TemAndHump;
-using Nova.LCT.GigabitSystem.DVIEncryptAccessor;
-using Nova.LCT.GigabitSystem.DataClass;
-using Nova.LCT.GigabitSystem.ConfigDVIEncryptInfo;
-using Nova.Studio.Player.NotificationPlayer;
 
 using Nova.DrataVik.MarsSite;
 using Nova.DrataVik.Common;
-using MarsSite.NetExchangeObj;
 namespace Nova.DrataVik.TC
 {
 	public partial class FrmMain : System.Windows.Forms.Form

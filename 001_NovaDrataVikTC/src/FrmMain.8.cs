@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Messir.Windows.Forms;
 using System.Threading;
 using System.Net.NetworkInformation;
 using System.Management;
@@ -11,22 +10,11 @@ using System.Runtime.Serialization.Json;
 using System.Text;
 using System.IO;
 
-using Nova.LCT.GigabitSystem.DVIEncryptAccessor;
-using Nova.LCT.GigabitSystem.ConfigDVIEncryptInfo;
-using Nova.LCT.GigabitSystem.HWMonitorDisplay;
-using Nova.LCT.GigabitSystem.UsbDriver;
 
 using Nova.DrataVik;
 using Nova.DrataVik.MarsSite;
 using Nova.DrataVik.Common;
 using Nova.DrataVik.TC;
-using Nova.DrataVik.FileSetTransmitter;
-using Nova.DrataVik.PlayProgramTransmitter2013;
-using Nova.DrataVik.PlaylistTransmitter2013;
-using Nova.DrataVik.HIKVisionIpCamerAdapter;
-using Nova.DrataVik.TC.MarsSite_DB;
-using Nova.DrataVik.Log2012;
-using Nova.DrataVik.ListTransmiter2013;
 
 namespace Nova.DrataVik.TC
 {

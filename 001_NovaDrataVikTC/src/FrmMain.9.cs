@@ -6,31 +6,18 @@ using System.IO;
 using System.Management;
 using System.Windows.Forms;
 using Nova.Class;
-using Nova.Windows;
 using Nova.Hardware;
-using Nova.DrataVik.CommandListTransmiter2013;
 using Nova.DrataVik.Common;
-using Nova.DrataVik.HTTP2012;
 using Nova.DrataVik.MarsSite;
-using Nova.DrataVik.TransmiteMediaServer;
 using System.ComponentModel;
 using Nova.DrataVik.OfflinePlayProgram;
 using System.Data.SqlClient;
 using System.Data;
 using Nova.LCT.GigabitSystem;
-using Nova.Net.Mail;
 using Nova.Systems;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.SupperDisplayConstruct;
-using Nova.DrataVik.PlayProgramTransmitter2013;
-using Nova.DrataVik.HTTPConnect;
 using System.Security.Cryptography;
-using Nova.DrataVik.FileSetTransmitter;
-using Nova.DrataVik.EmergencyMsg;
-using Nova.DrataVik.PlayHelper;
-using Nova.DrataVik.EncryptCard;
-using Nova.DrataVik.PlayLogTransmitter;
-using Nova.DrataVik.NovaStudioHttpClient;
 
 namespace Nova.DrataVik.TC
 {

@@ -430,6 +430,14 @@ namespace Nova.DrataVik.TC
             /// </summary>
             getScreenInfoFailed = -3,
             /// <summary>
+            /// 当前为M3系统，无法点检
+            /// </summary>
+            CurrentIsM3system = -4,
+            /// <summary>
+            /// 连接装备代理 成功
+            /// </summary>
+            ConnectToEquipSucceed = 0,
+            /// <summary>
             /// M3系统
             /// </summary>
             M3System = 0,
@@ -557,8 +565,6 @@ namespace Nova.DrataVik.TC
             public System.Int16 second;
             public System.Int16 milliseconds;
         }
-
-        private delegate bool VpnCreateOrConnectionDel(bool bDeleteVPN, string IPToPing, string VPNName, string UserName, string pwd,string userIdentifier);
 
         private delegate void UcUpdateInfo_UpdateCompleteEventDelegate(object sender, UpdateCompleteEventArgs e);
     }

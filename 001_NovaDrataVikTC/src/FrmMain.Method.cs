@@ -9,18 +9,11 @@ using System.Net;
 using System.Net.NetworkInformation;
 
 using Nova.Diagnostics;
-using Nova.Windows.Forms;
 using Nova.DrataVik.Common;
 using Nova.DrataVik.MarsSite;
-using Nova.Hardware;
-using Nova.Security;
-using Nova.DrataVik.CommandParametersParser;
 using Nova.Systems;
-using Nova.IO;
 using Nova.Algorithms.CheckCodes;
 using Nova.Zip;
-using Nova.Net.Vpn;
-using Nova.Assistant.SoftwareHankShake;
 
 namespace Nova.DrataVik.TC
 {

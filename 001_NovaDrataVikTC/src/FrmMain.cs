@@ -10,41 +10,12 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
-using AForge.Video.VFW;
-using Nova.Camera.Common;
-using Nova.Camera.IpCameraController;
-using Nova.Data;
 using Nova.Diagnostics;
-using Nova.LCT.GigabitSystem;
-using Nova.LCT.TemAndHumReader;
-using Nova.Log;
-using Nova.Media;
-using Nova.MediaItem;
-using Nova.Net;
-using Nova.Net.Ftp;
-using Nova.Net.Http;
-using Nova.Net.Mail;
-using Nova.Net.DrataVikService;
-using Nova.Net.VPN;
-using Nova.DrataVik.Accesser;
 using Nova.DrataVik.Common;
 using Nova.DrataVik.ConfigParser;
-using Nova.DrataVik.DemandParser;
-using Nova.DrataVik.Encrypt;
-using Nova.DrataVik.HIKVisionIpCamerAdapter;
 using Nova.DrataVik.MarsSite;
-using Nova.DrataVik.Parser;
-using Nova.DrataVik.PlayProgramImporterLib;
-using Nova.DrataVik.PlayProgramParser;
-using Nova.DrataVik.Transmitter;
-using Nova.DrataVik.Zip;
 using Nova.Runtime.Serialization;
-using Nova.Security;
-using Nova.Systems;
 using Nova.Xml;
-using Nova.Xml.Serialization;
-using Messir.Windows.TabStrips.UI;
-using Nova.Camera.YiViewIpCameraLib;
 
 namespace Nova.DrataVik.TC
 {
@@ -188,8 +159,8 @@ namespace Nova.DrataVik.TC
                 }
                 moc = null;
 
-                // Returning false both for an empty list and for a WMI exception lets callers
-                // treat "no MAC" as one case.
+                // Returning false for an empty list lets callers treat "no MAC" as one case; after
+                // a WMI exception the adapters are read through NetworkInformation instead.
                 if (macList.Count > 0)
                 {
                     return true;
@@ -203,7 +174,16 @@ namespace Nova.DrataVik.TC
             catch (Exception ex)
             {
                 AddInfoToLog(LogRowHead('*') + "获取mac地址时出现异常：" + ex.Message);
-                return false;
+                // WMI不可用（如Mono下）时，从网卡列表读取mac地址，格式同上
+                foreach (System.Net.NetworkInformation.NetworkInterface adapter in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    string mac = BitConverter.ToString(adapter.GetPhysicalAddress().GetAddressBytes());
+                    if (mac.Length == 17 && !macList.Contains(mac))
+                    {
+                        macList.Add(mac);
+                    }
+                }
+                return macList.Count > 0;
             }
         }
         /// <summary>

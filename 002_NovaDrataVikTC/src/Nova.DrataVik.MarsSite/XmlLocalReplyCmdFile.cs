@@ -32,6 +32,15 @@ namespace Nova.DrataVik.MarsSite
         }
 
         /// <summary>
+        /// 删除指定命令ID的第一条回复（最早记录的那条）
+        /// </summary>
+        /// <returns>false：没有该回复或保存失败</returns>
+        public bool DeleteCommandById(int commandId)
+        {
+            return ReplaceRecord(FieldNames[0], commandId.ToString(), FieldNames, null);
+        }
+
+        /// <summary>
         /// 获取全部回复
         /// </summary>
         /// <param name="commandList">新建的回复列表</param>
