@@ -10,6 +10,7 @@ using System.Runtime.Serialization.Json;
 using System.Text;
 using System.IO;
 
+using Nova.LCT.GigabitSystem.DVIEncryptAccessor;
 
 using Nova.DrataVik;
 using Nova.DrataVik.MarsSite;

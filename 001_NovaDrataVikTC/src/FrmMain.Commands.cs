@@ -4,11 +4,112 @@ using System.IO;
 using Nova.Algorithms.CheckCodes;
 using Nova.DrataVik.Common;
 using Nova.DrataVik.MarsSite;
+using Nova.Studio.Codec;
 
 namespace Nova.DrataVik.TC
 {
     public partial class FrmMain
     {
+        #region 心跳应答
+        /// <summary>
+        /// 心跳应答（由心跳线程引发，在界面线程上处理）：显示心跳结果；结束或继续服务器迁移；
+        /// 应答成功时删除服务器已收到的回复，保存新命令并执行到期的命令
+        /// </summary>
+        private void GetHeartBeatResponseEvent(object sender, HeartBeatResponseEventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                try
+                {
+                    Invoke(new EventHandler<HeartBeatResponseEventArgs>(GetHeartBeatResponseEvent), sender, e);
+                }
+                catch (ObjectDisposedException)
+                {
+                    //窗口已关闭
+                }
+                catch (InvalidOperationException)
+                {
+                    //窗口句柄已销毁
+                }
+                return;
+            }
+
+            _bHeartBeatCommunicateOk = e.IsCommunicateOk;
+            _heartBeatRes = e.ErrorCode;
+            UpdateHeartBeatResLanguage();
+            bool bSucceed = e.IsCommunicateOk && e.ErrorCode == SysErrorCode.OK;
+            AddInfoToLog(LogRowHead('-') + "心跳结束，通讯" + (e.IsCommunicateOk ? "成功" : "失败") + "，结果：" + e.ErrorCode + "，命令数目：" + e.CommandList.Count);
+
+            if (_curConfigCmd != null)
+            {
+                EndOrKeepHeartBeatMigration(bSucceed);
+            }
+            if (!bSucceed)
+            {
+                return;
+            }
+
+            //服务器已收到上次心跳中的回复
+            foreach (ReplyCommand reply in _lastBeingSendedReplyCmdList)
+            {
+                _xmlLocalReplyCmdFile.DeleteCommandById(reply.CommandId);
+            }
+            _lastBeingSendedReplyCmdList.Clear();
+
+            //保存新命令（已在本地的不重复添加），再执行到期的命令
+            List<RequestCommand> localCmdList = null;
+            _xmlLocalCmdFile.GetCommandList(ref localCmdList);
+            foreach (RequestCommand reqCmd in e.CommandList)
+            {
+                if (localCmdList.Exists(c => c.CommandId == reqCmd.CommandId))
+                {
+                    continue;
+                }
+                AddInfoToLog(LogRowHead('@') + "收到Command，" + RequestCmdInfo(reqCmd));
+                _xmlLocalCmdFile.AddCommand(reqCmd);
+            }
+            ExecuteDueCmds();
+        }
+
+        /// <summary>
+        /// 服务器迁移（_curConfigCmd）期间的心跳结果：向新服务器心跳成功则改用新的服务器设置并回复成功；
+        /// 失败次数达到命令重试次数则放弃迁移，回复失败，之后仍向原服务器心跳
+        /// </summary>
+        private void EndOrKeepHeartBeatMigration(bool bSucceed)
+        {
+            RequestCommand cmd = _curConfigCmd;
+            if (bSucceed)
+            {
+                string webUrl;
+                string userIdentifier;
+                string password;
+                bool bEnableSsl;
+                IsSetTerminalConfigCmdParaInvalid(cmd.CommandPara, out webUrl, out userIdentifier, out password, out bEnableSsl);
+                _sysData.WebUrl = webUrl;
+                _sysData.UserIdentifier = userIdentifier;
+                _sysData.Password = password;
+                _sysData.IsEnableSsl = bEnableSsl;
+                SaveSysConfigData();
+                _ucConfigTerminate.UpConfig(webUrl, password, userIdentifier, bEnableSsl);
+                AddInfoToLog(LogRowHead('-') + "心跳服务器迁移成功：" + webUrl);
+                RecordReplyCmd(new ReplyCommand(cmd.CommandId, 0, cmd.CommandPara));
+            }
+            else
+            {
+                _enCount++;
+                if (_enCount < _sysData.CmdRetryTime)
+                {
+                    return;
+                }
+                AddInfoToLog(LogRowHead('-') + "心跳服务器迁移失败" + _enCount + "次，放弃迁移");
+                RecordReplyCmd(new ReplyCommand(cmd.CommandId, 1, cmd.CommandPara));
+            }
+            _curConfigCmd = null;
+            _enCount = 0;
+            DeleteUnPeriodicCmd(cmd);
+        }
+        #endregion
+
         #region 命令执行
         /// <summary>
         /// 执行命令：先标记为正在执行并计入重试次数，再按命令类型交给对应的处理函数

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Nova.Assistant;
 using Nova.Diagnostics;
 using Nova.DrataVik.Common;
+using Nova.DrataVik.ConfigParser;
 using Nova.DrataVik.MarsSite;
 using Nova.DrataVik.Player;
 using Nova.Hardware;
@@ -141,6 +142,7 @@ namespace Nova.DrataVik.TC
         #region 心跳
         private HeartBeater _heartBeater;
         private HeartBeaterRequestParser _heartBeatRequestProtocolParser;
+        private PhpConfigParser _phpConfigParser = new PhpConfigParser();
         private SysErrorCode _heartBeatRes;
         private bool _bHeartBeatCommunicateOk;
         private RequestCommand _curConfigCmd;

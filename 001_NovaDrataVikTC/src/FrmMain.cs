@@ -12,7 +12,6 @@ using System.Text;
 using System.Windows.Forms;
 using Nova.Diagnostics;
 using Nova.DrataVik.Common;
-using Nova.DrataVik.ConfigParser;
 using Nova.DrataVik.MarsSite;
 using Nova.Runtime.Serialization;
 using Nova.Xml;
