@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Resources;
 using System.Windows.Forms;
+using Nova.Class;
+using Nova.DrataVik.Common;
 using Nova.DrataVik.MarsSite;
 using Nova.LCT.TemAndHumReader;
 using Nova.Resource.Language;
@@ -63,6 +65,10 @@ namespace Nova.DrataVik.TC
 
             InitializePlayHelper();
             InitialUI(macList);
+            foreach (ToolStripItem item in tabStrip_main.Items)
+            {
+                _builtInTexts[item] = item.Text;
+            }
             UcConfigTerminate_LanguageChangedEvent(null, null);
             GetLocalReplyList();
             StartPlay();
@@ -183,12 +189,31 @@ namespace Nova.DrataVik.TC
 
         #region 语言
         /// <summary>
-        /// 语言改变（启动时也调用一次）：重新加载_sysData.Language的语言表，更新页面、按钮的文字和字体
+        /// 内置中文的界面文字（控件或按钮 → 文字），切换语言时先恢复
+        /// </summary>
+        private Dictionary<object, string> _builtInTexts = new Dictionary<object, string>();
+
+        /// <summary>
+        /// 语言改变（启动时也调用一次）：保存_sysData.Language，恢复内置中文的文字后套用该语言的资源文件，
+        /// 重新加载语言表，更新页面、按钮的文字和字体
         /// </summary>
         private void UcConfigTerminate_LanguageChangedEvent(object sender, EventArgs e)
         {
-            string langFile = GetLanguageFile(_sysData.Language);
+            SaveSysConfigData();
+            foreach (KeyValuePair<object, string> builtInText in _builtInTexts)
+            {
+                if (builtInText.Key is ToolStripItem)
+                {
+                    ((ToolStripItem)builtInText.Key).Text = builtInText.Value;
+                }
+                else
+                {
+                    ((System.Windows.Forms.Control)builtInText.Key).Text = builtInText.Value;
+                }
+            }
+
             _infoTable = null;
+            string langFile = GetLanguageFile(_sysData.Language);
             if (langFile != null)
             {
                 _infoTable = new Hashtable();
@@ -197,6 +222,14 @@ namespace Nova.DrataVik.TC
                     foreach (DictionaryEntry entry in reader)
                     {
                         _infoTable[((string)entry.Key).ToLower()] = entry.Value;
+                        // 第一次被翻译的控件先记下其内置文字
+                        foreach (System.Windows.Forms.Control ctrl in Controls.Find((string)entry.Key, true))
+                        {
+                            if (!_builtInTexts.ContainsKey(ctrl))
+                            {
+                                _builtInTexts[ctrl] = ctrl.Text;
+                            }
+                        }
                     }
                 }
                 MultiLanguageUtils.UpdateLanguage(langFile, this);
@@ -230,6 +263,99 @@ namespace Nova.DrataVik.TC
                 }
             }
             return null;
+        }
+        #endregion
+
+        #region 锁定
+        /// <summary>
+        /// 配置页的锁定按钮：锁定或解锁终端（与服务器的锁定命令作用相同，但不回复），并记下锁定状态需求
+        /// </summary>
+        private void OnLockEvent(object sender, EventArgs e)
+        {
+            _sysData.lockUnlockTC = !_sysData.lockUnlockTC;
+            AddInfoToLog(LogRowHead('@') + (_sysData.lockUnlockTC ? "配置页锁定终端" : "配置页解锁终端"));
+            try
+            {
+                if (_TaskMgrStream != null)
+                {
+                    _TaskMgrStream.Close();
+                    _TaskMgrStream = null;
+                }
+                if (_sysData.lockUnlockTC)
+                {
+                    _hook.KeyboardHookStart();
+                    _hook.MouseHookStart();
+                    _TaskMgrStream = File.Open(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), TASKMGR_NAME),
+                        FileMode.Open, FileAccess.Read, FileShare.None);
+                }
+                else
+                {
+                    if (_toolTip_Mouse != null)
+                    {
+                        _toolTip_Mouse.Hide();
+                    }
+                    _hook.KeyboardHookStop();
+                    _hook.MouseHookStop();
+                }
+                //移动磁盘：USBSTOR的Start为4时禁用，为3时按需启动
+                Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Services\\USBSTOR", true)
+                    .SetValue("Start", _sysData.lockUnlockTC ? 4 : 3);
+            }
+            catch (Exception ex)
+            {
+                AddInfoToLog(LogRowHead('*') + "锁定或解锁时出现异常：" + ex.Message);
+            }
+            SaveSysConfigData();
+            //参数同服务器的锁定命令："0"锁定，"1"解锁
+            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.SetEncryption.ToString(), false, _sysData.lockUnlockTC ? "0" : "1");
+        }
+        #endregion
+
+        #region 监控报警
+        /// <summary>
+        /// 读取报警参数"湿度报警次数+温度报警次数"
+        /// </summary>
+        /// <returns>false：格式错误</returns>
+        private bool GetMonitorAlarmInfo(string alarmParams, out MonitorAlarmConfigInfo alarmInfo)
+        {
+            alarmInfo = new MonitorAlarmConfigInfo();
+            string[] paras = alarmParams.Split('+');
+            return paras.Length == 2 && int.TryParse(paras[0], out alarmInfo.HumidityAlarm.AlarmCount)
+                && int.TryParse(paras[1], out alarmInfo.TempeAlarm.AlarmCount);
+        }
+
+        /// <summary>
+        /// 取出监控文件中的报警（文件中出现的报警类型名，如bwatemp_h）：报警与上次不同时记下并上报报警信息和状态；
+        /// 有温湿度以外的报警，或温湿度报警次数达到门限时，需要上传监控数据
+        /// </summary>
+        private void GetHardwareStatusInfoExtraction(string monitorFile, MonitorAlarmConfigInfo alarmInfo, out bool needUpload)
+        {
+            List<AlarmInfo> alarmList = new List<AlarmInfo>();
+            foreach (string word in File.ReadAllText(monitorFile).Split(new char[] { ' ', '\t', '\r', '\n', '+', ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                AlarmTypes type;
+                if (!char.IsDigit(word[0]) && Enum.TryParse(word, out type) && Enum.IsDefined(typeof(AlarmTypes), type))
+                {
+                    AlarmInfo alarm = new AlarmInfo();
+                    alarm.Type = type;
+                    alarmList.Add(alarm);
+                }
+            }
+            needUpload = alarmList.Count > 0 && IsTemperatureHumidity(alarmList, alarmInfo);
+
+            List<string> alarmTexts = alarmList.ConvertAll(a => GetAlarmLangInfoToText(a.Type.ToString(), a.Type.ToString()));
+            List<string> lastAlarmTexts = _sysData.LastAlarmInfoList == null ? new List<string>()
+                : _sysData.LastAlarmInfoList.ConvertAll(a => GetAlarmLangInfoToText(a.Type.ToString(), a.Type.ToString()));
+            if (string.Join(";", alarmTexts) == string.Join(";", lastAlarmTexts))
+            {
+                return;
+            }
+            _sysData.LastAlarmInfoList = alarmList;
+            _sysData.LastAlarmTime = DateTime.Now;
+            _sysData.IsUploadAlarmInfo = true;
+            SaveSysConfigData();
+            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.MonitorAlarmInfo.ToString(), false, string.Join(";", alarmTexts));
+            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.MonitorAlarmStatus.ToString(), false, alarmList.Count > 0 ? "1" : "0");
         }
         #endregion
 
