@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Nova.LCT.GigabitSystem.DataClass;
 using Nova.Zip;
 using System.Collections.Generic;
 using Nova.DrataVik;

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Nova.DrataVik.Common;
-using Nova.Xml;
 using Nova.Xml.Files;
 using static Nova.Xml.XmlFile;
 using System.Diagnostics.Contracts;

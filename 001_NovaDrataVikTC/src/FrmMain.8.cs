@@ -6,7 +6,6 @@ using System.Net.NetworkInformation;
 using System.Management;
 using System.Diagnostics;
 using Microsoft.Win32;
-using System.Runtime.Serialization.Json;
 using System.Text;
 using System.IO;
 
@@ -325,26 +324,6 @@ namespace Nova.DrataVik.TC
             }
         }
 
-
-        /// <summary>
-        /// 得到json化的字符串
-        /// </summary>
-        private string GetJsonString(object obj)
-        {
-            string JSON = "";
-            using (MemoryStream ms = new MemoryStream())
-            {
-                DataContractJsonSerializer json = new DataContractJsonSerializer(obj.GetType());
-                json.WriteObject(ms, obj);
-                // The JSON is logged in plain text before encryption, so the log holds every
-                // serialised field.
-                JSON = Encoding.UTF8.GetString(ms.ToArray());
-            }
-
-            AddInfoToLog("JSON:" + JSON);
-
-            return Nova.Security.AESEncryption.AES_encrypt(JSON);
-        }
 
         /// <summary>
         /// GetCurrentTimeZoneInfo

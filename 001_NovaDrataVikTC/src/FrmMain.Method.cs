@@ -11,7 +11,6 @@ using System.Net.NetworkInformation;
 using Nova.Diagnostics;
 using Nova.DrataVik.Common;
 using Nova.DrataVik.MarsSite;
-using Nova.Systems;
 using Nova.Algorithms.CheckCodes;
 using Nova.Zip;
 

@@ -31,6 +31,13 @@ namespace Messir.Windows.Forms
 
         public bool FlipButtons { get; set; }
 
+        /// <summary>The strip's renderer, as ToolStrip.RenderMode.</summary>
+        public ToolStripRenderMode RenderStyle
+        {
+            get { return RenderMode; }
+            set { RenderMode = value; }
+        }
+
         public bool UseVisualStyles { get; set; }
 
         /// <summary>The selected tab; setting it deselects every other tab of the strip.</summary>

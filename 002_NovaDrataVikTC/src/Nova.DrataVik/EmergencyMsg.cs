@@ -149,7 +149,7 @@ namespace Nova.DrataVik
     }
 
     /// <summary>
-    /// 静态文本消息，自己的字段：对齐方式(ContentAlignment 的名称或数值)+行间距+字间距
+    /// 静态文本消息，自己的字段：对齐方式(Nova.MediaItem.TextAlignmentType 的名称或数值)+行间距+字间距
     /// </summary>
     public class EmergencyMsgStatic : EmergencyMsgBase
     {
@@ -160,12 +160,12 @@ namespace Nova.DrataVik
 
         protected override void ParseOwnFields(string[] fields, int start)
         {
-            TextAlignmentType = (ContentAlignment)Enum.Parse(typeof(ContentAlignment), fields[start]);
+            TextAlignmentType = (Nova.MediaItem.TextAlignmentType)Enum.Parse(typeof(Nova.MediaItem.TextAlignmentType), fields[start]);
             RowInterval = int.Parse(fields[start + 1]);
             CharInterval = int.Parse(fields[start + 2]);
         }
 
-        public ContentAlignment TextAlignmentType { get; private set; }
+        public Nova.MediaItem.TextAlignmentType TextAlignmentType { get; private set; }
         public int RowInterval { get; private set; }
         public int CharInterval { get; private set; }
     }
