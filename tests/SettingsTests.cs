@@ -99,7 +99,7 @@ namespace Tests
             cp.OutputAssembly = _runner;
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             cp.ReferencedAssemblies.Add(Path.Combine(bin, "NovaDrataVikLib.dll"));
-            cp.ReferencedAssemblies.Add(Path.Combine(bin, "NovaDrataVikTC.dll"));
+            cp.ReferencedAssemblies.Add(Path.Combine(bin, "NovaDrataVikTC.exe"));
             cp.ReferencedAssemblies.Add("System.Runtime.Serialization.dll");
             CompilerResults cr = new CSharpCodeProvider().CompileAssemblyFromSource(cp,
                 "using Nova.Runtime.Serialization; class P { static int Main(string[] a) {" +

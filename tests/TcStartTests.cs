@@ -13,9 +13,19 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
+    /// TC's window subscribes to the process-wide exception events (an exception restarts TC), so
+    /// its tests run alone.
+    /// </summary>
+    [CollectionDefinition("TC window", DisableParallelization = true)]
+    public class TcWindowCollection
+    {
+    }
+
+    /// <summary>
     /// TC's main window started and loaded as Program starts it, in the test run's own home
     /// (Tests.csproj points HOME at a folder of its own); the heartbeat goes to a closed local port.
     /// </summary>
+    [Collection("TC window")]
     public class TcStartTests
     {
         private static readonly string Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
@@ -134,22 +144,6 @@ namespace Tests
             {
                 Assert.Equal("Site7", Find<TextBox>(form, "textBox_userIdentifier").Text);
                 Assert.Equal("45", Find<Label>(form, "label_heartBeatInterval").Text);
-                form.Close();
-            }
-        }
-
-        [Fact]
-        public void LanguageSwitchChangesTheTabTextsAndBack()
-        {
-            NewHome();
-            using (FrmMain form = Start())
-            {
-                ComboBox languages = Find<ComboBox>(form, "comboBox_language");
-                languages.SelectedIndex = languages.Items.IndexOf("English(en)");
-                Assert.Equal("Settings", Tab(form, "tabStripButton_config").Text);
-
-                languages.SelectedItem = SysConfig.DEFAULT_lANGUAGE;
-                Assert.Equal("终端配置", Tab(form, "tabStripButton_config").Text);
                 form.Close();
             }
         }

@@ -593,6 +593,9 @@ namespace Nova.DrataVik.TC
             try
             {
                 System.Diagnostics.Debug.WriteLine(DebugInfoHead + "进入关闭事件");
+                // 关闭过程中的异常不再引起重启
+                Nova.Diagnostics.ExceptionHandle.UIExceptionEvent -= UIExceptionHandlerDelegate;
+                Nova.Diagnostics.ExceptionHandle.NonUIExceptionEvent -= NonUIExceptionHandlerDelegate;
                 // The close flag is set and the helper processes are killed before anything is
                 // disposed.
                 _bSoftwareClose = true;
