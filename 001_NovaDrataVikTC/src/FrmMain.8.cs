@@ -210,9 +210,8 @@ namespace Nova.DrataVik.TC
                 cmd.NextExecuteTime = cmd.ExecuteDateTime;
                 while (cmd.NextExecuteTime < DateTime.UtcNow)//确保周期命令的下次执行时间在将来
                 {
-                    // A periodic mode other than Daily, Weekly, Monthly or Yearly matches no case,
-                    // so the time never changes and this loop does not end while the time is in
-                    // the past.
+                    // A mode other than Daily, Weekly, Monthly or Yearly has no next period: its
+                    // next time becomes the overdue time, so it is removed below.
                     switch (cmd.CommandMode)
                     {
                         case CmdModeTypes.Daily:
@@ -229,6 +228,9 @@ namespace Nova.DrataVik.TC
                             break;
                         case CmdModeTypes.Yearly:
                             cmd.NextExecuteTime = cmd.NextExecuteTime.AddYears(1);
+                            break;
+                        default:
+                            cmd.NextExecuteTime = cmd.OverDueDateTime;
                             break;
                     }
                 }
