@@ -104,8 +104,18 @@ namespace Nova.DrataVik.TC
             string softwareName = Path.GetFileNameWithoutExtension(Application.ExecutablePath);
             Debug.WriteLine(AppDomain.CurrentDomain.FriendlyName + "--Main:>>>>软件名：" + softwareName);
             Process[] pro = Process.GetProcessesByName(softwareName);
-            Debug.WriteLine(AppDomain.CurrentDomain.FriendlyName + "--Main:>>>>个数：" + pro.Length);
-            return pro.Length;
+            int count = pro.Length;
+            // Mono名下其它托管程序的进程名是运行时的名字(mono-sgen)，由其命令行中的程序文件名识别
+            foreach (Process runtime in Process.GetProcessesByName("mono-sgen"))
+            {
+                string cmdLine = "/proc/" + runtime.Id + "/cmdline";
+                if (File.Exists(cmdLine) && Array.Exists(File.ReadAllText(cmdLine).Split('\0'), arg => Path.GetFileNameWithoutExtension(arg) == softwareName))
+                {
+                    count++;
+                }
+            }
+            Debug.WriteLine(AppDomain.CurrentDomain.FriendlyName + "--Main:>>>>个数：" + count);
+            return count;
         }
 
         /// <summary>
