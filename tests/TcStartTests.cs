@@ -13,19 +13,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// TC's window subscribes to the process-wide exception events (an exception restarts TC), so
-    /// its tests run alone.
-    /// </summary>
-    [CollectionDefinition("TC window", DisableParallelization = true)]
-    public class TcWindowCollection
-    {
-    }
-
-    /// <summary>
     /// TC's main window started and loaded as Program starts it, in the test run's own home
     /// (Tests.csproj points HOME at a folder of its own); the heartbeat goes to a closed local port.
     /// </summary>
-    [Collection("TC window")]
     public class TcStartTests
     {
         private static readonly string Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
