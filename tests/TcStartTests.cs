@@ -32,7 +32,7 @@ namespace Tests
         private static void NewHome()
         {
             Assert.StartsWith(Path.GetTempPath(), Home);
-            foreach (string dir in new string[] { ConfigDir, LogDir, Path.Combine(Home, "media") })
+            foreach (string dir in new string[] { ConfigDir, LogDir, Path.Combine(Home, "media"), Path.Combine(Home, "media2") })
             {
                 if (Directory.Exists(dir))
                 {
@@ -123,12 +123,19 @@ namespace Tests
             {
                 Find<TextBox>(form, "textBox_userIdentifier").Text = "Site7";
                 Find<NumericUpDown>(form, "numericUpDown_heartInterval").Value = 45;
+                Find<TextBox>(form, "textBox_downloadPath").Text = Path.Combine(Home, "media2");
                 Find<Button>(form, "crystalButton_apply").PerformClick();
+
+                // The work folders and the download pages move to the new download folder.
+                Assert.True(Directory.Exists(Path.Combine(Home, "media2/MarsSite/PlayLog")));
+                Tab(form, "tabStripButton_downLoadStatus").PerformClick();
+                Assert.Equal("UC_DownLoadPlayProgram", Find<System.Windows.Forms.Control>(form, "panel_main").Controls[0].GetType().Name);
                 form.Close();
             }
             SysConfig saved = (SysConfig)Accessor().LoadInfo();
             Assert.Equal("Site7", saved.UserIdentifier);
             Assert.Equal(45, saved.HeartBeatInterval);
+            Assert.Equal(Path.Combine(Home, "media2"), saved.MediaDownLoadPath);
 
             using (FrmMain form = Start())
             {
