@@ -1,32 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Messir.Windows.Forms;
 using System.Threading;
 using System.Net.NetworkInformation;
 using System.Management;
 using System.Diagnostics;
 using Microsoft.Win32;
-using System.Runtime.Serialization.Json;
 using System.Text;
 using System.IO;
 
 using Nova.LCT.GigabitSystem.DVIEncryptAccessor;
-using Nova.LCT.GigabitSystem.ConfigDVIEncryptInfo;
-using Nova.LCT.GigabitSystem.HWMonitorDisplay;
-using Nova.LCT.GigabitSystem.UsbDriver;
 
 using Nova.DrataVik;
 using Nova.DrataVik.MarsSite;
 using Nova.DrataVik.Common;
 using Nova.DrataVik.TC;
-using Nova.DrataVik.FileSetTransmitter;
-using Nova.DrataVik.PlayProgramTransmitter2013;
-using Nova.DrataVik.PlaylistTransmitter2013;
-using Nova.DrataVik.HIKVisionIpCamerAdapter;
-using Nova.DrataVik.TC.MarsSite_DB;
-using Nova.DrataVik.Log2012;
-using Nova.DrataVik.ListTransmiter2013;
 
 namespace Nova.DrataVik.TC
 {
@@ -222,9 +210,8 @@ namespace Nova.DrataVik.TC
                 cmd.NextExecuteTime = cmd.ExecuteDateTime;
                 while (cmd.NextExecuteTime < DateTime.UtcNow)//确保周期命令的下次执行时间在将来
                 {
-                    // A periodic mode other than Daily, Weekly, Monthly or Yearly matches no case,
-                    // so the time never changes and this loop does not end while the time is in
-                    // the past.
+                    // A mode other than Daily, Weekly, Monthly or Yearly has no next period: its
+                    // next time becomes the overdue time, so it is removed below.
                     switch (cmd.CommandMode)
                     {
                         case CmdModeTypes.Daily:
@@ -241,6 +228,9 @@ namespace Nova.DrataVik.TC
                             break;
                         case CmdModeTypes.Yearly:
                             cmd.NextExecuteTime = cmd.NextExecuteTime.AddYears(1);
+                            break;
+                        default:
+                            cmd.NextExecuteTime = cmd.OverDueDateTime;
                             break;
                     }
                 }
@@ -336,26 +326,6 @@ namespace Nova.DrataVik.TC
             }
         }
 
-
-        /// <summary>
-        /// 得到json化的字符串
-        /// </summary>
-        private string GetJsonString(object obj)
-        {
-            string JSON = "";
-            using (MemoryStream ms = new MemoryStream())
-            {
-                DataContractJsonSerializer json = new DataContractJsonSerializer(obj.GetType());
-                json.WriteObject(ms, obj);
-                // The JSON is logged in plain text before encryption, so the log holds every
-                // serialised field.
-                JSON = Encoding.UTF8.GetString(ms.ToArray());
-            }
-
-            AddInfoToLog("JSON:" + JSON);
-
-            return Nova.Security.AESEncryption.AES_encrypt(JSON);
-        }
 
         /// <summary>
         /// GetCurrentTimeZoneInfo
@@ -625,6 +595,9 @@ namespace Nova.DrataVik.TC
             try
             {
                 System.Diagnostics.Debug.WriteLine(DebugInfoHead + "进入关闭事件");
+                // 关闭过程中的异常不再引起重启
+                Nova.Diagnostics.ExceptionHandle.UIExceptionEvent -= UIExceptionHandlerDelegate;
+                Nova.Diagnostics.ExceptionHandle.NonUIExceptionEvent -= NonUIExceptionHandlerDelegate;
                 // The close flag is set and the helper processes are killed before anything is
                 // disposed.
                 _bSoftwareClose = true;
