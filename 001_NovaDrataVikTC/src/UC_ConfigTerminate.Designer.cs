@@ -39,7 +39,7 @@ namespace Nova.DrataVik.TC
             this.numericUpDown_proxyPort = new System.Windows.Forms.NumericUpDown();
             this.checkBox_connectionVPN = new System.Windows.Forms.CheckBox();
             this.doublebufferGroupBox_terminal = new Nova.Control.DoubleBufferControl.DoublebufferGroupBox();
-            this.label_macAddress = new System.Windows.Forms.Label();
+            this.label_macAddrText = new System.Windows.Forms.Label();
             this.comboBox_macAddress = new System.Windows.Forms.ComboBox();
             this.label_heartInterval = new System.Windows.Forms.Label();
             this.numericUpDown_heartInterval = new System.Windows.Forms.NumericUpDown();
@@ -192,7 +192,7 @@ namespace Nova.DrataVik.TC
             // doublebufferGroupBox_terminal
             // 
             this.doublebufferGroupBox_terminal.BackColor = System.Drawing.Color.Transparent;
-            this.doublebufferGroupBox_terminal.Controls.Add(this.label_macAddress);
+            this.doublebufferGroupBox_terminal.Controls.Add(this.label_macAddrText);
             this.doublebufferGroupBox_terminal.Controls.Add(this.comboBox_macAddress);
             this.doublebufferGroupBox_terminal.Controls.Add(this.label_heartInterval);
             this.doublebufferGroupBox_terminal.Controls.Add(this.numericUpDown_heartInterval);
@@ -216,12 +216,12 @@ namespace Nova.DrataVik.TC
             this.doublebufferGroupBox_terminal.TabStop = false;
             this.doublebufferGroupBox_terminal.Text = "终端设置";
             // 
-            // label_macAddress
+            // label_macAddrText
             // 
-            this.label_macAddress.AutoSize = true;
-            this.label_macAddress.Location = new System.Drawing.Point(15, 27);
-            this.label_macAddress.Name = "label_macAddress";
-            this.label_macAddress.Text = "MAC地址：";
+            this.label_macAddrText.AutoSize = true;
+            this.label_macAddrText.Location = new System.Drawing.Point(15, 27);
+            this.label_macAddrText.Name = "label_macAddrText";
+            this.label_macAddrText.Text = "MAC地址：";
             // 
             // comboBox_macAddress
             // 
@@ -486,7 +486,7 @@ namespace Nova.DrataVik.TC
         private System.Windows.Forms.NumericUpDown numericUpDown_proxyPort;
         private System.Windows.Forms.CheckBox checkBox_connectionVPN;
         private Nova.Control.DoubleBufferControl.DoublebufferGroupBox doublebufferGroupBox_terminal;
-        private System.Windows.Forms.Label label_macAddress;
+        private System.Windows.Forms.Label label_macAddrText;
         private System.Windows.Forms.ComboBox comboBox_macAddress;
         private System.Windows.Forms.Label label_heartInterval;
         private System.Windows.Forms.NumericUpDown numericUpDown_heartInterval;

@@ -11,7 +11,7 @@ namespace Nova.Resource.Language
     public static class MultiLanguageUtils
     {
         /// <summary>
-        /// 从语言资源文件更新窗体上控件的文字：键为控件名，值为文字；未知的键忽略。文件不存在（内置中文）时不做任何事
+        /// 从语言资源文件更新窗体上控件的文字：键为控件名，值为文字，同名的控件都更新；未知的键忽略。文件不存在（内置中文）时不做任何事
         /// </summary>
         /// <param name="resourcesFile">.resources 文件路径</param>
         /// <param name="form">要更新的窗体或控件</param>
@@ -25,10 +25,12 @@ namespace Nova.Resource.Language
             {
                 foreach (DictionaryEntry entry in reader)
                 {
-                    System.Windows.Forms.Control[] found = form.Controls.Find((string)entry.Key, true);
-                    if (found.Length > 0 && entry.Value is string)
+                    foreach (System.Windows.Forms.Control found in form.Controls.Find((string)entry.Key, true))
                     {
-                        found[0].Text = (string)entry.Value;
+                        if (entry.Value is string)
+                        {
+                            found.Text = (string)entry.Value;
+                        }
                     }
                 }
             }
