@@ -120,9 +120,9 @@ namespace Tests
             string path = StorePath("DemandType.xml");
             bool loaded;
             XmlLocalDemandTypeListFile file = new XmlLocalDemandTypeListFile(path, XmlFile.XmlFileFlag.Create, out loaded);
-            Assert.True(file.AddDemandType(DemandTypes.Resolution.ToString(), false, "old"));
-            Assert.True(file.AddDemandType(DemandTypes.ScreenInfo.ToString(), false, "new"));
-            Assert.True(file.AddDemandType(DemandTypes.TerminalVersion.ToString(), false, "1.0"));
+            Assert.True(file.AddDemandType(DemandTypes.ResulotionInfo.ToString(), false, "old"));
+            Assert.True(file.AddDemandType(DemandTypes.ResulotionInfo.ToString(), false, "new"));
+            Assert.True(file.AddDemandType(DemandTypes.SoftwareSupportInfo.ToString(), false, "1.0"));
             List<DemandTypeModel> list;
             file.GetDemandTypeList(out list);
             Assert.Equal(2, list.Count);

@@ -374,7 +374,7 @@ namespace Nova.DrataVik.TC {
 					// persists the new hash so an unchanged file is not uploaded again after a
 					// restart.
 					if (_sysData.LedScreenInfoMD5Code != md5Code) {
-						_xmlLocalDemandTypeFile.AddDemandType(Nova.DrataVik.Common.DemandTypes.LedScreenInfo.ToString(), false, ledScreenInt);
+						_xmlLocalDemandTypeFile.AddDemandType(Nova.DrataVik.Common.DemandTypes.LogicDevice.ToString(), false, ledScreenInt);
 						_sysData.LedScreenInfoMD5Code = md5Code;
 						_sysData.NextUploadMonitorTime = DateTime.Now;
 						SaveSysConfigData();

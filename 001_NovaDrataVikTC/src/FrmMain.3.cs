@@ -363,7 +363,7 @@ namespace Nova.DrataVik.TC
             {
                 // On an exception a network note demand is queued and the reply carries result 1
                 // with the previous state.
-                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.NetworkNoteCmd.ToString(), false, "");
+                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.DownloadLogDirRead.ToString(), false, "");
                 reply = new ReplyCommand(cmd.CommandId, 1, paddingPara);
                 RecordDownLoadRes(reply);
                 DeleteUnPeriodicCmd(cmd);
@@ -397,7 +397,7 @@ namespace Nova.DrataVik.TC
                 reply = new ReplyCommand(cmd.CommandId, 47, _sysData.UploadDir);
                 this.RecordDownLoadRes(reply);
                 this._xmlLocalCmdFile.DeleteCommandById(cmd.CommandId);
-                this._xmlLocalDemandTypeFile.AddDemandType(DemandTypes.NetworkNoteCmd.ToString(), false, "");
+                this._xmlLocalDemandTypeFile.AddDemandType(DemandTypes.DownloadLogDirRead.ToString(), false, "");
                 return;
             }
             //首路地址
@@ -514,7 +514,7 @@ namespace Nova.DrataVik.TC
             string homeServerDir;            string homeServerUserName;            string homeServerPwd;            string backupServerDir;            string backupServerUserName;            string backupServerPwd;
             if (!IsCmdParaInvalidUploadDirSet(_sysData.UploadDir,out  homeServerDir, out  homeServerUserName, out  homeServerPwd, out  backupServerDir, out  backupServerUserName, out  backupServerPwd))
             {
-                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.NetworkNoteCmd.ToString(), false, "");
+                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.DownloadLogDirRead.ToString(), false, "");
                 // The retry interval setting is in minutes; the helpers take seconds, hence * 60.
                 if (IsCmdCanRetry(cmd, _sysData.CmdRetryInterval * 60))
                     SetFailCmdNextExecuteTime(cmd, "UploadUriIsNull", _sysData.CmdRetryInterval * 60);
@@ -685,9 +685,8 @@ namespace Nova.DrataVik.TC
             webUrl = strPars[0];
             if (webUrl.StartsWith("https://"))
                 webUrl = webUrl.Replace("https://", "");
-            // Replace removes every '/' in the value, not only the trailing one.
             if (webUrl.EndsWith("/"))
-                webUrl = webUrl.Replace("/", "");
+                webUrl = webUrl.TrimEnd('/');
             userName = strPars[1];
             pwd = strPars[2];
             type = strPars[3];
@@ -755,7 +754,7 @@ namespace Nova.DrataVik.TC
             }
             SaveSysConfigData();
             // The lock state is also recorded as a demand, carrying the command parameter.
-            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.SetEncryption.ToString(), false, cmd.CommandPara);
+            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.LockStatus.ToString(), false, cmd.CommandPara);
             reply = new ReplyCommand(cmd.CommandId, 0, cmd.CommandPara);
             RecordReplyCmd(reply);
             DeleteUnPeriodicCmd(cmd);
@@ -804,6 +803,7 @@ namespace Nova.DrataVik.TC
             {
                 FileMd5Caculator.Md5CaculateLength = 5616;
             }
+            DownloadEmergencyPlaylist(cmd, DownloadServerType.HomeServer);
         }
         /// <summary>
         /// Fields 0–7 are required: file URI, user, password, media URI, user, password, play date,

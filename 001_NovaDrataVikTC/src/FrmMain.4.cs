@@ -253,6 +253,8 @@ namespace Nova.DrataVik.TC
             {
                 Directory.CreateDirectory(listDestDir);
             }
+            _ucDownLoadPlayProgram.DownLoadPlayProgram(fileName, _playProgramInfoUri, _userName, _password, listDestDir,
+                _sysData.MediaDownLoadPath, cmd, _sysData.IsEnableSsl);
         }
         #endregion
 
@@ -682,7 +684,21 @@ namespace Nova.DrataVik.TC
 
         private void UpdateSoftware(RequestCommand cmd)
         {
+            Uri FtpUri;
+            string FtpUserName;
+            string FtpPwd;
+            Uri homeFtpUri;
+            string homeFtpUserName;
+            string homeFtpPwd;
+            if (!GetDownloadDir(_sysData.downLoadDir, out FtpUri, out FtpUserName, out FtpPwd, out homeFtpUri,
+                out homeFtpUserName, out homeFtpPwd))
+            {
+                CheckIfCanRetry(cmd, "DownloadDirError", _sysData.CmdRetryInterval * 60);
+                return;
+            }
+            _ucUpdateInfo.DownloadServerType = DownloadServerType.HomeServer;
             _ucUpdateInfo.IsEnableSsl = _sysData.IsEnableSsl;
+            _ucUpdateInfo.BeginUpdate(cmd, FtpUri, FtpUserName, FtpPwd);
         }
 
         private void UcUpdateInfo_UpdateCompleteEvent(object sender, UpdateCompleteEventArgs e)
@@ -726,14 +742,14 @@ namespace Nova.DrataVik.TC
                 {
                     updateUriFlag = false;
                 }
-                // A network failure on the home server switches to FtpUri, the value used as the
-                // backup URI elsewhere, and does not count as a retry.
+                // A network failure on the home server (FtpUri) switches to the backup server
+                // (homeFtpUri), as DownloadPlaySchedule does, and does not count as a retry.
                 if ((e.FailReason == UpdateFailReason.ConnServerErr || e.FailReason == UpdateFailReason.BadNetwork) 
                     && _ucUpdateInfo.DownloadServerType == DownloadServerType.HomeServer && updateUriFlag)
                 {
                     _ucUpdateInfo.DownloadServerType = DownloadServerType.BackupServer;
                     _ucUpdateInfo.IsEnableSsl = _sysData.IsEnableSsl;
-                    _ucUpdateInfo.BeginUpdate(e.UpdateCmd, FtpUri, FtpUserName, FtpPwd);
+                    _ucUpdateInfo.BeginUpdate(e.UpdateCmd, homeFtpUri, homeFtpUserName, homeFtpPwd);
                 }
                 else
                 {
@@ -833,9 +849,8 @@ namespace Nova.DrataVik.TC
             // OverDueDateTime. Other modes are capped by the CmdRetryTime count.
             if (reqCmd.CommandMode == CmdModeTypes.Time || reqCmd.CommandMode == CmdModeTypes.TimePeriod)
             {
-                // DateTime.Now is local time here, while the retry time above is set from UtcNow,
-                // so the two clocks differ by the UTC offset.
-                if (DateTime.Now.AddMinutes(30) >= reqCmd.OverDueDateTime)
+                // Command times are UTC, like the retry time set above from UtcNow.
+                if (DateTime.UtcNow.AddMinutes(30) >= reqCmd.OverDueDateTime)
                 {
                     return false;
                 }

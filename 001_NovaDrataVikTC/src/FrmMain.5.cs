@@ -60,7 +60,7 @@ namespace Nova.DrataVik.TC
             if (!IsCmdParaInvalidUploadDirSet(_sysData.UploadDir, out homeUploadServerPath, out homeLogServerUserName, out homeLogServerPwd,
                 out backUpLogServerPath, out backUpLogServerUserName, out backUpLogServerPwd))
             {
-                _xmlLocalDemandTypeFile.AddDemandType(Common.DemandTypes.CommandParaInvalid.ToString(), false,"");
+                _xmlLocalDemandTypeFile.AddDemandType(Common.DemandTypes.DownloadLogDirRead.ToString(), false,"");
                 timer_uploadLog.Interval = 1800000;
                 return;
             }
@@ -838,9 +838,18 @@ namespace Nova.DrataVik.TC
             }
         }
 
+        /// <summary>
+        /// 停止播放插播消息（与EmergencyMessage一样在播放器0上）
+        /// </summary>
         private void StopPlayNotification(RequestCommand cmd)
         {
-
+            if (_playHelper == null || !_playHelper.StopPlayNotification(0))
+            {
+                CheckIfCanRetry(cmd, "", _sysData.CmdRetryInterval * 60);
+                return;
+            }
+            RecordReplyCmd(new ReplyCommand(cmd.CommandId, (int)Common.CmdResInfo.OK, ""));
+            DeleteUnPeriodicCmd(cmd);
         }
         private bool GetMsgType(string totalMsg, out MsgTypeEnum msgType)
         {

@@ -992,7 +992,7 @@ namespace Nova.DrataVik.TC
             string content = "";
             GetCameraInfo(out content);
             // The change is queued as a demand to send, which records it for upload.
-            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.SaveCameraInfo.ToString(),
+            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.CameraInfo.ToString(),
                                                    false, content);
         }
 

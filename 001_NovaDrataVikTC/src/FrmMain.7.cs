@@ -157,7 +157,7 @@ namespace Nova.DrataVik.TC
                 //上传地址解析过来的
                 if (!IsCmdParaInvalidUploadDirSet(_sysData.UploadDir, out dir, out username, out pwd, out ip, out port, out profile))
                 {
-                    _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.AppPara.ToString(), false, "");
+                    _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.DownloadLogDirRead.ToString(), false, "");
                 }
                 else
                 {
@@ -512,7 +512,7 @@ namespace Nova.DrataVik.TC
                 || _sysData.MacAddress != _ucConfigTerminate.MacAddress)
                 {//比较强制的下载文件请求到新服务器上
                     //将各种需求上传类型的md5值置为文件值
-                    bool value = _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.PlayProgram.ToString(), false,"");
+                    bool value = _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.TerminalTransfered.ToString(), false,"");
                     _sysData.IsUploadAlarmInfo = true;
                     SaveSysConfigData();
                     try
@@ -664,7 +664,7 @@ namespace Nova.DrataVik.TC
             //其内容信息MD5值中最高位置成1，如果不在则加入本地需求类型文件中
             string equipInfo;
             GetEquipCode(out equipInfo);
-            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.EquipCode.ToString(), false, equipInfo);
+            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.UpdateEqupCode.ToString(), false, equipInfo);
         }
 
         /// <summary>
@@ -740,7 +740,7 @@ namespace Nova.DrataVik.TC
             string screenInfo;
             GetResolutionInfo(out screenInfo);
 
-            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.ScreenInfo.ToString(), false, screenInfo);
+            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.ResulotionInfo.ToString(), false, screenInfo);
         }
         public void UcScreenConfig_THConfChangeEvent(object sender, EventArgs e)
         {

@@ -46,8 +46,20 @@ namespace Nova.DrataVik.TC
             }
             if (!bSucceed)
             {
+                //未送达的需求恢复为未发送（其间已有同类新需求的除外），随下次心跳再发
+                List<DemandTypeModel> unsentList;
+                _xmlLocalDemandTypeFile.GetDemandTypeList(out unsentList);
+                foreach (DemandTypeModel demand in _lastBeingSendedDemandList)
+                {
+                    if (!unsentList.Exists(d => d.DemandType == demand.DemandType))
+                    {
+                        _xmlLocalDemandTypeFile.AddDemandType(demand.DemandType, false, demand.DemandInfo);
+                    }
+                }
+                _lastBeingSendedDemandList.Clear();
                 return;
             }
+            _lastBeingSendedDemandList.Clear();
 
             //服务器已收到上次心跳中的回复
             foreach (ReplyCommand reply in _lastBeingSendedReplyCmdList)
@@ -319,7 +331,7 @@ namespace Nova.DrataVik.TC
 
         /// <summary>
         /// 本地命令到期则执行：立即命令首次即执行，首播命令在IfExecuteCmd时提前执行，下载命令只在允许的时段内执行，
-        /// 周期命令先计算下次执行时间；已截止的命令回复后删除
+        /// 周期命令先计算下次执行时间（执行时随命令保存）；已截止的命令回复后删除
         /// </summary>
         private void ExecuteCmdIfDue(RequestCommand reqCmd)
         {
@@ -351,7 +363,6 @@ namespace Nova.DrataVik.TC
                         DeleteOverDueCmd(reqCmd);
                         return;
                     }
-                    _xmlLocalCmdFile.ModifyCommand(reqCmd.CommandId, reqCmd);
                     break;
             }
             if (bDue)

@@ -130,6 +130,7 @@ namespace Nova.DrataVik.TC
         private XmlLocalReplyCmdFile _xmlLocalReplyCmdFile;
         private EmergencyPlayParser _xmlLocalEmergencyPlyFile;
         private List<ReplyCommand> _lastBeingSendedReplyCmdList = new List<ReplyCommand>();
+        private List<DemandTypeModel> _lastBeingSendedDemandList = new List<DemandTypeModel>();
         #endregion
 
         #region 语言

@@ -689,6 +689,7 @@ namespace Nova.DrataVik.TC
         {
             List<DemandTypeModel> demandList;
             this._xmlLocalDemandTypeFile.GetDemandTypeList(out demandList);
+            this._lastBeingSendedDemandList = demandList;
             // The parser's demand list is cleared in both branches, so demands from the previous
             // heartbeat are never sent again.
             if (demandList.Count <= 0)
@@ -706,7 +707,7 @@ namespace Nova.DrataVik.TC
                     this._heartBeatRequestProtocolParser.AddDemand(DemandTypes.LockStatus, demandList[i].DemandInfo);
 
                     // Each demand is marked as sent and written back as soon as it is added,
-                    // before any server reply.
+                    // before any server reply; a failed heartbeat marks it unsent again.
                     demandList[i].SendSuc = true.ToString();
                     this._xmlLocalDemandTypeFile.ModifyDemandType(demandList[i]);
                     

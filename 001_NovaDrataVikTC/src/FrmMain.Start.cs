@@ -307,7 +307,7 @@ namespace Nova.DrataVik.TC
             }
             SaveSysConfigData();
             //参数同服务器的锁定命令："0"锁定，"1"解锁
-            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.SetEncryption.ToString(), false, _sysData.lockUnlockTC ? "0" : "1");
+            _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.LockStatus.ToString(), false, _sysData.lockUnlockTC ? "0" : "1");
         }
         #endregion
 

@@ -49,7 +49,7 @@ namespace Nova.DrataVik.TC
                 }
                 if (_sysData.WebUrl.EndsWith("/"))
                 {
-                    _sysData.WebUrl = _sysData.WebUrl.Replace("/","");
+                    _sysData.WebUrl = _sysData.WebUrl.TrimEnd('/');
                 }
                 // The normalised URL is saved at once, so the file on disk matches what is used.
                 SaveSysConfigData();
@@ -252,10 +252,10 @@ namespace Nova.DrataVik.TC
                 {
                     _bTerminalTransfered = false;
                     //添加硬件数据，包括cpu,Displaycount,Disk,MemoryCapacity,Lan_ip,Wlan_ip,Wisp_ip
-                    _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.TerminalInfo.ToString(), false, "");
+                    _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.TerminalTransfered.ToString(), false, "");
                     string strResolution;
                     GetResolutionInfo(out strResolution);
-                    _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.Resolution.ToString(), false, strResolution);
+                    _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.ResulotionInfo.ToString(), false, strResolution);
                 }
             }
             catch(Exception ex)
@@ -567,7 +567,7 @@ namespace Nova.DrataVik.TC
                 _xmlLocalCmdFile.DeleteCommandById(updateInfo.CommandId);//删除掉被执行了的响应命令
 
                 //记录终端需求码中的终端版本安装包号
-                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.TerminalVersion.ToString(), false, softWareVersion);
+                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.SoftwareSupportInfo.ToString(), false, softWareVersion);
             }
             else
             {
@@ -642,7 +642,7 @@ namespace Nova.DrataVik.TC
                 string softWareVersion;
                 GetSoftwareVer(out softWareVersion);
                 //记录终端需求码中的终端版本安装包号
-                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.TerminalVersion.ToString(), false, softWareVersion);
+                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.SoftwareSupportInfo.ToString(), false, softWareVersion);
             }
 
             //査看代理设置
@@ -785,7 +785,7 @@ namespace Nova.DrataVik.TC
                 string strResolution;
                 GetResolutionInfo(out strResolution);
                 //记录终端需求码中的分辨率
-                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.Resolution.ToString(), false, strResolution);
+                _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.ResulotionInfo.ToString(), false, strResolution);
             }
             if (_sysData.PlayerProperty == null)
             {

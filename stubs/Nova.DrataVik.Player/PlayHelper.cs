@@ -168,6 +168,18 @@ namespace Nova.DrataVik.Player
             return true;
         }
 
+        /// <summary>Ends the screen's notification; false when there is no such screen.</summary>
+        public bool StopPlayNotification(int screen)
+        {
+            DisplayScreenInfo info = GetScreen(screen);
+            if (info == null)
+            {
+                return false;
+            }
+            info.Notification = null;
+            return true;
+        }
+
         public void SetScreenLocationAndSize(int screen, int x, int y, int width, int height)
         {
             DisplayScreenInfo info = GetScreen(screen);

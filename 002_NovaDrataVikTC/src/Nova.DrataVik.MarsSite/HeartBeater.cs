@@ -99,15 +99,15 @@ namespace Nova.DrataVik.MarsSite
         private void HeartBeat()
         {
             HeartBeatEventArgs args = new HeartBeatEventArgs();
-            SendHeartBeatEvent?.Invoke(this, args);
-            if (string.IsNullOrEmpty(args.Url))
-            {
-                return;
-            }
-
             HeartBeatResponseEventArgs response;
             try
             {
+                //取心跳数据时出错（如参数不全的服务器迁移命令）也按通讯失败报告，不使程序退出
+                SendHeartBeatEvent?.Invoke(this, args);
+                if (string.IsNullOrEmpty(args.Url))
+                {
+                    return;
+                }
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(args.Url);
                 request.Method = "POST";
                 request.Proxy = Proxy;
@@ -125,7 +125,7 @@ namespace Nova.DrataVik.MarsSite
             }
             catch (Exception)
             {
-                //通讯失败或应答不合格式
+                //通讯失败、应答不合格式或取不到心跳数据
                 response = new HeartBeatResponseEventArgs();
             }
             GetHeartBeatResponseEvent?.Invoke(this, response);
