@@ -197,6 +197,7 @@ namespace Tests
             // that notes its arguments takes the real updater's place.
             string updateDir = Path.Combine(Path.GetDirectoryName(Application.StartupPath), "Update");
             string tempDir = Path.Combine(Path.GetDirectoryName(Application.StartupPath), "MarsSite_temp");
+            string ran = Path.Combine(updateDir, "ran.txt");
             Directory.CreateDirectory(updateDir);
             CompilerParameters cp = new CompilerParameters();
             cp.GenerateExecutable = true;
@@ -219,10 +220,10 @@ namespace Tests
                     using (FrmMain form = Start())
                     {
                         Queue(server, 5, CmdTypes.SoftWareUpdate, "tc.zip+9.9.9+" + string.Concat(MD5.Create().ComputeHash(package).Select(b => b.ToString("x2"))));
-                        Assert.True(PumpUntil(() => File.Exists(Path.Combine(updateDir, "ran.txt"))), "the updater was not started");
+                        Assert.True(PumpUntil(() => File.Exists(ran) && File.ReadAllText(ran) != ""), "the updater was not started");
                         Assert.True(form.IsDisposed);
                     }
-                    Assert.Equal("zh-CN", File.ReadAllText(Path.Combine(updateDir, "ran.txt")));
+                    Assert.Equal("zh-CN", File.ReadAllText(ran));
                     Assert.True(File.Exists(Path.Combine(tempDir, Path.GetFileName(Application.ExecutablePath))));
                     DataAccessor accessor = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.Xml), Path.Combine(updateDir, "UpdateConfigInfo"));
                     UpdateDrataVikTCInfo info = (UpdateDrataVikTCInfo)accessor.LoadInfo();

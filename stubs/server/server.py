@@ -56,7 +56,6 @@ class Handler(BaseHTTPRequestHandler):
 
         response = ET.Element('HeartBeatResponse')
         ET.SubElement(response, 'ErrorCode').text = code
-        ET.SubElement(response, 'ServerTime').text = utc_now()
         ET.SubElement(response, 'Commands').extend(list(sent))
         data = ET.tostring(response, encoding='utf-8')
         self.send_response(200)

@@ -164,11 +164,6 @@ namespace Nova.DrataVik.MarsSite
         public SysErrorCode ErrorCode { get; set; }
 
         /// <summary>
-        /// 服务器时间（UTC）
-        /// </summary>
-        public DateTime ServerTime { get; set; }
-
-        /// <summary>
         /// 服务器下发的命令
         /// </summary>
         public List<RequestCommand> CommandList { get; } = new List<RequestCommand>();

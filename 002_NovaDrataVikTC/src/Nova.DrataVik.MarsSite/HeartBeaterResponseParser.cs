@@ -7,7 +7,7 @@ namespace Nova.DrataVik.MarsSite
 {
     /// <summary>
     /// 解析服务器的心跳应答XML：
-    /// &lt;HeartBeatResponse&gt;&lt;ErrorCode&gt;OK&lt;/ErrorCode&gt;&lt;ServerTime/&gt;&lt;Commands&gt;&lt;Command&gt;
+    /// &lt;HeartBeatResponse&gt;&lt;ErrorCode&gt;OK&lt;/ErrorCode&gt;&lt;Commands&gt;&lt;Command&gt;
     /// &lt;CommandId/&gt;&lt;CommandType/&gt;&lt;CommandMode/&gt;&lt;CommandStatus/&gt;&lt;CommandPara/&gt;
     /// &lt;ExecuteDateTime/&gt;&lt;OverDueDateTime/&gt;&lt;/Command&gt;&lt;/Commands&gt;&lt;/HeartBeatResponse&gt;
     /// </summary>
@@ -24,7 +24,6 @@ namespace Nova.DrataVik.MarsSite
             HeartBeatResponseEventArgs args = new HeartBeatResponseEventArgs();
             args.IsCommunicateOk = true;
             args.ErrorCode = (SysErrorCode)Enum.Parse(typeof(SysErrorCode), (string)root.Element("ErrorCode"));
-            args.ServerTime = ToDateTime((string)root.Element("ServerTime"));
             XElement commands = root.Element("Commands");
             if (commands == null)
             {
