@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Net;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using HIKVStreamProtocol;
@@ -12,6 +12,7 @@ using Nova.Camera.YiView;
 using Nova.Camera.YiViewIpCameraLib;
 using Nova.Control.DoubleBufferControl;
 using Nova.Diagnostics;
+using Nova.Net.Ftp;
 using Nova.DrataVik.HIKVisionIpCamerAdapter;
 
 namespace Nova.DrataVik.TC
@@ -313,42 +314,13 @@ namespace Nova.DrataVik.TC
             {
                 return;
             }
-            string dirUri = info.UpLoadUri.AbsoluteUri.TrimEnd('/');
-            string[] segments = info.UpLoadUri.AbsolutePath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-            string subDir = info.UpLoadUri.GetLeftPart(UriPartial.Authority);
-            foreach (string segment in segments)
-            {
-                subDir += "/" + segment;
-                try
-                {
-                    using (CreateFtpRequest(info, subDir, WebRequestMethods.Ftp.MakeDirectory).GetResponse())
-                    {
-                    }
-                }
-                catch (WebException)
-                {
-                    // 目录已存在
-                }
-            }
-            FtpWebRequest request = CreateFtpRequest(info, dirUri + "/" + Path.GetFileName(picPath), WebRequestMethods.Ftp.UploadFile);
-            byte[] picBytes = File.ReadAllBytes(picPath);
-            using (Stream stream = request.GetRequestStream())
-            {
-                stream.Write(picBytes, 0, picBytes.Length);
-            }
-            using (request.GetResponse())
-            {
-            }
-            AddInfoToLog("图片已上传：" + Path.GetFileName(picPath));
-        }
-
-        private FtpWebRequest CreateFtpRequest(IpCameraCaptureInfo info, string uri, string method)
-        {
-            FtpWebRequest request = (FtpWebRequest)WebRequest.Create(uri);
-            request.Method = method;
-            request.Credentials = new NetworkCredential(info.UpLoadUserName, info.UpLoadPwd);
-            request.EnableSsl = _BEnableSsl;
-            return request;
+            FtpClient client = new FtpClient(info.UpLoadUri, Encoding.UTF8);
+            client.UserName = info.UpLoadUserName;
+            client.Password = info.UpLoadPwd;
+            client.IsEnableSsl = _BEnableSsl;
+            client.MakeDirectory();
+            OperateRes res = (OperateRes)client.UploadFile(picPath, Path.GetFileName(picPath));
+            AddInfoToLog("图片上传：" + Path.GetFileName(picPath) + " " + res);
         }
 
         /// <summary>
