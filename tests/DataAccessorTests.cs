@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using Nova.DrataVik.TC;
 using Nova.Runtime.Serialization;
 using Xunit;
@@ -48,6 +50,24 @@ namespace Tests
             Directory.CreateDirectory(Path.GetDirectoryName(_path));
             File.WriteAllText(_path, "<UpdateDrataVikTCInfo>");
             Assert.Null(Accessor().LoadInfo());
+        }
+
+        [Fact]
+        public async Task SavesOfOneFileFromSeveralThreadsAtOnceDoNotCollide()
+        {
+            DataAccessor shared = Accessor();
+            Task[] saves = Enumerable.Range(0, 8).Select(t => Task.Factory.StartNew(() =>
+            {
+                for (int i = 0; i < 50; i++)
+                {
+                    UpdateDrataVikTCInfo info = new UpdateDrataVikTCInfo();
+                    info.CmdPara = new string('x', 4000);
+                    (t % 2 == 0 ? shared : Accessor()).SaveInfo(info);
+                }
+            }, TaskCreationOptions.LongRunning)).ToArray();
+
+            await Task.WhenAll(saves);
+            Assert.NotNull(Accessor().LoadInfo());
         }
     }
 }

@@ -9,6 +9,11 @@ namespace Nova.Runtime.Serialization
     /// </summary>
     public class DataAccessor
     {
+        /// <summary>
+        /// 各线程的存取依次进行，同一文件不会同时被打开写入
+        /// </summary>
+        private static readonly object FileLock = new object();
+
         private readonly IFormatter _formatter;
         private readonly string _path;
 
@@ -31,6 +36,7 @@ namespace Nova.Runtime.Serialization
         {
             try
             {
+                lock (FileLock)
                 using (FileStream fs = new FileStream(_path, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     return _formatter.Deserialize(fs);
@@ -48,14 +54,17 @@ namespace Nova.Runtime.Serialization
         /// <param name="info">要存的对象</param>
         public void SaveInfo(object info)
         {
-            string dir = Path.GetDirectoryName(_path);
-            if (dir != "" && !Directory.Exists(dir))
+            lock (FileLock)
             {
-                Directory.CreateDirectory(dir);
-            }
-            using (FileStream fs = new FileStream(_path, FileMode.Create, FileAccess.Write))
-            {
-                _formatter.Serialize(fs, info);
+                string dir = Path.GetDirectoryName(_path);
+                if (dir != "" && !Directory.Exists(dir))
+                {
+                    Directory.CreateDirectory(dir);
+                }
+                using (FileStream fs = new FileStream(_path, FileMode.Create, FileAccess.Write))
+                {
+                    _formatter.Serialize(fs, info);
+                }
             }
         }
     }
