@@ -136,7 +136,8 @@ namespace Tests
         public void CameraPageCapturesTheScreenKeepsTheNewestAndUploads()
         {
             string root = Path.Combine(Path.GetTempPath(), "capture-" + Guid.NewGuid().ToString("N"));
-            string captureDir = Path.Combine(root, "pics");
+            // The capture folder as FrmMain builds it from ConfigDir, with a backslash in it.
+            string captureDir = Path.Combine(root + "\\" + "MarsSite", "CameraCapture");
             string ftpDir = Path.Combine(root, "ftp");
             Directory.CreateDirectory(captureDir);
             Directory.CreateDirectory(ftpDir);

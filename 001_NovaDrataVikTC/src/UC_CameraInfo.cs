@@ -284,7 +284,11 @@ namespace Nova.DrataVik.TC
                 {
                     graphics.CopyFromScreen(region.X, region.Y, 0, 0, picture.Size);
                 }
-                picture.Save(picPath, ImageFormat.Jpeg);
+                // 经文件流保存：路径可含反斜杠，libgdiplus 不认这样的路径
+                using (FileStream fs = File.Create(picPath))
+                {
+                    picture.Save(fs, ImageFormat.Jpeg);
+                }
             }
         }
 

@@ -4,6 +4,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 
 namespace Nova.Camera.Common
 {
@@ -44,7 +45,10 @@ namespace Nova.Camera.Common
                     {
                         graphics.Clear(Color.Black);
                     }
-                    picture.Save(fileName, ImageFormat.Jpeg);
+                    using (FileStream fs = File.Create(fileName))
+                    {
+                        picture.Save(fs, ImageFormat.Jpeg);
+                    }
                 }
                 return true;
             }
