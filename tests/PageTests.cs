@@ -7,13 +7,15 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
+using Nova.DrataVik.Player;
 using Nova.DrataVik.TC;
+using Nova.Resource.Language;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// The settings, monitoring and screen pages, driven through their own controls as FrmMain
+    /// The settings, monitoring and screen pages (and the language pack in every page), driven through their own controls as FrmMain
     /// joins them, on a display (xvfb).
     /// </summary>
     public class PageTests
@@ -82,21 +84,31 @@ namespace Tests
         }
 
         [Fact]
-        public void ChoosingEnglishOnTheConfigPageLoadsTheEnglishPackIntoTheScreenPage()
+        public void ChoosingEnglishOnTheConfigPageLoadsTheEnglishPackIntoThePages()
         {
             SysConfig sysData = new SysConfig();
             UC_ConfigTerminate config = new UC_ConfigTerminate(sysData, new List<string>(),
                 new List<string> { "English(en)", SysConfig.DEFAULT_lANGUAGE });
             UC_ScreenConfig screen = new UC_ScreenConfig(new List<ScreenInfo> { new ScreenInfo() }, new PlaySetting(), null);
+            string dir = Path.Combine(Path.GetTempPath(), "lang-" + Guid.NewGuid().ToString("N"));
+            PlayHelper player = new PlayHelper(new List<ScreenLocationInfo> { new ScreenLocationInfo(0, 0, 64, 32) }, dir);
+            System.Windows.Forms.Control[] pages = {
+                new UC_DownLoadPlayProgram("mac", "pwd", dir, dir, new DateTime(), new DateTime(), true, "", "", ref player),
+                new UC_UpLoadLog(new DateTime(), new DateTime(), dir),
+                new UC_UpdateInfo(new UpdateInfoStruct(), dir, Path.Combine(dir, "UpdateDrataVikTC.exe"), "1.0") };
             using (Form form = Host(screen))
             {
+                form.Controls.AddRange(pages);
                 Assert.Equal("屏体1", screen.Controls.Find("tabControl_DispScreen", true)[0].Controls[0].Text);
                 // SysConfig.LangPath is the Lang folder beside the running program; under the test
-                // host the pack is beside the tests.
+                // host the pack is beside the tests. FrmMain loads the pack into its whole window
+                // and the screen page.
                 string langPath = AppDomain.CurrentDomain.BaseDirectory + "\\Lang\\";
                 config.LanguageChangedEvent += delegate
                 {
-                    screen.ReLoadLanguage(langPath + sysData.Language + "\\NovaNebulaTC." + sysData.Language + ".resources");
+                    string langFile = langPath + sysData.Language + "\\NovaNebulaTC." + sysData.Language + ".resources";
+                    MultiLanguageUtils.UpdateLanguage(langFile, form);
+                    screen.ReLoadLanguage(langFile);
                 };
 
                 Find<ComboBox>(config, "comboBox_language").SelectedItem = "English(en)";
@@ -104,6 +116,10 @@ namespace Tests
                 Assert.Equal("en", sysData.Language);
                 Assert.Equal("Screen1", screen.Controls.Find("tabControl_DispScreen", true)[0].Controls[0].Text);
                 Assert.Equal("OK", Find<Button>(screen, "crystalButton_ok").Text);
+                Assert.Equal("Offline programs", Find<System.Windows.Forms.Control>(pages[0], "tabPage3").Text);
+                Assert.Equal("Refresh drives", Find<System.Windows.Forms.Control>(pages[0], "crystalButton_Refresh1").Text);
+                Assert.Equal("Upload started:", Find<System.Windows.Forms.Control>(pages[1], "label_startUpLoadTimeText").Text);
+                Assert.Equal("Software version", Find<System.Windows.Forms.Control>(pages[2], "doublebufferGroupBox_versionInfo").Text);
             }
         }
 
