@@ -15,8 +15,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The settings, monitoring and screen pages (and the language pack in every page), driven through their own controls as FrmMain
-    /// joins them, on a display (xvfb).
+    /// The settings, monitoring and screen pages, and the language pack in every page, driven
+    /// through their own controls as FrmMain joins them, on a display (xvfb).
     /// </summary>
     public class PageTests
     {
