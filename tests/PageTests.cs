@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
+using Nova.DrataVik.MarsSite;
 using Nova.DrataVik.Player;
 using Nova.DrataVik.TC;
 using Nova.Resource.Language;
@@ -102,13 +103,16 @@ namespace Tests
                 Assert.Equal("屏体1", screen.Controls.Find("tabControl_DispScreen", true)[0].Controls[0].Text);
                 // SysConfig.LangPath is the Lang folder beside the running program; under the test
                 // host the pack is beside the tests. FrmMain loads the pack into its whole window
-                // and the screen page.
+                // and hands it on to the screen, programs, logs and about pages.
                 string langPath = AppDomain.CurrentDomain.BaseDirectory + "\\Lang\\";
                 config.LanguageChangedEvent += delegate
                 {
                     string langFile = langPath + sysData.Language + "\\NovaNebulaTC." + sysData.Language + ".resources";
                     MultiLanguageUtils.UpdateLanguage(langFile, form);
                     screen.ReLoadLanguage(langFile);
+                    ((UC_DownLoadPlayProgram)pages[0]).ReLoadLanguage(langFile);
+                    ((UC_UpLoadLog)pages[1]).ReLoadLanguage(langFile);
+                    ((UC_UpdateInfo)pages[2]).ReLoadLanguage(langFile);
                 };
 
                 Find<ComboBox>(config, "comboBox_language").SelectedItem = "English(en)";
@@ -120,6 +124,10 @@ namespace Tests
                 Assert.Equal("Refresh drives", Find<System.Windows.Forms.Control>(pages[0], "crystalButton_Refresh1").Text);
                 Assert.Equal("Upload started:", Find<System.Windows.Forms.Control>(pages[1], "label_startUpLoadTimeText").Text);
                 Assert.Equal("Software version", Find<System.Windows.Forms.Control>(pages[2], "doublebufferGroupBox_versionInfo").Text);
+                Assert.Equal("File name", Find<DataGridView>(pages[0], "doublebufferDataGridView_schDownLoad").Columns[0].HeaderText);
+                Assert.Equal("File path", Find<DataGridView>(pages[1], "doublebufferDataGridView_upLoad").Columns[5].HeaderText);
+                ((UC_UpdateInfo)pages[2]).OnUpdateComplete(false, UpdateFailReason.Cancel);
+                Assert.Equal("Update cancelled", Find<System.Windows.Forms.Control>(pages[2], "label_failRes").Text);
             }
         }
 

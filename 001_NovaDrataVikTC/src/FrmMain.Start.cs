@@ -235,6 +235,10 @@ namespace Nova.DrataVik.TC
                 MultiLanguageUtils.UpdateLanguage(langFile, this);
                 _ucScreenConfig.ReLoadLanguage(langFile);
             }
+            _ucDownLoadPlayProgram.ReLoadLanguage(langFile);
+            _ucDownLoadPlaylist.ReLoadLanguage(langFile);
+            _ucUpLoadLog.ReLoadLanguage(langFile);
+            _ucUpdateInfo.ReLoadLanguage(langFile);
             _studioLangInfoTable = _infoTable;
             _alarmInfoTable = _infoTable;
 

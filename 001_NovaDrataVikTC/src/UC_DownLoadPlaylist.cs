@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Nova.Resource.Language;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -197,6 +198,15 @@ namespace Nova.DrataVik.TC
         {
         }
    
+        /// <summary>
+        /// 用语言包(.resources)更新运行时文字和表头；语言包不存在(内置中文)时用内置中文
+        /// </summary>
+        public void ReLoadLanguage(string langPath)
+        {
+            _infoTable = MultiLanguageUtils.GetLanguageTable(langPath);
+            UpdateDataGridViewLanguage();
+        }
+
         private void UpdateDataGridViewLanguage()
         {
             // Column indexes come from DataGridViewColumnIndex. They must match the order in which

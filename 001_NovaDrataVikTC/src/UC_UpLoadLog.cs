@@ -1,4 +1,5 @@
 using System;
+using Nova.Resource.Language;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -160,6 +161,15 @@ namespace Nova.DrataVik.TC
 			_upLoadDataGridViewDataTable.Columns.Add(FileFullPath);
 			doublebufferDataGridView_upLoad.DataSource = _upLoadDataGridViewDataTable;
 		}
+		/// <summary>
+		/// 用语言包(.resources)更新运行时文字和表头；语言包不存在(内置中文)时用内置中文
+		/// </summary>
+		public void ReLoadLanguage(string langPath)
+		{
+			_infoTable = MultiLanguageUtils.GetLanguageTable(langPath);
+			UpdateDataGridViewLanguage();
+		}
+
 		private void UpdateDataGridViewLanguage()
 		{
 			// Without a language table, the headers keep the Chinese text set in the designer.

@@ -1,6 +1,7 @@
 #define DEBUG  //需在TraceSwitch之前定义
 using System;
 using System.Collections;
+using Nova.Resource.Language;
 using System.Text;
 using System.Net;
 using System.Windows.Forms;
@@ -251,6 +252,21 @@ namespace Nova.DrataVik.TC
 
         }
         #endregion
+
+        /// <summary>
+        /// 用语言包(.resources)更新运行时文字和最后更新信息；语言包不存在(内置中文)时用内置中文
+        /// </summary>
+        public void ReLoadLanguage(string langPath)
+        {
+            _infoTable = MultiLanguageUtils.GetLanguageTable(langPath);
+            UpdateResultInfo();
+            UpdateResLang();
+            if (_updateInfo.IsUpdated)
+            {
+                label_updateTime.Text = _updateInfo.UpdateTime.ToString("yyyy-MM-dd HH:mm:ss");
+            }
+            UpdateCurrentStatus(0);
+        }
 
         //更新界面语言
         private void UpdateResLang()
