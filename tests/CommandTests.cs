@@ -96,7 +96,7 @@ namespace Tests
         {
             new XElement("Command", new XElement("CommandId", id), new XElement("CommandType", type), new XElement("CommandMode", "Now"),
                 new XElement("CommandStatus", 0), new XElement("CommandPara", para),
-                new XElement("ExecuteDateTime", DateTime.UtcNow), new XElement("OverDueDateTime", DateTime.UtcNow.AddDays(1)))
+                new XElement("ExecuteDateTime", DateTime.UtcNow.AddHours(1)), new XElement("OverDueDateTime", DateTime.UtcNow.AddDays(1)))
                 .Save(Path.Combine(server.QueueDir, id + ".xml"));
         }
 

@@ -194,7 +194,7 @@ namespace Nova.DrataVik.TC
         private void DeleteUnPeriodicCmd(RequestCommand cmd)
         {
             System.Diagnostics.Debug.WriteLine(DebugInfoHead + "进入DeleteUnPeriodicCmd");
-            if (cmd.CommandMode == CmdModeTypes.Marked || cmd.CommandMode == CmdModeTypes.WakeUp || cmd.CommandMode == CmdModeTypes.Emergency||cmd.OverDueDateTime <= DateTime.UtcNow)
+            if (cmd.CommandMode == CmdModeTypes.Now || cmd.CommandMode == CmdModeTypes.Marked || cmd.CommandMode == CmdModeTypes.WakeUp || cmd.CommandMode == CmdModeTypes.Emergency||cmd.OverDueDateTime <= DateTime.UtcNow)
             {
                 if (_xmlLocalCmdFile.DeleteCommandById(cmd.CommandId))
                 {
