@@ -261,6 +261,8 @@ namespace Nova.DrataVik.TC
             _infoTable = MultiLanguageUtils.GetLanguageTable(langPath);
             UpdateResultInfo();
             UpdateResLang();
+            // The pack also names label_updateTime, which FrmMain's pass over its whole window
+            // has set to the pack's text, so the last update time is written again.
             if (_updateInfo.IsUpdated)
             {
                 label_updateTime.Text = _updateInfo.UpdateTime.ToString("yyyy-MM-dd HH:mm:ss");
