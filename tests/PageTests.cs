@@ -85,7 +85,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ChoosingEnglishOnTheConfigPageLoadsTheEnglishPackIntoThePages()
+        public void ChoosingEnglishThenChineseOnTheConfigPageLoadsEachPackIntoThePages()
         {
             SysConfig sysData = new SysConfig();
             UC_ConfigTerminate config = new UC_ConfigTerminate(sysData, new List<string>(),
@@ -128,6 +128,10 @@ namespace Tests
                 Assert.Equal("File path", Find<DataGridView>(pages[1], "doublebufferDataGridView_upLoad").Columns[5].HeaderText);
                 ((UC_UpdateInfo)pages[2]).OnUpdateComplete(false, UpdateFailReason.Cancel);
                 Assert.Equal("Update cancelled", Find<System.Windows.Forms.Control>(pages[2], "label_failRes").Text);
+
+                // Chinese is a pack too, naming no text: every page falls back to its built-in Chinese.
+                Find<ComboBox>(config, "comboBox_language").SelectedItem = SysConfig.DEFAULT_lANGUAGE;
+                Assert.Equal("文件路径", Find<DataGridView>(pages[1], "doublebufferDataGridView_upLoad").Columns[5].HeaderText);
             }
         }
 
