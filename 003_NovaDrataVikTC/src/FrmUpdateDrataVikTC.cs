@@ -51,8 +51,9 @@ namespace Nova.DrataVik.TC
         #endregion
 
         /// <summary>
-        /// Each retry loop calls RenameDir before checking the counter, so it makes up to seven
-        /// attempts; a loop has failed when the counter ends above this value.
+        /// The first two retry loops check the counter before each RenameDir call, so each makes up
+        /// to six attempts and has failed only when the counter ends above this value; the rollback
+        /// loop calls RenameDir first and may try a seventh time.
         /// </summary>
         private const int RenameMaxTime = 5;
         /// <summary>
@@ -159,7 +160,7 @@ namespace Nova.DrataVik.TC
             string backDirPath = Path.GetDirectoryName(_info.ExecutePath);
 
             //第一步库当前文件夹重命名为备份文件夹
-            while (!RenameDir(backDirPath, Path.Combine(Path.GetDirectoryName(backDirPath), @"MarsSite_backup")) && _renameTime <= RenameMaxTime)
+            while (_renameTime <= RenameMaxTime && !RenameDir(backDirPath, Path.Combine(Path.GetDirectoryName(backDirPath), @"MarsSite_backup")))
             {
                 this._traceSaver.AddText( "               重命名次数：" + _renameTime.ToString());
                 Debug.WriteLine("重命名次数：" + _renameTime.ToString());
@@ -181,7 +182,7 @@ namespace Nova.DrataVik.TC
                 // Step two moves the prepared folder into the installed folder's original path.
                 _renameTime = 0;
                 //第二步将临时文件夹重命名为原有文件夹名字
-                while (!RenameDir(_info.TempDirPath, Path.GetDirectoryName(_info.ExecutePath)) && _renameTime <= RenameMaxTime)
+                while (_renameTime <= RenameMaxTime && !RenameDir(_info.TempDirPath, Path.GetDirectoryName(_info.ExecutePath)))
                 {
                     _renameTime++;
                     this._traceSaver.AddText( "               重命名次数：" + _renameTime.ToString());
@@ -306,6 +307,7 @@ namespace Nova.DrataVik.TC
                     {
                         Debug.WriteLine(DebugInfoHead + "终止" + procName + "进程失败。");
                     }
+                    myProc[i].Dispose();
                 }
             }
             catch (Exception er)
@@ -347,8 +349,16 @@ namespace Nova.DrataVik.TC
                 Debug.WriteLine(DebugInfoHead + "启动路径不存在");
             }
 
-            // Closing the only form ends Application.Run and the updater process.
-            Close();
+            // Closing the only form ends Application.Run and the updater process; after the renames,
+            // which run on a thread-pool thread, the form is closed on its own thread.
+            if (InvokeRequired)
+            {
+                Invoke(new MethodInvoker(Close));
+            }
+            else
+            {
+                Close();
+            }
         }
         #endregion
 
