@@ -139,6 +139,9 @@ namespace Tests
             using (CommandServer server = new CommandServer(Mac, Pwd))
             {
                 NewHome(server.WebUrl);
+                // Two server moves in one heartbeat: the later one replaces the pending earlier one, and both are answered.
+                Queue(server, 21, CmdTypes.SetTerminalConfig, server.WebUrl + "+Cloud+" + Pwd + "+0");
+                Queue(server, 22, CmdTypes.SetTerminalConfig, server.WebUrl + "+Cloud+" + Pwd + "+0");
                 using (FrmMain form = Start())
                 {
                     Queue(server, 1, CmdTypes.HeartBeatPeriodRead, "");
@@ -154,6 +157,8 @@ namespace Tests
                     // Replies the server has received are dropped from the local store.
                     Assert.True(PumpUntil(() => !File.ReadAllText(Path.Combine(ConfigDir, "LocalReplyCommand.xml")).Contains("<Reply>"), 10000));
                     Assert.Equal(1, Beats(server).Count(b => b.Descendants("Reply").Any(r => r.Element("CommandId").Value == "1")));
+                    Assert.Equal("0", Reply(server, 21).Element("Result").Value);
+                    Assert.Equal("0", Reply(server, 22).Element("Result").Value);
                     form.Close();
                 }
             }
@@ -185,6 +190,15 @@ namespace Tests
                     Assert.Equal(Path.Combine(Media, "MarsSite/PlayingProgram/week/week.xml"), Saved().CurrentPlayingListPath);
                     Assert.Equal("played a.jpg", File.ReadAllText(Path.Combine(_ftp.Root, "logs/Screen0/" + day + ".plylog")));
                     Assert.False(File.Exists(log));
+
+                    // A program that cannot be copied into its play folder leaves the playing one in place.
+                    _ftp.Put("dl/day.xml", Encoding.UTF8.GetBytes("<PlayProgram><Playlist><BasicPage></BasicPage></Playlist></PlayProgram>"));
+                    File.WriteAllText(Path.Combine(Media, "MarsSite/PlayingProgram/day"), "");
+                    Queue(server, 13, CmdTypes.DownLoadPlaySchedule, "day.xml+x+2024-1-1+0+0");
+                    Reply(server, 13);
+                    string playing = Path.Combine(Media, "MarsSite/PlayingProgram/week/week.xml");
+                    Assert.False(PumpUntil(() => Saved().CurrentPlayingListPath != playing, 2000));
+                    Assert.True(File.Exists(playing));
                     form.Close();
                 }
             }
@@ -246,6 +260,14 @@ namespace Tests
                     List<RequestCommand> left = null;
                     CommandStore().GetCommandList(ref left);
                     Assert.Empty(left);
+
+                    // A result file that cannot be read does not stop the next start, and is removed.
+                    File.WriteAllText(Path.Combine(updateDir, "UpdateConfigInfo"), "damaged");
+                    using (FrmMain form = Start())
+                    {
+                        Assert.False(File.Exists(Path.Combine(updateDir, "UpdateConfigInfo")));
+                        form.Close();
+                    }
                 }
             }
             finally
@@ -309,6 +331,8 @@ namespace Tests
                 using (FrmMain form = Start())
                 {
                     Queue(server, 8, CmdTypes.UpLoadLog, unreachable + "+" + FtpServer.User + "+" + FtpServer.Password + "+" + day + "+" + day);
+                    // No upload folder set: retried, then answered 1.
+                    Queue(server, 9, CmdTypes.UploadSysLog, DateTime.Now.ToString("yyyy-MM-dd") + "+" + DateTime.Now.ToString("yyyy-MM-dd"));
 
                     XElement beat = ReplyBeat(server, 6);
                     Assert.True(DateTime.Parse(beat.Attribute("time").Value).ToUniversalTime() >= retryAt.AddSeconds(-1));
@@ -316,6 +340,7 @@ namespace Tests
                     Assert.Equal(((int)CmdExcuteResVal.Expired).ToString(), Reply(server, 7).Element("Result").Value);
                     // Unreachable server: run once and retried CmdRetryTime times, then answered with its failure code.
                     Assert.Equal("39", Reply(server, 8).Element("Result").Value);
+                    Assert.Equal("1", Reply(server, 9).Element("Result").Value);
                     form.Close();
                 }
                 string log = File.ReadAllText(Path.Combine(Home, "NovaNebulaTC/Log/" + DateTime.Now.ToString("yyyy-MM-dd") + ".log"));

@@ -154,6 +154,21 @@ namespace Tests
 
             Assert.Equal(ListTransmiteRes.ConnServerErr, DownLoadPlayProgram(page, unreachable, false).TransmiteRes);
             Assert.Equal(ListTransmiteRes.Cancelled, DownLoadPlayProgram(page, _ftp.Uri("sch"), true).TransmiteRes);
+
+            // A newer command while one runs cancels it and runs next; afterwards no command is current.
+            _ftp.Put("sch2/week.xml", Encoding.UTF8.GetBytes("<PlayProgram><Playlist><BasicPage></BasicPage></Playlist></PlayProgram>"));
+            List<ListTransmiteCompleteEventArgs> ends = new List<ListTransmiteCompleteEventArgs>();
+            page.DownLoadPlayProgramCompleteEvent += (s, e) => ends.Add(e);
+            RequestCommand first = Cmd(12, CmdTypes.DownLoadPlaySchedule, "week.xml+x+2024-1-1+0+0"), second = Cmd(13, CmdTypes.DownLoadPlaySchedule, "week.xml+x+2024-1-1+0+0");
+            foreach (RequestCommand cmd in new[] { first, second })
+            {
+                page.DownLoadPlayProgram("week.xml", _ftp.Uri("sch2"), FtpServer.User, FtpServer.Password, Path.Combine(_dir, "list"), Path.Combine(_dir, "media"), cmd, false);
+            }
+            Wait(() => ends.Count == 2 ? ends : null);
+            Assert.Equal(new object[] { first, second }, ends.Select(e => e.Token));
+            Assert.Equal(ListTransmiteRes.Cancelled, ends[0].TransmiteRes);
+            Assert.Equal(ListTransmiteRes.OK, ends[1].TransmiteRes);
+            Assert.Null(page.CurrentDownLoadingCommand);
         }
 
         #endregion
@@ -199,6 +214,21 @@ namespace Tests
             Assert.True(new PagePlaylistFile(list, XmlFile.XmlFileFlag.UTF8, ref ok).BasicPage_GetMediaItemInWindow(0, 0, 0, typeof(MediaMd5Code), out item));
             Assert.Equal(localMedia, ((FileMedia)item).Path);
             Assert.Equal(md5, ((MediaMd5Code)((FileMedia)item).CustomObj).MediaFileMd5Code);
+
+            // A second request while one runs waits and runs once that one has ended.
+            _ftp.Put("emg/emg2.xml", Encoding.UTF8.GetBytes("<Playlist><BasicPage>" + MediaXml("a.jpg", md5) + "</BasicPage></Playlist>"));
+            List<DownLoadCompleteEventArgs> ends = new List<DownLoadCompleteEventArgs>();
+            page.DownLoadCompleteEvent += (s, e) => ends.Add(e);
+            RequestCommand first = Cmd(8, CmdTypes.DownLoadPlaylist, ""), second = Cmd(9, CmdTypes.DownLoadPlaylist, "");
+            page.DownLoadPlaylist("emg.xml", _ftp.Uri("emg"), FtpServer.User, FtpServer.Password, listDir, mediaDir, first, false);
+            page.DownLoadPlaylist("emg2.xml", _ftp.Uri("emg"), FtpServer.User, FtpServer.Password, listDir, mediaDir, second, false);
+            Wait(() => ends.Count == 2 ? ends : null);
+            Assert.Equal(new object[] { first, second }, ends.Select(e => e.Token));
+            Assert.Equal(new[] { "emg.xml", "emg2.xml" }, ends.Select(e => e.ListName));
+            Assert.All(ends, e => Assert.Equal(DownLoadPlayListResInfo.DownLoadSucceed, e.DownLoadInfo));
+            Assert.True(File.Exists(Path.Combine(listDir, "emg2.xml")));
+            Assert.False(page.IsDownLoading);
+            Assert.Null(page.CurrentDownLoadingCommand);
         }
 
         [Fact]
@@ -370,6 +400,18 @@ namespace Tests
             Assert.Equal(exe, File.ReadAllText(Path.Combine(temp, exe)));
             Assert.True(File.Exists(Path.Combine(temp, "Lang", "zh-CN.resources")));
             Assert.False(File.Exists(Path.Combine(temp, "tc.zip")));
+
+            // A second command while one runs cancels it, and runs once that one has ended.
+            UC_UpdateInfo page = Host(new UC_UpdateInfo(new UpdateInfoStruct(), Path.Combine(_dir, "UpdateTemp2"), Path.Combine(_dir, "UpdateDrataVikTC.exe"), "1.0"));
+            List<UpdateCompleteEventArgs> ends = new List<UpdateCompleteEventArgs>();
+            page.UpdateCompleteEvent += (s, e) => { lock (ends) ends.Add(e); };
+            RequestCommand first = Cmd(12, CmdTypes.SoftWareUpdate, "tc.zip+9.9.9.9+" + md5), second = Cmd(13, CmdTypes.SoftWareUpdate, "tc.zip+9.9.9.9+" + md5);
+            page.BeginUpdate(first, _ftp.Uri("site"), FtpServer.User, FtpServer.Password);
+            page.BeginUpdate(second, _ftp.Uri("site"), FtpServer.User, FtpServer.Password);
+            Wait(() => { lock (ends) return ends.Count == 2 && page.UpdateCmd == null ? ends : null; });
+            Assert.Equal(new object[] { first, second }, ends.Select(e => e.UpdateCmd));
+            Assert.Equal(UpdateFailReason.Cancel, ends[0].FailReason);
+            Assert.Equal(UpdateFailReason.UpdateOK, ends[1].FailReason);
         }
 
         [Fact]
@@ -387,6 +429,10 @@ namespace Tests
             done = BeginUpdate(page, "noexe.zip", noExeMd5, FtpServer.Password);
             Assert.False(done.IsUpdateOk);
             Assert.Equal(UpdateFailReason.AbsentNecessaryFile, done.FailReason);
+            // A temp folder that cannot be made ends the update as a download error.
+            string notAFolder = Path.Combine(_dir, "file");
+            File.WriteAllText(notAFolder, "");
+            Assert.Equal(UpdateFailReason.DownloadErr, BeginUpdate(UpdatePage(Path.Combine(notAFolder, "UpdateTemp")), "tc.zip", md5, FtpServer.Password).FailReason);
         }
 
         #endregion

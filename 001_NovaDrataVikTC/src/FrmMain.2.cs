@@ -54,8 +54,8 @@ namespace Nova.DrataVik.TC {
 			UpdateDrataVikTCInfo updateInfo = (UpdateDrataVikTCInfo)dataAccess.LoadInfo();
 
 			// A missing result text means no update result has been recorded, so the stored update
-			// info is left as it is.
-			if (updateInfo.CmdResInfo == null)
+			// info is left as it is; so does a file that cannot be read.
+			if (updateInfo == null || updateInfo.CmdResInfo == null)
 				return;
 
 			_sysData.UpdateInfo.UpdateTime = DateTime.Now;
@@ -102,9 +102,9 @@ namespace Nova.DrataVik.TC {
 
 				UpdateDrataVikTCInfo updateInfo = (UpdateDrataVikTCInfo)dataAccess.LoadInfo();
 
-				// -1 marks a file with no finished update, so that case logs neither update nor
-				// normal start.
-				if (updateInfo.CmdRes != -1) {
+				// -1 marks a file with no finished update, so that case, like a file that cannot be
+				// read, logs neither update nor normal start.
+				if (updateInfo != null && updateInfo.CmdRes != -1) {
 					AddInfoToLog("#######软件更新完毕重新启动");
 				}
 			}

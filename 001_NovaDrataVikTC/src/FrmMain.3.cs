@@ -402,7 +402,7 @@ namespace Nova.DrataVik.TC
             }
             //首路地址
 
-            Uri uplUri = new Uri(Path.Combine(Path.Combine(homeServerDir, _sysData.MacAddress), PicInSeverDirName).Replace("\\","//"));
+            Uri uplUri = new Uri(Path.Combine(Path.Combine(homeServerDir, _sysData.MacAddress), PicInSeverDirName).Replace("\\","/"));
             // The capture upload target is home dir / MAC address / picture folder.
             _sysData.CameraCaptureInfo.UpLoadUri = uplUri;
             _sysData.CameraCaptureInfo.UpLoadPwd = homeServerPwd;
@@ -510,14 +510,13 @@ namespace Nova.DrataVik.TC
                 return;
             }
             // Upload credentials come from the string saved by UploadDirSet; if that string cannot
-            // be parsed, the command waits for a retry instead of getting a reply.
+            // be parsed, the command waits for a retry, and gets reply 1 once it cannot be retried.
             string homeServerDir;            string homeServerUserName;            string homeServerPwd;            string backupServerDir;            string backupServerUserName;            string backupServerPwd;
             if (!IsCmdParaInvalidUploadDirSet(_sysData.UploadDir,out  homeServerDir, out  homeServerUserName, out  homeServerPwd, out  backupServerDir, out  backupServerUserName, out  backupServerPwd))
             {
                 _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.DownloadLogDirRead.ToString(), false, "");
                 // The retry interval setting is in minutes; the helpers take seconds, hence * 60.
-                if (IsCmdCanRetry(cmd, _sysData.CmdRetryInterval * 60))
-                    SetFailCmdNextExecuteTime(cmd, "UploadUriIsNull", _sysData.CmdRetryInterval * 60);
+                CheckIfCanRetry(cmd, "UploadUriIsNull", _sysData.CmdRetryInterval * 60);
                 return;
             }
             string homeServerRemoteDir = Path.Combine(Path.Combine(homeServerDir, _sysData.MacAddress), SysLogDirInServer);
@@ -652,18 +651,18 @@ namespace Nova.DrataVik.TC
         }
 
         /// <summary>
-        /// While a config command is pending, a new one is answered with success at once and then
-        /// becomes the pending command, with the counter reset.
+        /// While a config command is pending, a new one takes its place: the pending one is
+        /// answered with success at once and removed, and the counter is reset.
         /// </summary>
         private void setTerminalConfig(RequestCommand cmd)
         {
             if (_curConfigCmd != null)
             {
+                var reply = new ReplyCommand(_curConfigCmd.CommandId, 0, _curConfigCmd.CommandPara);
+                RecordReplyCmd(reply);
+                DeleteUnPeriodicCmd(_curConfigCmd);
                 _curConfigCmd = null;
                 _enCount = 0;
-                var reply = new ReplyCommand(cmd.CommandId, 0, cmd.CommandPara);
-                RecordReplyCmd(reply);
-                DeleteUnPeriodicCmd(cmd);
                 _curConfigCmd = cmd;
             }
             else
@@ -719,6 +718,7 @@ namespace Nova.DrataVik.TC
                     // so this turns USB storage off and on.
                     RegistryKey myRegisterVar = myRegister.OpenSubKey("SYSTEM\\CurrentControlSet\\Services\\USBSTOR", true);
                     myRegisterVar.SetValue("Start", 4);
+                    myRegisterVar.Close();
                     _sysData.lockUnlockTC = true;
                 }
                 catch (Exception e)
@@ -743,6 +743,7 @@ namespace Nova.DrataVik.TC
                     RegistryKey myRegister = Microsoft.Win32.Registry.LocalMachine;
                     RegistryKey myRegisterVar = myRegister.OpenSubKey("SYSTEM\\CurrentControlSet\\Services\\USBSTOR", true);
                     myRegisterVar.SetValue("Start", 3);
+                    myRegisterVar.Close();
                     _sysData.lockUnlockTC = false;
                 }
                 catch (Exception e)

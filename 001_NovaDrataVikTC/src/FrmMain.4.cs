@@ -474,12 +474,12 @@ namespace Nova.DrataVik.TC
                     catch (Exception exp)
                     {   
                         AddInfoToLog("播放方案下载完成出现异常：" + exp.ToString());
+                        // The program now playing and its folder are kept.
+                        return;
                     }
 
 
 
-                    // The current path is set even when the copy above threw, so StartPlay can be
-                    // pointed at a file that is missing.
                     _sysData.LastDownLoadSchName = e.ListName;
                     _sysData.CurrentPlayingListPath = Path.Combine(scheduleDir, e.ListName);
 

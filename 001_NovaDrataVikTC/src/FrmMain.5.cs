@@ -584,6 +584,12 @@ namespace Nova.DrataVik.TC
             ReplyCommand replyCmd = null;
             if (args.IsSetDetectPointSucceed == false)
             {
+                // A failed set is retried while the command allows it, like a failed connection.
+                if (IsCmdCanRetry(reqCmd, _sysData.CmdRetryInterval * 60))
+                {
+                    SetFailCmdNextExecuteTime(reqCmd, "SetDetectPointFailed", _sysData.CmdRetryInterval * 60);
+                    return;
+                }
                 replyCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.Fail, detectPointStatusStr);
                 RecordReplyCmd(replyCmd);
                 DeleteUnPeriodicCmd(reqCmd);

@@ -513,7 +513,7 @@ namespace Nova.DrataVik.TC
             bool readSucceed = false;
             // If reading the current playlist fails, only the emergency-playlist protections are
             // returned.
-            Nova.Xml.Files.PlayProgramXml playFile = new Nova.Xml.Files.PlayProgramXml(this._sysData.CurrentPlayingListPath, XmlFileFlag.Create, ref readSucceed);
+            Nova.Xml.Files.PlayProgramXml playFile = new Nova.Xml.Files.PlayProgramXml(this._sysData.CurrentPlayingListPath, XmlFileFlag.Load, ref readSucceed);
 
             if (!readSucceed)
             {

@@ -41,6 +41,7 @@ namespace Nova.DrataVik.TC
                 {
                     key.DeleteValue(exeName, false);
                 }
+                key.Close();
                 r.Close();
             }
             catch (Exception err)
@@ -64,6 +65,7 @@ namespace Nova.DrataVik.TC
                 r = Microsoft.Win32.Registry.CurrentUser;
                 RegistryKey key = r.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
                 key.DeleteValue(regName, false);
+                key.Close();
             }
             catch (Exception )
             {                
@@ -86,6 +88,7 @@ namespace Nova.DrataVik.TC
                 r = Microsoft.Win32.Registry.CurrentUser;
                 RegistryKey key = r.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
                 Object obj = key.GetValue(registName);
+                key.Close();
                 if (obj == null)
                 {
                     return false;
@@ -221,10 +224,9 @@ namespace Nova.DrataVik.TC
                             cmd.NextExecuteTime = cmd.NextExecuteTime.AddDays(7);
                             break;
                         case CmdModeTypes.Monthly:
-                            // AddMonths clamps to the end of a shorter month, and from then on the
-                            // later date is carried forward. Example: 31 Jan becomes 28 Feb, then
-                            // 28 Mar.
-                            cmd.NextExecuteTime = cmd.NextExecuteTime.AddMonths(1);
+                            // Each month is counted from ExecuteDateTime, so AddMonths clamps only
+                            // within a shorter month. Example: 31 Jan becomes 28 Feb, then 31 Mar.
+                            cmd.NextExecuteTime = cmd.ExecuteDateTime.AddMonths((cmd.NextExecuteTime.Year - cmd.ExecuteDateTime.Year) * 12 + cmd.NextExecuteTime.Month - cmd.ExecuteDateTime.Month + 1);
                             break;
                         case CmdModeTypes.Yearly:
                             cmd.NextExecuteTime = cmd.NextExecuteTime.AddYears(1);
@@ -579,7 +581,10 @@ namespace Nova.DrataVik.TC
                 }
                 SetVolume(_volumeScheduleExecuteInfoList[index].Volume);
             }
-            catch { }            
+            catch (Exception ex)
+            {
+                AddInfoToLog(LogRowHead('*') + "VolumeSet ERR:" + ex.Message);
+            }
         }
 
         #endregion
@@ -643,16 +648,15 @@ namespace Nova.DrataVik.TC
 
                 #region * 释放log进程
 
-                // From here on, AddInfoToLog writes nothing. Only the missing-config message below
-                // is lost.
+                if (!File.Exists(ConfigPath))
+                {
+                    AddInfoToLog(LogRowHead('*') + "FrmMain_FormClosed中_conPath不存在：" + ConfigPath);
+                }
+                // From here on, AddInfoToLog writes nothing.
                 if (_traceSaver != null)
                 {
                     _traceSaver.UnInitTextWrite();
                     _traceSaver = null;
-                }
-                if (!File.Exists(ConfigPath))
-                {
-                    AddInfoToLog(LogRowHead('*') + "FrmMain_FormClosed中_conPath不存在：" + ConfigPath);
                 }
                 // The updater starts only after logging has been released, and the UI language is
                 // its only argument.

@@ -140,11 +140,17 @@ namespace Nova.DrataVik.TC
                 //用户在"导入中"中断了,软件直接继续播放当前播放节目
                 if (e.ImportResult == ImportResult.Enmu_UserCancel)
                 {
-                    // After a cancel, playback resumes only if this import stopped it. Otherwise
-                    // nothing changes.
+                    // After a cancel, playback resumes only if this import stopped it, and the
+                    // progress window is closed.
                     if (_bStopPlay)
                     {
                         StartPlay();
+                    }
+                    if (_bShowProgress)
+                    {
+                        progressFrm.CloseFrm();
+                        progressFrm.Dispose();
+                        _bShowProgress = false;
                     }
 
                     return;
@@ -243,6 +249,13 @@ namespace Nova.DrataVik.TC
                 catch (Exception ex)
                 {
                     AddInfoToLog("播放方案下载完成出现异常：" + ex.ToString());
+                    // The program now playing and its folder are kept; it plays again if this
+                    // import stopped it.
+                    if (_bStopPlay)
+                    {
+                        StartPlay();
+                    }
+                    return;
                 }
 
                 _sysData.LastDownLoadSchName = Path.GetFileName(e.PlayProgramPath);

@@ -306,7 +306,8 @@ namespace Nova.DrataVik.TC
                         next = latest.AddDays(7);
                         break;
                     case CmdModeTypes.Monthly:
-                        next = latest.AddMonths(1);
+                        // 按ExecuteDateTime计月，31日的命令在小月为月末，其后仍为31日
+                        next = reqCmd.ExecuteDateTime.AddMonths((latest.Year - reqCmd.ExecuteDateTime.Year) * 12 + latest.Month - reqCmd.ExecuteDateTime.Month + 1);
                         break;
                     case CmdModeTypes.Yearly:
                         next = latest.AddYears(1);

@@ -156,7 +156,8 @@ namespace Nova.DrataVik.TC
                     }
                     mo.Dispose();
                 }
-                moc = null;
+                moc.Dispose();
+                mc.Dispose();
 
                 // Returning false for an empty list lets callers treat "no MAC" as one case; after
                 // a WMI exception the adapters are read through NetworkInformation instead.
@@ -212,9 +213,9 @@ namespace Nova.DrataVik.TC
                     AddInfoToLog(LogRowHead('*') + "创建XmlLocalCommandPath失败" + XmlLocalCommandPath);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                AddInfoToLog("CreateOrLoadLocalCmdFile ERR:" + ex.Message);
             }
         }
         /// <summary>
@@ -350,12 +351,12 @@ namespace Nova.DrataVik.TC
                     }
                 }
             }
-            // Each dropped command gets a reply before it is deleted, so the server is still told
-            // about it. It is also removed from the caller's list, because that list is passed by
-            // ref and iterated next.
+            // Each dropped command gets the reply 10 (cancelled) before it is deleted, so the server
+            // is still told about it. It is also removed from the caller's list, because that list
+            // is passed by ref and iterated next.
             for (int i = 0; i < delCmdList.Count; i++)
             {
-                ReplyCommand delReplyCmd = new ReplyCommand(delCmdList[i].CommandId, LogHeadCharacterCount, "");
+                ReplyCommand delReplyCmd = new ReplyCommand(delCmdList[i].CommandId, 10, "");
                 RecordReplyCmd(delReplyCmd);
                 _xmlLocalCmdFile.DeleteCommandById(delCmdList[i].CommandId);
                 localCommandList.Remove(delCmdList[i]);
@@ -538,8 +539,9 @@ namespace Nova.DrataVik.TC
                     _lastBeingSendedReplyCmdList.Add(cmd);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                AddInfoToLog("GetLocalReplyList ERR:" + ex.Message);
             }
         }
         /// <summary>
@@ -549,6 +551,13 @@ namespace Nova.DrataVik.TC
         {
             DataAccessor accessor = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.Xml), UpdateSoftwareConfigPath);
             UpdateDrataVikTCInfo updateInfo = (UpdateDrataVikTCInfo)accessor.LoadInfo();
+            // A file that cannot be read holds no result to reply, at this or any later start-up,
+            // so it is deleted.
+            if (updateInfo == null)
+            {
+                File.Delete(UpdateSoftwareConfigPath);
+                return;
+            }
             // A CmdRes of -1 means no result has been written yet. The file is then kept, so the
             // result can be read on a later start-up.
             if (updateInfo.CmdRes == -1)

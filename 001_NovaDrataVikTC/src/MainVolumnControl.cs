@@ -160,9 +160,13 @@ namespace Nova.DrataVik.TC
                 int ctrlType = MIXERCONTROL_CONTROLTYPE_VOLUME;
                 int previousVolume;//原始数值
                 // Reads the speaker line's volume control so its lMinimum and lMaximum are known
-                // before clamping; if the lookup fails, mixer stays zeroed and the clamp pins the
-                // value to 0.
-                GetMixer(mixerHandle, (int)MIXERLINE_COMPONENTTYPE_DST_SPEAKERS, ctrlType, out mixer, out previousVolume);
+                // before clamping; if the lookup fails, nothing is written.
+                if (!GetMixer(mixerHandle, (int)MIXERLINE_COMPONENTTYPE_DST_SPEAKERS, ctrlType, out mixer, out previousVolume))
+                {
+                    Debug.WriteLine(DebugInfoHead + "音量设置失败");
+                    mixerClose(mixerHandle);
+                    return false;
+                }
 
 
                 // Clamping must follow the lookup above, because the bounds come from the driver
@@ -250,7 +254,7 @@ namespace Nova.DrataVik.TC
         /// <summary>
         /// Finds the line of the given component type, then its first control of ctrlType, then
         /// reads that control's current value. Returns true only when the control lookup succeeded;
-        /// currVolume stays -1 when the line lookup fails.
+        /// currVolume stays -1 when a lookup or the read fails.
         /// </summary>
         private static bool GetMixer(int i, int type, int ctrlType, out Mixer mixerControl, out int currVolume)
         {
@@ -306,12 +310,13 @@ namespace Nova.DrataVik.TC
                 details.item = 0;
                 details.cbDetails = unsignedMixerDetailsSize;
 
-                // Runs even when the control lookup failed, using control ID 0; its return code is
-                // ignored, so currVolume then holds whatever the buffer contained.
+                // Runs even when the control lookup failed, using control ID 0; currVolume takes
+                // the value only when both the lookup and this read succeeded, and stays -1 otherwise.
                 retVal = mixerGetControlDetailsA(i, ref details, MIXER_GETCONTROLDETAILSF_VALUE);
                 det = (UnsignedMixerDetails)Marshal.PtrToStructure(details.paDetails, typeof(UnsignedMixerDetails));
                 Marshal.FreeCoTaskMem(details.paDetails);
-                currVolume = det.dwValue;
+                if (success && MMSYSERR_NOERROR == retVal)
+                    currVolume = det.dwValue;
                 return success;
             }
             else

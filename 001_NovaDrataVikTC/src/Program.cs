@@ -82,9 +82,17 @@ namespace Nova.DrataVik.TC
                     //设置启动动作,确保以管理员身份运行
                     psi.Verb = "runas";
                     // The runas verb shows the elevation prompt; if the user declines,
-                    // Process.Start throws and no copy remains running. The elevated copy counts
-                    // this process until it exits, so it may spend one retry cycle.
-                    Process.Start(psi);
+                    // Process.Start throws, which is logged, and no copy remains running. The
+                    // elevated copy counts this process until it exits, so it may spend one retry
+                    // cycle.
+                    try
+                    {
+                        Process.Start(psi);
+                    }
+                    catch (System.ComponentModel.Win32Exception ex)
+                    {
+                        WriteTextToFile("--Main:>>>>未能以管理员身份启动TC：" + ex.Message);
+                    }
                     // No message loop is running yet, so returning from Main is what actually ends
                     // this process.
                     Application.Exit();

@@ -48,21 +48,21 @@ namespace Nova.DrataVik.TC
             }
             if (duration < 1)   
             {
-                //设置窗口只有一毫秒
+                //持续显示，不启动计时
                 timer1.Interval = 1;
             }
             else
             {
-                timer1.Interval = duration;
+                timer1.Interval = duration * 1000;
             }
             // 启动消息框  
-            timer1.Enabled=true;    
+            timer1.Enabled = duration >= 1;
             base.Show();
             //动态画出回显的消息框  
             for (int i = 0; i <= 100; i=i+1)    
             {   
                 //设置Opacity属性   
-                this.Opacity = i; 
+                this.Opacity = i / 100.0; 
             }
         }
 

@@ -722,7 +722,7 @@ namespace Nova.DrataVik.TC
                 if (e.FileList.Count != 0)
                 {
 
-                    SetControlText(label_downloadSchStatus, GetLangInfoText("downLoadingList", "正在下载播放列表:" + GetPlayProgramNameWithoutMD5(Path.GetFileName(e.FileList[0]))));
+                    SetControlText(label_downloadSchStatus, GetLangInfoText("downLoadingList", "正在下载播放列表:") + " " + GetPlayProgramNameWithoutMD5(Path.GetFileName(e.FileList[0])));
 
                     _bDownloadedList = true;
 
@@ -908,7 +908,7 @@ namespace Nova.DrataVik.TC
             if (media.Type == MediaType.Url)
             {
                 URLMedia nm = media as URLMedia;
-                URLMedia outNm = media as URLMedia;
+                URLMedia outNm = outMedia as URLMedia;
 
                 string m = nm.UrlAddress;
                 if (null == m || m == "") //不应该出现此种情况
@@ -1007,7 +1007,7 @@ namespace Nova.DrataVik.TC
                     downLoadRes = GetLangInfoText("SchedulaMD5Err", "已取消下载，排期MD5校验失败！");
                     break;
                 case ListTransmiteRes.ListSizeErr:
-                    downLoadRes = GetLangInfoText("SchedulaMD5Err", "已取消下载，排期MD5校验失败！");
+                    downLoadRes = GetLangInfoText("SizeConfilict", "文件大小冲突！");
                     break;
                 case ListTransmiteRes.NoSpaceLeft:
                     downLoadRes = GetLangInfoText("InsufficientHarddiskSpaceLocal", "磁盘空间不足！");
@@ -1083,8 +1083,8 @@ namespace Nova.DrataVik.TC
             // it is cleared right after being promoted.
             _currentDownLoader = _waitingDownLoader;
             _waitingDownLoader = null;
-            // When nothing is queued, _waitingDownLoadInfo still holds its default or a stale
-            // value. With a default value, Token is null and _currentCommand becomes null. The
+            // When nothing is queued, _waitingDownLoadInfo holds its default value, since it is
+            // cleared once promoted: Token is null and _currentCommand becomes null. The
             // queued command becomes current here even before its download starts.
             _currentCommand = _waitingDownLoadInfo.Token as RequestCommand;
             if (_currentDownLoader != null)
@@ -1095,6 +1095,7 @@ namespace Nova.DrataVik.TC
                 BeginDownLoadDelegate DownLoadDelegate = new BeginDownLoadDelegate(BeginDownLoad);
                 DownLoadDelegate.BeginInvoke(_waitingDownLoadInfo.PlayProgramName, _waitingDownLoadInfo.PlayProgramDestDir, _waitingDownLoadInfo.MediaDestDir, _waitingDownLoadInfo.Token, null, null);
             }
+            _waitingDownLoadInfo = new DownLoadInfo();
         }
         #endregion
 
@@ -1158,7 +1159,9 @@ namespace Nova.DrataVik.TC
             // '+', the whole parameter is the name. For example, "week1.xml+x" gives "week1.xml".
             string[] sa = cmd.CommandPara.Split('+');
 
-            string s = playProgramUri.ToString();
+            // The folder keeps its last segment whether or not it ends with '/', as on the direct
+            // download path.
+            string s = playProgramUri.ToString().TrimEnd('/') + "/";
 
             playProgramDestUri = new Uri(s.Substring(0, (s.LastIndexOf(@"/")) + 1));
             playProgramName = sa[0];

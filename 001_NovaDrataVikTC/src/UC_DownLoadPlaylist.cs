@@ -271,11 +271,16 @@ namespace Nova.DrataVik.TC
             {
                 // GetDownLoadRes must run first. OnDownLoadComplete copies _listRes into the event
                 // args, and DisplayListDownLoadRes reads it; running them earlier would report the
-                // previous download's result.
+                // previous download's result. The waiting request starts once the owner has been
+                // notified (OnDownLoadComplete clears the busy flag), unless a handler has already
+                // started another download.
                 GetDownLoadRes(e.TransmiteRes);//获取下载结果
-                CheckIfDownLoadAgain();
                 OnDownLoadComplete(e.ListName, e.Token);
                 DisplayListDownLoadRes();//显示下载结果详细信息
+                if (!_bDownLoading)
+                {
+                    CheckIfDownLoadAgain();
+                }
             }
 
         }
@@ -371,7 +376,7 @@ namespace Nova.DrataVik.TC
             if(media.Type==MediaType.Url)
             {
                 URLMedia urlMda=media as URLMedia; 
-                URLMedia clone=media as URLMedia;
+                URLMedia clone=outMedia as URLMedia;
                 string f=urlMda.UrlAddress;
                 if((f==null)
                     ||(f==""))
@@ -610,6 +615,13 @@ namespace Nova.DrataVik.TC
                         displayStr = (string)_infoTable["insufficientHarddiskSpaceLocal".ToLower()];
                     }
                     break;
+                case DownLoadPlayListResInfo.InsufficientHarddiskSpaceServer:
+                    displayStr = "服务器磁盘空间不足,下载失败";
+                    if ((_infoTable != null) && (_infoTable.Contains("insufficientHarddiskSpaceServer".ToLower())))
+                    {
+                        displayStr = (string)_infoTable["insufficientHarddiskSpaceServer".ToLower()];
+                    }
+                    break;
                 case DownLoadPlayListResInfo.MediaMD5Err:
                     displayStr = "媒体MD5校验失败,下载失败";
                     if ((_infoTable != null) && (_infoTable.Contains("mediaMD5Err".ToLower())))
@@ -673,9 +685,12 @@ namespace Nova.DrataVik.TC
                 // The grid's data table is cleared before each new start, so its rows only ever
                 // belong to one list.
                 _downLoadDataGridViewDataTable.Clear();
+                _bDownLoading = true;
                 BeginDownLoadDelegate listDownLoader=new BeginDownLoadDelegate(BeginDownLoad);
                 listDownLoader.BeginInvoke(_waitingDownLoadInfo.ListName, _waitingDownLoadInfo.ListDestDir, _waitingDownLoadInfo.MediaDestDir, _waitingDownLoadInfo.Token, null, null);
             }
+            // The promoted request leaves the slot, so a later finish finds nothing waiting.
+            _waitingDownLoadInfo = new DownLoadInfo();
         }
         #endregion
         #region 获取界面信息函数
@@ -759,6 +774,9 @@ namespace Nova.DrataVik.TC
                 else
                 {
                     _downLoadDataGridViewDataTable.Clear();
+                    // The flag is set before the background start, so a second request arriving at
+                    // once is queued.
+                    _bDownLoading = true;
                     _waitingDownLoader = null;
                     _currentCommand = token;
                     _currentDownLoader = new PlaylistDownloader2013(listUri, listUserName, listPassword,listUri,listUserName,listPassword, Encoding.UTF8);

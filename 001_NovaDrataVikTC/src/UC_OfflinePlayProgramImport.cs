@@ -156,7 +156,8 @@ namespace Nova.DrataVik.TC
                 string destPlayProgramDir = _destPlayProgramDir;
 
                 // Builds a new importer per run so that mac, password and target folders changed
-                // through UpdateTerInfo apply.
+                // through UpdateTerInfo apply; the previous one is released first.
+                DisposePlayProgramImport();
                 _playProgramImporter = new PlayProgramImporter(_mac, _terminalPwd, _destMediaDir, destPlayProgramDir);
                 _playProgramImporter.ImportFileConflictEvent += new ImportFileConflictEventHandler(PlayProgramImporter_ImportFileConflictEvent);
                 _playProgramImporter.ImportPlayProgramCompleteEvent += new ImportPlayProgramCompleteEventHandler(PlayProgramImporter_ImportPlayProgramCompleteEvent);

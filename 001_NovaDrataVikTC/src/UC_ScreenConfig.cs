@@ -422,8 +422,11 @@ namespace Nova.DrataVik.TC
                 num = this.tabControl_DispScreen.TabCount - _tempScreenList.Count;
                 for (int i = 0; i < num; i++)
                 {
+                    TabPage removedPage = this.tabControl_DispScreen.TabPages[this.tabControl_DispScreen.TabCount - 1];
                     this.tabControl_DispScreen.TabPages.RemoveAt(this.tabControl_DispScreen.TabCount - 1);
                     _screenInfoUCList.RemoveAt(_screenInfoUCList.Count - 1);
+                    // The page's editor control is disposed with it.
+                    removedPage.Dispose();
                 }
             }
             // Re-applies the language text so that newly added pages get translated titles.

@@ -420,6 +420,7 @@ namespace Nova.DrataVik.TC
 			if (m_UpLoadCompleteEvent == null)
 			{
 				System.Diagnostics.Debug.WriteLine(DebugInfoHead + "上传完毕事件为空");
+				_currentLogUpLoader = null;
 				return;
 			}
 			System.Diagnostics.Debug.WriteLine(DebugInfoHead + "触发上传完毕事件，上传结果：" + e.TransmiteRes.ToString());

@@ -35,6 +35,9 @@ namespace Nova.DrataVik.TC
         private string _updateSoftwarePath = "";
 
         private RequestCommand _waitReqCmd;  //正在等待最后更新信息的命令,
+        private Uri _waitServerDir;          //等待中命令的服务器目录、用户名、密码
+        private string _waitUserName;
+        private string _waitPwd;
         private RequestCommand _updateCmd;  //目前正在发出的最后更新命令
 
         private string _versionInServer = "";
@@ -442,6 +445,9 @@ namespace Nova.DrataVik.TC
 
                 //替换存储的最后更新命令重新更新
                 _waitReqCmd = cmd;
+                _waitServerDir = homeServerDir;
+                _waitUserName = homeServerUserName;
+                _waitPwd = homeServerPwd;
                 this.CancelUpdate();
                 return;
             }
@@ -502,7 +508,23 @@ namespace Nova.DrataVik.TC
 
             DownLoadDelegate downLoad = new DownLoadDelegate(DownLoad);
 
-            downLoad.BeginInvoke(homeServerDir, homeServerUserName, homeServerPwd, _isEnableSsl, null, null);
+            downLoad.BeginInvoke(homeServerDir, homeServerUserName, homeServerPwd, _isEnableSsl, DownLoadEnded, downLoad);
+        }
+
+        /// <summary>
+        /// DownLoad异步调用结束：其中抛出的异常（如无法创建临时目录）使更新以下载错误结束
+        /// </summary>
+        private void DownLoadEnded(IAsyncResult result)
+        {
+            try
+            {
+                ((DownLoadDelegate)result.AsyncState).EndInvoke(result);
+            }
+            catch (Exception ex)
+            {
+                Debug.WriteLine(DebugInfoHead + "下载更新文件时出现异常：" + ex.Message);
+                OnUpdateComplete(false, UpdateFailReason.DownLoadErr);
+            }
         }
 
 
@@ -897,6 +919,11 @@ namespace Nova.DrataVik.TC
             SetControlText(label_updateTime, System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             DisplayUpdateRes(errMsg);
             _updateCmd = null;
+            //更新期间收到的另一条更新命令在此开始；本次更新成功时TC将为其关闭，不再开始
+            if (_waitReqCmd != null && !bUpdateOk)
+            {
+                BeginUpdate(_waitReqCmd, _waitServerDir, _waitUserName, _waitPwd);
+            }
         }
 
         /// <summary>
