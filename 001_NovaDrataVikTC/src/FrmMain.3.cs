@@ -384,16 +384,18 @@ namespace Nova.DrataVik.TC
             string backupServerDir;
             string backupServerUserName;
             string backupServerPwd;
+            Uri uplUri;
             if (!IsCmdParaInvalidUploadDirSet(cmd.CommandPara, out 
                  homeServerDir,
                  out homeServerUserName,
                  out homeServerPwd,
                  out backupServerDir,
                  out backupServerUserName,
-                 out backupServerPwd))
+                 out backupServerPwd)
+                || !Uri.TryCreate(Path.Combine(Path.Combine(homeServerDir, _sysData.MacAddress), PicInSeverDirName).Replace("\\","/"), UriKind.Absolute, out uplUri))
             {
-                // A rejected parameter is removed by id directly and also queues a network note
-                // demand.
+                // A rejected parameter, or a home dir that gives no URI, is removed by id directly
+                // and also queues a network note demand.
                 reply = new ReplyCommand(cmd.CommandId, 47, _sysData.UploadDir);
                 this.RecordDownLoadRes(reply);
                 this._xmlLocalCmdFile.DeleteCommandById(cmd.CommandId);
@@ -402,7 +404,6 @@ namespace Nova.DrataVik.TC
             }
             //首路地址
 
-            Uri uplUri = new Uri(Path.Combine(Path.Combine(homeServerDir, _sysData.MacAddress), PicInSeverDirName).Replace("\\","/"));
             // The capture upload target is home dir / MAC address / picture folder.
             _sysData.CameraCaptureInfo.UpLoadUri = uplUri;
             _sysData.CameraCaptureInfo.UpLoadPwd = homeServerPwd;
