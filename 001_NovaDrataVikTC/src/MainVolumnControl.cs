@@ -161,7 +161,7 @@ namespace Nova.DrataVik.TC
                 int previousVolume;//原始数值
                 // Reads the speaker line's volume control so its lMinimum and lMaximum are known
                 // before clamping; if the lookup fails, nothing is written.
-                if (!GetMixer(mixerHandle, (int)MIXERLINE_COMPONENTTYPE_DST_SPEAKERS, ctrlType, out mixer, out previousVolume))
+                if (!GetMixer(mixerHandle, MIXERLINE_COMPONENTTYPE_DST_SPEAKERS, ctrlType, out mixer, out previousVolume))
                 {
                     Debug.WriteLine(DebugInfoHead + "音量设置失败");
                     mixerClose(mixerHandle);
@@ -178,7 +178,7 @@ namespace Nova.DrataVik.TC
                 int currentVolume;
                 // Reads the value back after writing, because SetMixer's own result is ignored
                 // here; a mismatch is the only failure signal the caller gets.
-                GetMixer(mixerHandle, (int)MIXERLINE_COMPONENTTYPE_DST_SPEAKERS, ctrlType, out mixer, out currentVolume);
+                GetMixer(mixerHandle, MIXERLINE_COMPONENTTYPE_DST_SPEAKERS, ctrlType, out mixer, out currentVolume);
                 if (volumeLevel != currentVolume)
                 {
                     // The handle is closed on both the failure and success paths, but an exception
@@ -209,7 +209,7 @@ namespace Nova.DrataVik.TC
 
             int ctrlType = MIXERCONTROL_CONTROLTYPE_VOLUME;
             
-            GetMixer(mixerHandle, (int)MIXERLINE_COMPONENTTYPE_DST_SPEAKERS, ctrlType, out mixer, out previousVolume);
+            GetMixer(mixerHandle, MIXERLINE_COMPONENTTYPE_DST_SPEAKERS, ctrlType, out mixer, out previousVolume);
 
 
             mixerClose(mixerHandle);
