@@ -223,7 +223,7 @@ namespace Nova.DrataVik.TC
         /// <summary>
         /// 设置混音器的参数，以调节驱动级别。
         /// </summary>
-        private static bool SetMixer(int i, Mixer mixerControl, int volumeLevel)
+        private static bool SetMixer(int mixerHandle, Mixer mixerControl, int volumeLevel)
         {
             bool success;
             MixerDetails details = new MixerDetails();
@@ -241,7 +241,7 @@ namespace Nova.DrataVik.TC
             det.dwValue = volumeLevel;
             details.paDetails = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(UnsignedMixerDetails)));
             Marshal.StructureToPtr(det, details.paDetails, false);
-            int retVal = mixerSetControlDetails(i, ref details, MIXER_SETCONTROLDETAILSF_VALUE);
+            int retVal = mixerSetControlDetails(mixerHandle, ref details, MIXER_SETCONTROLDETAILSF_VALUE);
             Marshal.FreeCoTaskMem(details.paDetails);
             if (MMSYSERR_NOERROR == retVal)
                 success = true;
@@ -256,7 +256,7 @@ namespace Nova.DrataVik.TC
         /// reads that control's current value. Returns true only when the control lookup succeeded;
         /// currVolume stays -1 when a lookup or the read fails.
         /// </summary>
-        private static bool GetMixer(int i, int type, int ctrlType, out Mixer mixerControl, out int currVolume)
+        private static bool GetMixer(int mixerHandle, int type, int ctrlType, out Mixer mixerControl, out int currVolume)
         {
             currVolume = -1;
             int retVal;
@@ -270,7 +270,7 @@ namespace Nova.DrataVik.TC
             mixerControl = new Mixer();
             line.cbStruct = Marshal.SizeOf(line);
             line.dwComponentType = type;
-            retVal = mixerGetLineInfoA(i, ref line, MIXER_GETLINEINFOF_COMPONENTTYPE);
+            retVal = mixerGetLineInfoA(mixerHandle, ref line, MIXER_GETLINEINFOF_COMPONENTTYPE);
             if (MMSYSERR_NOERROR == retVal)
             {
                 // Fixed byte size passed as both the buffer size and cbmxctrl for one MIXERCONTROL
@@ -288,7 +288,7 @@ namespace Nova.DrataVik.TC
                 // size and a zero control ID.
                 mixerControl.cbStruct = ctrlSize;
 
-                retVal = mixerGetLineControlsA(i, ref lineControls, MIXER_GETLINECONTROLSF_ONEBYTYPE);
+                retVal = mixerGetLineControlsA(mixerHandle, ref lineControls, MIXER_GETLINECONTROLSF_ONEBYTYPE);
                 if (MMSYSERR_NOERROR == retVal)
                 {
                     success = true;
@@ -312,7 +312,7 @@ namespace Nova.DrataVik.TC
 
                 // Runs even when the control lookup failed, using control ID 0; currVolume takes
                 // the value only when both the lookup and this read succeeded, and stays -1 otherwise.
-                retVal = mixerGetControlDetailsA(i, ref details, MIXER_GETCONTROLDETAILSF_VALUE);
+                retVal = mixerGetControlDetailsA(mixerHandle, ref details, MIXER_GETCONTROLDETAILSF_VALUE);
                 det = (UnsignedMixerDetails)Marshal.PtrToStructure(details.paDetails, typeof(UnsignedMixerDetails));
                 Marshal.FreeCoTaskMem(details.paDetails);
                 if (success && MMSYSERR_NOERROR == retVal)
