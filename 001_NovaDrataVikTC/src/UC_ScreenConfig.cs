@@ -387,13 +387,13 @@ namespace Nova.DrataVik.TC
         /// </summary>
         private void SetScreenList()
         {
-            int num = 0;
+            int diffCount = 0;
             //（1）检查是否已经生成足够的配置对象（控件），否则就生成足够的配置对象（控件）
             if (_tempScreenList.Count > this.tabControl_DispScreen.TabCount)
             {
-                num = _tempScreenList.Count - this.tabControl_DispScreen.TabCount;
+                diffCount = _tempScreenList.Count - this.tabControl_DispScreen.TabCount;
                 int index = 0;
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < diffCount; i++)
                 {
                     // The temporary title is replaced two lines below with a 1-based name taken
                     // from the page's actual position. For example, the third page becomes
@@ -419,8 +419,8 @@ namespace Nova.DrataVik.TC
             }
             else if (_tempScreenList.Count < this.tabControl_DispScreen.TabCount)
             {
-                num = this.tabControl_DispScreen.TabCount - _tempScreenList.Count;
-                for (int i = 0; i < num; i++)
+                diffCount = this.tabControl_DispScreen.TabCount - _tempScreenList.Count;
+                for (int i = 0; i < diffCount; i++)
                 {
                     TabPage removedPage = this.tabControl_DispScreen.TabPages[this.tabControl_DispScreen.TabCount - 1];
                     this.tabControl_DispScreen.TabPages.RemoveAt(this.tabControl_DispScreen.TabCount - 1);
