@@ -30,24 +30,24 @@ namespace Nova.DrataVik.TC
 
             // The count includes this process, so 2 or more means another copy with the same
             // executable name is running.
-            int result = SoftwareRunningCount();
+            int runningCount = SoftwareRunningCount();
             // Waits up to 5 retries of 3 seconds (about 15 seconds) for an earlier copy, such as
             // one that is restarting, to exit before giving up.
-            while (result >= 2 && _retryTime < 5)
+            while (runningCount >= 2 && _retryTime < 5)
             {
                 string debugInfo = "--Main:>>>>TC已经在运行,3秒后重新尝试";
                 Debug.WriteLine(AppDomain.CurrentDomain.FriendlyName + debugInfo);
                 WriteTextToFile(debugInfo);
 
                 System.Threading.Thread.Sleep(3*1000);
-                result = SoftwareRunningCount();
+                runningCount = SoftwareRunningCount();
                 _retryTime++;
             }
 
 
             // After the retries this process exits without showing any window, leaving the running
             // copy in place.
-            if (result >= 2)
+            if (runningCount >= 2)
             {
                 string debugInfo = "Main:>>>>TC已经在运行";
                 Debug.WriteLine(AppDomain.CurrentDomain.FriendlyName + "--" + debugInfo);
