@@ -111,8 +111,7 @@ namespace Nova.DrataVik.TC
             Debug.WriteLine(AppDomain.CurrentDomain.FriendlyName + "--Main:>>>>检测TC是否在运行：" + Application.ExecutablePath);
             string softwareName = Path.GetFileNameWithoutExtension(Application.ExecutablePath);
             Debug.WriteLine(AppDomain.CurrentDomain.FriendlyName + "--Main:>>>>软件名：" + softwareName);
-            Process[] pro = Process.GetProcessesByName(softwareName);
-            int count = pro.Length;
+            int count = Process.GetProcessesByName(softwareName).Length;
             // Mono名下其它托管程序的进程名是运行时的名字(mono-sgen)，由其命令行中的程序文件名识别
             foreach (Process runtime in Process.GetProcessesByName("mono-sgen"))
             {
