@@ -30,17 +30,17 @@ namespace Nova.DrataVik.TC
             this.label_Notice.Height = 5 + (int)sf.Height;
             this.label_Notice.Location = new Point(5, 5);
             //计算窗口句柄最大宽度  
-            Rectangle ScreenArea = SystemInformation.VirtualScreen;
+            Rectangle screenArea = SystemInformation.VirtualScreen;
             this.label_Notice.Text = text;
 
             // The label sits at (5,5), so 10 px extra leaves a 5 px border on each side.
             this.Width = this.label_Notice.Width + 10;
             this.Height = this.label_Notice.Height + 10;
-            if (ScreenArea.Width < this.Width + x)
+            if (screenArea.Width < this.Width + x)
             {
                 // If the form would pass the screen width, its right edge goes 10 px inside it and
                 // Y is kept. With width 1920, form 300 and x 1700: 2000 > 1920, so X = 1610.
-                this.Location = new Point(ScreenArea.Width - this.Width - 10, y);
+                this.Location = new Point(screenArea.Width - this.Width - 10, y);
             }
             else
             {
