@@ -1,7 +1,6 @@
 using System.Collections;
 using System.IO;
 using System.Resources;
-using System.Windows.Forms;
 
 namespace Nova.Resource.Language
 {
