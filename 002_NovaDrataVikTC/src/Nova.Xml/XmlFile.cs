@@ -182,7 +182,7 @@ namespace Nova.Xml
         /// <summary>
         /// 修改之后按IsRealTimeSave保存
         /// </summary>
-        protected bool Changed()
+        protected bool SaveIfRealTime()
         {
             return !IsRealTimeSave || SaveXmlFile();
         }
@@ -245,7 +245,7 @@ namespace Nova.Xml
                     XmlNodeList siblings = parent.SelectNodes(_szScales[scale]);
                     parent.InsertBefore(element, scaleIndex[scale] < siblings.Count ? siblings[scaleIndex[scale]] : null);
                 }
-                return Changed();
+                return SaveIfRealTime();
             }
             catch (Exception)
             {
@@ -307,7 +307,7 @@ namespace Nova.Xml
                     _XmlDoc.DocumentElement.RemoveChild(records[i]);
                     if (values == null)
                     {
-                        return Changed();
+                        return SaveIfRealTime();
                     }
                     _scaleIndex[1] = i;
                     return AddXmlScaleElement(1, _scaleIndex, names.Length, names, values);
