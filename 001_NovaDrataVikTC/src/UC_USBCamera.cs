@@ -36,28 +36,28 @@ namespace Nova.DrataVik.TC
         {
             add
             {
-                EventHandler handler2;
+                EventHandler expected;
                 EventHandler stopPreviewEvent = this._stopPreviewEvent;
                 do
                 {
-                    handler2 = stopPreviewEvent;
-                    EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                    stopPreviewEvent = Interlocked.CompareExchange<EventHandler>(ref this._stopPreviewEvent, handler3, handler2);
+                    expected = stopPreviewEvent;
+                    EventHandler updated = (EventHandler)Delegate.Combine(expected, value);
+                    stopPreviewEvent = Interlocked.CompareExchange<EventHandler>(ref this._stopPreviewEvent, updated, expected);
                 }
-                while (stopPreviewEvent != handler2);
+                while (stopPreviewEvent != expected);
             }
             // Same retry loop as add, using Delegate.Remove.
             remove
             {
-                EventHandler handler2;
+                EventHandler expected;
                 EventHandler stopPreviewEvent = this._stopPreviewEvent;
                 do
                 {
-                    handler2 = stopPreviewEvent;
-                    EventHandler handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                    stopPreviewEvent = Interlocked.CompareExchange<EventHandler>(ref this._stopPreviewEvent, handler3, handler2);
+                    expected = stopPreviewEvent;
+                    EventHandler updated = (EventHandler)Delegate.Remove(expected, value);
+                    stopPreviewEvent = Interlocked.CompareExchange<EventHandler>(ref this._stopPreviewEvent, updated, expected);
                 }
-                while (stopPreviewEvent != handler2);
+                while (stopPreviewEvent != expected);
             }
         }
 
