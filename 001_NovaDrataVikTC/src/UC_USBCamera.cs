@@ -8,7 +8,6 @@ namespace Nova.DrataVik.TC
     using System.Collections;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Threading;
     using System.Windows.Forms;
 
     internal partial class UC_USBCamera : DoubleBufferUserControl
@@ -20,46 +19,13 @@ namespace Nova.DrataVik.TC
         private CrystalButton crystalButton_display;
         private CrystalButton crystalButton_stopDisplay;
         private DoublebufferGroupBox doublebufferGroupBox_display;
-        private EventHandler _stopPreviewEvent;
         private StatusStrip statusStrip_status;
         private ToolStripStatusLabel toolStripStatusLabel_cameraConResult;
         private ToolStripStatusLabel toolStripStatusLabel_cameraStatus;
         private AForge.Controls.VideoSourcePlayer videoSourcePlayer_preview;
         private DoubleBufferPanel doubleBufferPanel1;
 
-        /// <summary>
-        /// Lock-free subscribe. It retries Delegate.Combine until no other thread has swapped the
-        /// delegate between the read and the CompareExchange, so a concurrent add or remove is
-        /// never lost.
-        /// </summary>
-        public event EventHandler StopPreviewEvent
-        {
-            add
-            {
-                EventHandler expected;
-                EventHandler stopPreviewEvent = this._stopPreviewEvent;
-                do
-                {
-                    expected = stopPreviewEvent;
-                    EventHandler updated = (EventHandler)Delegate.Combine(expected, value);
-                    stopPreviewEvent = Interlocked.CompareExchange<EventHandler>(ref this._stopPreviewEvent, updated, expected);
-                }
-                while (stopPreviewEvent != expected);
-            }
-            // Same retry loop as add, using Delegate.Remove.
-            remove
-            {
-                EventHandler expected;
-                EventHandler stopPreviewEvent = this._stopPreviewEvent;
-                do
-                {
-                    expected = stopPreviewEvent;
-                    EventHandler updated = (EventHandler)Delegate.Remove(expected, value);
-                    stopPreviewEvent = Interlocked.CompareExchange<EventHandler>(ref this._stopPreviewEvent, updated, expected);
-                }
-                while (stopPreviewEvent != expected);
-            }
-        }
+        public event EventHandler StopPreviewEvent;
 
         /// <summary>
         /// The adapter is not null-checked here, but both preview buttons dereference it or rely on
@@ -96,12 +62,11 @@ namespace Nova.DrataVik.TC
 
         private void crystalButton_stopDisplay_Click(object sender, EventArgs e)
         {
-            // Reading the field directly skips the accessors. Stopping is left entirely to
-            // subscribers, and nothing happens if none are attached.
-            if (this._stopPreviewEvent != null)
+            // Stopping is left entirely to subscribers, and nothing happens if none are attached.
+            if (this.StopPreviewEvent != null)
             {
                 // Subscribers receive null for both sender and args.
-                this._stopPreviewEvent(null, null);
+                this.StopPreviewEvent(null, null);
             }
         }
 
