@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using Nova.DrataVik.MarsSite;
 using Nova.Net.Ftp;
-using System.Diagnostics;  //3106
+using System.Diagnostics;
 using Nova.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Data;   //增加对语言库的支持
@@ -112,8 +112,8 @@ namespace Nova.DrataVik.TC
         /// <param name="homeServerDir"></param>
         /// <param name="homeServerUserName"></param>
         /// <param name="homeServerPwd"></param>
-        /// <param name="IsEnableSsl"></param>
-        private delegate void DownLoadDelegate(Uri homeServerDir, string homeServerUserName, string homeServerPwd, bool IsEnableSsl);
+        /// <param name="isEnableSsl"></param>
+        private delegate void DownLoadDelegate(Uri homeServerDir, string homeServerUserName, string homeServerPwd, bool isEnableSsl);
 
         ///下载文件的进度条改变时，事件参数中包含下载进度
         private delegate void DownLoadProgressChangedDelegate(object sender, DownLoadProgressChangedEventArgs e);
@@ -188,7 +188,7 @@ namespace Nova.DrataVik.TC
         #endregion
 
         #region 构造器
-        public UC_UpdateInfo(UpdateInfoStruct updateInfo, string tempDirPath, string updateSoftwarePath, string Var)
+        public UC_UpdateInfo(UpdateInfoStruct updateInfo, string tempDirPath, string updateSoftwarePath, string currentVersion)
         {
             InitializeComponent();
 
@@ -197,7 +197,7 @@ namespace Nova.DrataVik.TC
 
             _tempDirectoryPath = tempDirPath;
             _updateSoftwarePath = updateSoftwarePath;
-            label_currentVersion.Text = Var;
+            label_currentVersion.Text = currentVersion;
             if (updateInfo.IsNewVersion)
             {
                 label_initialVersion.Visible = false;
@@ -459,9 +459,9 @@ namespace Nova.DrataVik.TC
 
             IntPtr ptrFlag = new IntPtr(0);
 
-            bool bRever = InternetGetConnectedState(ref ptrFlag, 0);
+            bool bConnected = InternetGetConnectedState(ref ptrFlag, 0);
 
-            if (!bRever)
+            if (!bConnected)
             {
                 Debug.WriteLine("########################### SF Update 网络连接异常");
                 this.OnUpdateComplete(false, UpdateFailReason.CannotConnectFtpServer);
@@ -557,14 +557,14 @@ namespace Nova.DrataVik.TC
 
             errMsg = UpdateFailReason.UpdateOK;
 
-            FtpClient f = new FtpClient(updateFileUrl, System.Text.Encoding.UTF8);
-            f.IsEnableSsl = _isEnableSsl;
+            FtpClient ftpClient = new FtpClient(updateFileUrl, System.Text.Encoding.UTF8);
+            ftpClient.IsEnableSsl = _isEnableSsl;
 
-            f.UserName = userName;
-            f.Password = pwd;
+            ftpClient.UserName = userName;
+            ftpClient.Password = pwd;
 
             bool bfileExist = false;
-            OperateRes fileExistRes = (OperateRes)f.IsFileExist(_downLoadFileName, ref bfileExist);
+            OperateRes fileExistRes = (OperateRes)ftpClient.IsFileExist(_downLoadFileName, ref bfileExist);
 
             Debug.WriteLine(DebugInfoHead + "fileExistRes:" + fileExistRes.ToString());
             if (fileExistRes != OperateRes.Success)                 //没有获得与FTP服务器的交互信息
@@ -649,7 +649,7 @@ namespace Nova.DrataVik.TC
         ///  下载更新文件
         /// </summary>
         /// <param name="downLoadFileUrlStr">资源压缩文件的url</param>
-        private void DownLoad(Uri homeServerDir, string homeServerUserName, string homeServerPwd, bool IsEnableSsl)
+        private void DownLoad(Uri homeServerDir, string homeServerUserName, string homeServerPwd, bool isEnableSsl)
         {
             UpdateFailReason errMsg;
             if (false == CommunicateWithServerRes(homeServerDir, homeServerUserName, homeServerPwd, out errMsg))  //如果与服务器交互失败
@@ -669,7 +669,7 @@ namespace Nova.DrataVik.TC
 
             //执行下载
             FtpClient ftpClient = new FtpClient(homeServerDir, System.Text.Encoding.UTF8);
-            ftpClient.IsEnableSsl = IsEnableSsl;
+            ftpClient.IsEnableSsl = isEnableSsl;
             ftpClient.UserName = homeServerUserName;
             ftpClient.Password = homeServerPwd;
 
