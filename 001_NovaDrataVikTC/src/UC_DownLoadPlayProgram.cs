@@ -227,24 +227,6 @@ namespace Nova.DrataVik.TC
         }
 
         /// <summary>
-        /// 获取当前下载命令
-        /// </summary>
-        public RequestCommand CurDownloadCmd
-        {
-            get
-            {
-                if (_currentCommand != null)
-                {
-                    return _currentCommand;
-                }
-                else
-                {
-                    return null;
-                }
-            }
-        }
-
-        /// <summary>
         /// 下载播放方案完成事件
         /// </summary>
         public event ListTransmiteCompleteEventHnadler DownLoadPlayProgramCompleteEvent;
