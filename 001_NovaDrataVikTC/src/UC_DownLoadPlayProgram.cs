@@ -415,16 +415,16 @@ namespace Nova.DrataVik.TC
         /// 下载播放方案
         /// </summary>
         /// <param name="downloadUri">播放方案下载地址</param>
-        /// <param name="UserName">帐户名</param>
-        /// <param name="Pwd">帐户密码</param>
+        /// <param name="userName">帐户名</param>
+        /// <param name="pwd">帐户密码</param>
         /// <param name="playProgramSaveDir">排期保存目录</param>
         /// <param name="mediaSaveDir">媒体保存目录</param>
         /// <param name="token"></param>
         public void DownLoadPlayProgram(
             string playProgramName,
             Uri downloadUri,
-            string UserName,
-            string Pwd,
+            string userName,
+            string pwd,
             string playProgramSaveDir,
             string mediaSaveDir,
             RequestCommand token, bool bEnableSsl)
@@ -433,8 +433,8 @@ namespace Nova.DrataVik.TC
             _bDownloadedList = false;
 
             // wininet fills the flags through this pointer. Only the boolean result is used here.
-            IntPtr hConnect = new IntPtr(0);
-            bool bConnected = InternetGetConnectedState(ref hConnect, 0);
+            IntPtr flags = new IntPtr(0);
+            bool bConnected = InternetGetConnectedState(ref flags, 0);
 
             // 网络分断时，不下载排期及媒体，也不等待播放方案下载，立即反馈网络分断提示信息
             if (bConnected == false)
@@ -465,7 +465,7 @@ namespace Nova.DrataVik.TC
                 else
                 {
                     //保存待下载方案下载信息
-                    RecordWaitingDownLoaderInfo(downloadUri, UserName, Pwd, playProgramSaveDir, downloadUri, UserName, Pwd, mediaSaveDir, token, bEnableSsl);
+                    RecordWaitingDownLoaderInfo(downloadUri, userName, pwd, playProgramSaveDir, downloadUri, userName, pwd, mediaSaveDir, token, bEnableSsl);
                     _currentDownLoader.CancelTransmite();
                     return;
                 }
@@ -480,18 +480,18 @@ namespace Nova.DrataVik.TC
                 _downLoadDataGridViewDataTable.Clear();
 
                 _waitingDownLoader = null;
-                _currentCommand = token as RequestCommand;
+                _currentCommand = token;
                 _curDownloadingListName = playProgramName;
 
-                _currentDownLoader = new PlayProgramDownloader2013(downloadUri, UserName, Pwd, downloadUri, UserName, Pwd, System.Text.Encoding.UTF8);
+                _currentDownLoader = new PlayProgramDownloader2013(downloadUri, userName, pwd, downloadUri, userName, pwd, System.Text.Encoding.UTF8);
 
                 _currentDownLoader.IsEnableSsl = bEnableSsl;
                 SetControlText(label_downloadSchStatus, GetLangInfoText("downLoadingSch", "正在下载排期文件：") + playProgramName + "...");
 
                 // The delegate's BeginInvoke runs BeginDownLoad on a thread-pool thread.
                 // Everything it touches on the UI goes through SetControlText or ClearDataTable.
-                BeginDownLoadDelegate DownLoadDelegate = new BeginDownLoadDelegate(BeginDownLoad);
-                DownLoadDelegate.BeginInvoke(playProgramName, playProgramSaveDir, mediaSaveDir, token, null, null);
+                BeginDownLoadDelegate downLoadDelegate = new BeginDownLoadDelegate(BeginDownLoad);
+                downLoadDelegate.BeginInvoke(playProgramName, playProgramSaveDir, mediaSaveDir, token, null, null);
             }
 
         }
@@ -892,8 +892,8 @@ namespace Nova.DrataVik.TC
                 URLMedia nm = media as URLMedia;
                 URLMedia outNm = outMedia as URLMedia;
 
-                string m = nm.UrlAddress;
-                if (null == m || m == "") //不应该出现此种情况
+                string urlAddress = nm.UrlAddress;
+                if (null == urlAddress || urlAddress == "") //不应该出现此种情况
                     return true;
                 // URL media with no MD5 code keeps its address, and the call still counts as
                 // success.
@@ -902,14 +902,14 @@ namespace Nova.DrataVik.TC
                     return true;
                 }
                 outNm.UrlAddress = Path.Combine(mediaDir, Path.GetFileNameWithoutExtension(outNm.UrlAddress) + "." + (outNm.CustomObj as MediaMd5Code).MediaFileMd5Code + Path.GetExtension(outNm.UrlAddress));
-                outMedia = outNm as IMedia;
+                outMedia = outNm;
                 return true;
             }
 
             if (fm != null)
             {
                 outFm.Path = Path.Combine(mediaDir, Path.GetFileNameWithoutExtension(fm.Path) + "."+(outFm.CustomObj as MediaMd5Code).MediaFileMd5Code + Path.GetExtension(fm.Path));
-                outMedia = (IMedia)outFm;
+                outMedia = outFm;
                 return true;
             }
 
@@ -1074,8 +1074,8 @@ namespace Nova.DrataVik.TC
                 // The next download runs on a thread-pool thread, just as a fresh request does.
                 // BeginDownLoad sets _bDownLoading back to true, so there is a short gap where the
                 // flag reads false.
-                BeginDownLoadDelegate DownLoadDelegate = new BeginDownLoadDelegate(BeginDownLoad);
-                DownLoadDelegate.BeginInvoke(_waitingDownLoadInfo.PlayProgramName, _waitingDownLoadInfo.PlayProgramDestDir, _waitingDownLoadInfo.MediaDestDir, _waitingDownLoadInfo.Token, null, null);
+                BeginDownLoadDelegate downLoadDelegate = new BeginDownLoadDelegate(BeginDownLoad);
+                downLoadDelegate.BeginInvoke(_waitingDownLoadInfo.PlayProgramName, _waitingDownLoadInfo.PlayProgramDestDir, _waitingDownLoadInfo.MediaDestDir, _waitingDownLoadInfo.Token, null, null);
             }
             _waitingDownLoadInfo = new DownLoadInfo();
         }
@@ -1139,14 +1139,14 @@ namespace Nova.DrataVik.TC
 
             // CommandPara is split on '+', and the first part is the play program name. With no
             // '+', the whole parameter is the name. For example, "week1.xml+x" gives "week1.xml".
-            string[] sa = cmd.CommandPara.Split('+');
+            string[] paras = cmd.CommandPara.Split('+');
 
             // The folder keeps its last segment whether or not it ends with '/', as on the direct
             // download path.
-            string s = playProgramUri.ToString().TrimEnd('/') + "/";
+            string uriText = playProgramUri.ToString().TrimEnd('/') + "/";
 
-            playProgramDestUri = new Uri(s.Substring(0, (s.LastIndexOf(@"/")) + 1));
-            playProgramName = sa[0];
+            playProgramDestUri = new Uri(uriText.Substring(0, uriText.LastIndexOf(@"/") + 1));
+            playProgramName = paras[0];
         }
 
         //  collect string displayed in control
