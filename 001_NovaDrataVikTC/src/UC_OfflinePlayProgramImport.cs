@@ -121,12 +121,11 @@ namespace Nova.DrataVik.TC
         public void GetDrives()
         {
             combox_driveName.Items.Clear();
-            DriveInfo[] temp = DriveInfo.GetDrives();
-            foreach (DriveInfo d in temp)
+            foreach (DriveInfo d in DriveInfo.GetDrives())
             {
                 if (d.DriveType == DriveType.Removable || d.DriveType == DriveType.Fixed)
                 {
-                    combox_driveName.Items.Add(d.Name.ToString());
+                    combox_driveName.Items.Add(d.Name);
                 }
             }
 
@@ -236,8 +235,8 @@ namespace Nova.DrataVik.TC
                 {
                     // Invoke blocks the worker until the UI pass finishes, so the grid is updated
                     // before the importer continues.
-                    ImportPlayProgramCompleteEventHandler moc = PlayProgramImporter_ImportPlayProgramCompleteEvent;
-                    Invoke(moc, new object[] { sender, e });
+                    ImportPlayProgramCompleteEventHandler handler = PlayProgramImporter_ImportPlayProgramCompleteEvent;
+                    Invoke(handler, new object[] { sender, e });
                 }
             }
             catch (Exception ex)
@@ -276,9 +275,7 @@ namespace Nova.DrataVik.TC
                     return "";
                 }
 
-                string fileNamePure = fileName;
-
-                string[] strs = fileNamePure.Split('.');
+                string[] strs = fileName.Split('.');
                 string strFileName = strs[0];
                 strFileName += Path.GetExtension(fileName);
 
@@ -321,8 +318,8 @@ namespace Nova.DrataVik.TC
                 }
                 else
                 {
-                    ImportStatusChangeEventHandler moc = PlayProgramImporter_ImportStatusChangeEvent;
-                    Invoke(moc, new object[] { sender, e });
+                    ImportStatusChangeEventHandler handler = PlayProgramImporter_ImportStatusChangeEvent;
+                    Invoke(handler, new object[] { sender, e });
                 }
             }
             catch (Exception ex)
@@ -596,7 +593,7 @@ namespace Nova.DrataVik.TC
             // Without a running import, only a notice is shown and the importer is not touched.
             if (!_bImporting)
             {
-                CustomMessageBox.ShowCustomMessageBox((Form)this.ParentForm, GetLangInfoText("crystalButton_CancelNotice", "没有正在导入的排期!"), GetLangInfoText("notice", "提示"), MessageBoxButtons.OK);
+                CustomMessageBox.ShowCustomMessageBox(this.ParentForm, GetLangInfoText("crystalButton_CancelNotice", "没有正在导入的排期!"), GetLangInfoText("notice", "提示"), MessageBoxButtons.OK);
 
             }
             else
