@@ -377,9 +377,9 @@ namespace Nova.DrataVik.TC
             {
                 URLMedia urlMda=media as URLMedia; 
                 URLMedia clone=outMedia as URLMedia;
-                string f=urlMda.UrlAddress;
-                if((f==null)
-                    ||(f==""))
+                string urlAddress=urlMda.UrlAddress;
+                if((urlAddress==null)
+                    ||(urlAddress==""))
                 {
                     // A URL media item with no address is left as it is, and this counts as
                     // success.
@@ -742,11 +742,11 @@ namespace Nova.DrataVik.TC
         public void DownLoadPlaylist(string playlistName, Uri listUri, string listUserName, string listPassword, string listSaveDir, string mediaSaveDir, RequestCommand token, bool bEnableSsl)
         {
             _bDownloadedList = false;
-            IntPtr revPtr = new IntPtr(0);
+            IntPtr flags = new IntPtr(0);
             // wininet reports no connection, so the download fails at once as CannotConnectServer.
             // No downloader is created. The completion event is raised on the caller's thread,
             // before this method returns.
-            if (!InternetGetConnectedState(ref revPtr, 0))
+            if (!InternetGetConnectedState(ref flags, 0))
             {
                 System.Diagnostics.Debug.WriteLine("###########################DownLoadPlaylist 网络连接异常");
                 this.GetDownLoadRes(ListTransmiteRes.CannotConnectServer);
