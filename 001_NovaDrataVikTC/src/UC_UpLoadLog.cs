@@ -234,8 +234,7 @@ namespace Nova.DrataVik.TC
 			{
 				// Debug output only, so release builds print nothing.
 				Debug.WriteLine("###########################UpLoadLog 网络连接异常");
-				PlayLogTransmiteRes transRes = PlayLogTransmiteRes.TransFailedConnectError;
-				OnUpLoadLogCompete(new PlayLogTransmiteCompleteEventArgs(transRes,"",token));
+				OnUpLoadLogCompete(new PlayLogTransmiteCompleteEventArgs(PlayLogTransmiteRes.TransFailedConnectError,"",token));
 				return;
 			}
 			_currentLogUpLoader = new DrataVik.PlayLogUpLoader(uri, ftpUserName, ftpPassword, Encoding.UTF8);
@@ -306,14 +305,14 @@ namespace Nova.DrataVik.TC
 			int rowStartIndex = doublebufferDataGridView_upLoad.Rows.Count;
 			for (int i = 0; i < _currentLogUpLoader.LogTransmiteList.Count; i++)
 			{
-				TransmiteFileInfo _logInfo = _currentLogUpLoader.LogTransmiteList[i];
-				_logInfoList.Add(_logInfo);
+				TransmiteFileInfo logInfo = _currentLogUpLoader.LogTransmiteList[i];
+				_logInfoList.Add(logInfo);
 				DataRow dr = _upLoadDataGridViewDataTable.NewRow();
-				dr[RemoteFileName] = System.IO.Path.GetFileName(_logInfo.TransfersInfo.FileNameInfo);
-				dr[ScreenName] = _logInfo.Token.ToString();
-				dr[FileFullPath] = _logInfo.TransfersInfo.FullPath;
-				dr[FileStatus] = _logInfo.FileStatus;
-				dr[TransmitePercentage] = _logInfo.TransmitePercentage;
+				dr[RemoteFileName] = System.IO.Path.GetFileName(logInfo.TransfersInfo.FileNameInfo);
+				dr[ScreenName] = logInfo.Token.ToString();
+				dr[FileFullPath] = logInfo.TransfersInfo.FullPath;
+				dr[FileStatus] = logInfo.FileStatus;
+				dr[TransmitePercentage] = logInfo.TransmitePercentage;
 				_upLoadDataGridViewDataTable.Rows.Add(dr);
 			}
 		
