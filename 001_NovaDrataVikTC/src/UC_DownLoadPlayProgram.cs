@@ -788,10 +788,10 @@ namespace Nova.DrataVik.TC
         /// <returns></returns>
         public bool ModifyPlayProgramMediaPath(string playProgramPath, string mediaDir)
         {
-            bool b = false;
+            bool bLoaded = false;
 
-            PlayProgramXml playProgramXml = new PlayProgramXml(playProgramPath, XmlFile.XmlFileFlag.File, ref b);
-            if (!b)
+            PlayProgramXml playProgramXml = new PlayProgramXml(playProgramPath, XmlFile.XmlFileFlag.File, ref bLoaded);
+            if (!bLoaded)
             {
                 return false;
             }
