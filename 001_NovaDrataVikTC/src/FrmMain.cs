@@ -582,7 +582,7 @@ namespace Nova.DrataVik.TC
             {
                 RequestCommand reqCmd = new RequestCommand(updateInfo.CommandId, CmdTypes.SoftWareUpdate, (CmdModeTypes)updateInfo.CmdMode, (CmdStatus)updateInfo.CmdState, updateInfo.CmdPara, updateInfo.ExecuteTime, updateInfo.OverDueDateTime);
                 //如果是正在下载中,则将下载状态重置，进行下次重试，此处配置超时下载次数
-                if (int.Parse(updateInfo.CmdResInfo) == (int)UpdateFailReason.DownLoadOvertime && IsCmdCanRetry(reqCmd, 1800))
+                if (int.Parse(updateInfo.CmdResInfo) == (int)UpdateFailReason.DownLoadOvertime && IsCmdCanRetry(reqCmd, UpDateSoftwareRetryInterval))
                 {
                     reqCmd.LastFailInfo = UpdateFailReason.DownLoadOvertime.ToString();
                     reqCmd.IsExecuting = false;
@@ -605,8 +605,7 @@ namespace Nova.DrataVik.TC
                 }
                 else
                 {
-                    int temp = int.Parse(updateInfo.CmdResInfo);
-                    UpdateFailReason failReason = (UpdateFailReason)temp;
+                    UpdateFailReason failReason = (UpdateFailReason)int.Parse(updateInfo.CmdResInfo);
 
                     string softWareVersionTemp;
                     GetSoftwareVer(out softWareVersionTemp);
