@@ -225,12 +225,11 @@ namespace Nova.DrataVik.TC {
 		/// </summary>
 		private void StartMonitor() {
 			try {
-				// -2 maps to the connecting status in UpdateConnectMonitorInfo, so the UI shows
-				// "connecting" before the connect attempt begins.
-				_startMonitorRes = -2;
+				// UpdateConnectMonitorInfo shows "connecting" before the connect attempt begins.
+				_startMonitorRes = (int)StartMonitorStatus.connecting;
 				UpdateConnectMonitorInfo();
 
-				if (_sysData.HwController == 1) {
+				if (_sysData.HwController == (int)HwControllerType.SecondHwController) {
 					_iHwHelper = new SecondHwHelper();
 					_iHwHelper.BeginConnectEquipEvent+=new EventHandler(HwHelper_BeginConnectEquipEvent);
 					_iHwHelper.CompleteConnectEquipEvent += new CompleteConnectEquipEventHandler(Helper_CompleteConnectControllerEvent);
@@ -345,7 +344,7 @@ namespace Nova.DrataVik.TC {
 			if (args.IsReadScreenInfoSuc) {
 				// With HwController 1 the screen information file is not used, so nothing is
 				// queued for upload.
-				if (_sysData.HwController == 1) {
+				if (_sysData.HwController == (int)HwControllerType.SecondHwController) {
 					return;
 				}
 
@@ -387,7 +386,7 @@ namespace Nova.DrataVik.TC {
 		/// </summary>
 		private void HwHelper_BeginConnectEquipEvent(object sender, EventArgs e)
 		{
-			_startMonitorRes = -2;
+			_startMonitorRes = (int)StartMonitorStatus.connecting;
 			UpdateConnectMonitorInfo();
 		}
 		/// <summary>
@@ -395,10 +394,10 @@ namespace Nova.DrataVik.TC {
 		/// </summary>
 		private void Helper_CompleteConnectControllerEvent(object sender, OperResultEventArgs args) {
 			if (args.IsSuccess) {
-				_startMonitorRes = 0;
+				_startMonitorRes = (int)StartMonitorStatus.connected;
 			}
 			else {
-				_startMonitorRes = -1;
+				_startMonitorRes = (int)StartMonitorStatus.connectFailed;
 			}
 			UpdateConnectMonitorInfo();
 		}
