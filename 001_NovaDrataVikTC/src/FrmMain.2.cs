@@ -135,9 +135,9 @@ namespace Nova.DrataVik.TC {
 			DateTime nextdtTime = nowTime.AddDays(1);
 			// The next midnight. For example, at 22:30 the interval is 1.5 h, which is 5,400,000
 			// ms. The interval always stays under one day, so the int cast cannot overflow.
-			DateTime neverdtTime = new DateTime(nextdtTime.Year, nextdtTime.Month, nextdtTime.Day, 0, 0, 0);
-			TimeSpan ttTimeSpan = neverdtTime - nowTime;
-			_newLogTimer.Interval = (int)ttTimeSpan.TotalMilliseconds;
+			DateTime nextMidnight = new DateTime(nextdtTime.Year, nextdtTime.Month, nextdtTime.Day, 0, 0, 0);
+			TimeSpan untilMidnight = nextMidnight - nowTime;
+			_newLogTimer.Interval = (int)untilMidnight.TotalMilliseconds;
 
 			_newLogTimer.Tick += new EventHandler(NewLogTimer_Tick);
 			_newLogTimer.Enabled = true;
@@ -355,17 +355,17 @@ namespace Nova.DrataVik.TC {
 					return;
 				}
 				else {
-					string ledScreenInt = "";
+					string ledScreenInfoText = "";
 					string md5Code = "";
 					using (FileStream stream = File.OpenRead(ledScreenInfoName)) {
 						byte[] bytes = new byte[stream.Length];
 						stream.Read(bytes, 0, bytes.Length);
-						ledScreenInt = CompressionText.Compress(bytes, Encoding.UTF8);
+						ledScreenInfoText = CompressionText.Compress(bytes, Encoding.UTF8);
 						// The hash is taken over the compressed text, not the raw file, so
 						// LedScreenInfoMD5Code stays comparable only while the compression output
 						// stays the same for the same input.
-						MD5Helper.CreateMD5(Encoding.UTF8.GetBytes(ledScreenInt), 0, Encoding.UTF8.GetBytes(ledScreenInt).Length, ref md5Code);
-						AddInfoToLog(LogRowHead(' ') + "屏体信息数据长度：" + ledScreenInt.Length);
+						MD5Helper.CreateMD5(Encoding.UTF8.GetBytes(ledScreenInfoText), 0, Encoding.UTF8.GetBytes(ledScreenInfoText).Length, ref md5Code);
+						AddInfoToLog(LogRowHead(' ') + "屏体信息数据长度：" + ledScreenInfoText.Length);
 					}
 
 					// Upload is queued only when the content changes. Setting
@@ -373,7 +373,7 @@ namespace Nova.DrataVik.TC {
 					// persists the new hash so an unchanged file is not uploaded again after a
 					// restart.
 					if (_sysData.LedScreenInfoMD5Code != md5Code) {
-						_xmlLocalDemandTypeFile.AddDemandType(Nova.DrataVik.Common.DemandTypes.LogicDevice.ToString(), false, ledScreenInt);
+						_xmlLocalDemandTypeFile.AddDemandType(Nova.DrataVik.Common.DemandTypes.LogicDevice.ToString(), false, ledScreenInfoText);
 						_sysData.LedScreenInfoMD5Code = md5Code;
 						_sysData.NextUploadMonitorTime = DateTime.Now;
 						SaveSysConfigData();
