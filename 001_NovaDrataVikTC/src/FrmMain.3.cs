@@ -115,14 +115,14 @@ namespace Nova.DrataVik.TC
         private bool IsCmdParInvalidMediaSync(RequestCommand cmd, out bool bEnableSync)
         {
             bEnableSync = false;
-            int tt = 0;
-            if (!int.TryParse(cmd.CommandPara, out tt))
+            int syncValue = 0;
+            if (!int.TryParse(cmd.CommandPara, out syncValue))
                 return false;
-            if (tt != 0 && tt != 1)
+            if (syncValue != 0 && syncValue != 1)
             {
                 return false;
             }
-            switch (tt)
+            switch (syncValue)
             {
                 case 0:
                     bEnableSync = false;
@@ -270,10 +270,10 @@ namespace Nova.DrataVik.TC
         private void CleanMediasPeriodSet(RequestCommand cmd)
         {
             ReplyCommand reply = null;
-            int tt = -1;
+            int periodCode = -1;
             try
             {
-                tt = int.Parse(cmd.CommandPara);
+                periodCode = int.Parse(cmd.CommandPara);
             }
             catch
             {
@@ -282,7 +282,7 @@ namespace Nova.DrataVik.TC
                 DeleteUnPeriodicCmd(cmd);
                 return;
             }
-            switch (tt)
+            switch (periodCode)
             {
                 case 0: _sysData.ClearMediaType = ClearMediaTypes.oneDay;
                     break;
@@ -632,21 +632,21 @@ namespace Nova.DrataVik.TC
             for (int i = 0; i < len; i++)
             {
                 DateTime tDate = startTime.AddDays(i);
-                string tTime = tDate.ToString(LogNameFormat) + OpereteLogPostFix;
+                string logFileName = tDate.ToString(LogNameFormat) + OpereteLogPostFix;
 
-                string tWholeName = Path.Combine(logSrcDir, tTime);
-                if (!File.Exists(tWholeName))
+                string logFilePath = Path.Combine(logSrcDir, logFileName);
+                if (!File.Exists(logFilePath))
                     continue;
                 //若为今天的日志，则上传子目录下的备份
                 if (tDate.Date == DateTime.Now.Date)
                 {
                     // Today's log is copied, overwriting any earlier copy, and the copy is
                     // uploaded instead of the live file.
-                    File.Copy(tWholeName, Path.Combine(LogPathTempDir, tTime), true);
-                    tWholeName = Path.Combine(LogPathTempDir, tTime);
+                    File.Copy(logFilePath, Path.Combine(LogPathTempDir, logFileName), true);
+                    logFilePath = Path.Combine(LogPathTempDir, logFileName);
                 }
 
-                logFiles.Add(tWholeName);
+                logFiles.Add(logFilePath);
             }
             return logFiles;
         }
@@ -674,14 +674,14 @@ namespace Nova.DrataVik.TC
         /// Needs at least four '+' fields; fewer throws IndexOutOfRangeException, which is not
         /// caught here. SSL is on only when the fourth field is "1".
         /// </summary>
-        private void IsSetTerminalConfigCmdParaInvalid(string cmd, out string webUrl, out string userName, out string pwd, out bool isSSL)
+        private void IsSetTerminalConfigCmdParaInvalid(string commandPara, out string webUrl, out string userName, out string pwd, out bool isSSL)
         {
             webUrl = null;
             userName = null;
             pwd = null;
             isSSL = false;
             string type = null;
-            string[] strPars = cmd.Split('+');
+            string[] strPars = commandPara.Split('+');
             webUrl = strPars[0];
             if (webUrl.StartsWith("https://"))
                 webUrl = webUrl.Replace("https://", "");
@@ -827,7 +827,7 @@ namespace Nova.DrataVik.TC
 
             string pars;
             string[] strPars;
-            DateTime dayDateTime;
+            DateTime playEndTime;
             try
             {
                 pars = cmd.CommandPara;
@@ -839,16 +839,16 @@ namespace Nova.DrataVik.TC
                 mediaUserName = strPars[4];
                 mediaPassword = strPars[5];
                 playDateTime = Convert.ToDateTime(strPars[6]);
-                playingTime = TimeSpan.Parse(strPars[7].ToString());
+                playingTime = TimeSpan.Parse(strPars[7]);
 
                 // Play end = start + duration, e.g. 10:00 plus 02:00:00 ends at 12:00.
-                dayDateTime =playDateTime.AddSeconds(playingTime.TotalSeconds);
+                playEndTime =playDateTime.AddSeconds(playingTime.TotalSeconds);
                 DateTime tDate = DateTime.Now;
                 // Both times pass through TimeFormat before comparing, so they are compared only
                 // to that format's precision.
                 tDate = DateTime.Parse(tDate.ToString(TimeFormat));
                 // A playlist whose end time has already passed gets reply 8 and is dropped.
-                if (tDate.CompareTo(DateTime.Parse(dayDateTime.ToString(TimeFormat))) > 0)
+                if (tDate.CompareTo(DateTime.Parse(playEndTime.ToString(TimeFormat))) > 0)
                 {
                     ReplyCommand reply = new ReplyCommand(cmd.CommandId, 8, "");
                     RecordReplyCmd(reply);
