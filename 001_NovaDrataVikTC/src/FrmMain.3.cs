@@ -655,7 +655,7 @@ namespace Nova.DrataVik.TC
         /// While a config command is pending, a new one takes its place: the pending one is
         /// answered with success at once and removed, and the counter is reset.
         /// </summary>
-        private void setTerminalConfig(RequestCommand cmd)
+        private void SetTerminalConfig(RequestCommand cmd)
         {
             if (_curConfigCmd != null)
             {
@@ -705,11 +705,11 @@ namespace Nova.DrataVik.TC
                 AddInfoToLog("@@@@@@@@@@@@@@@@@@@@@@@@@@@ 收到锁定命令");
                 try
                 {
-                    if (this._TaskMgrStream != null)
-                        this._TaskMgrStream.Close();
+                    if (this._taskMgrStream != null)
+                        this._taskMgrStream.Close();
                     // Opening the task manager executable with FileShare.None keeps it held while
                     // the stream stays open; closing the stream releases it.
-                    _TaskMgrStream = File.Open(Environment.GetFolderPath(Environment.SpecialFolder.System) + "\\" + TASKMGR_NAME,
+                    _taskMgrStream = File.Open(Environment.GetFolderPath(Environment.SpecialFolder.System) + "\\" + TASKMGR_NAME,
                     FileMode.Open, FileAccess.Read, FileShare.None);
                     _hook.KeyboardHookStart();
                     _hook.MouseHookStart();
@@ -734,8 +734,8 @@ namespace Nova.DrataVik.TC
                 AddInfoToLog("@@@@@@@@@@@@@@@@@@@@@@@@@@@ 收到解锁命令");
                 try
                 {
-                    if (this._TaskMgrStream != null)
-                        this._TaskMgrStream.Close();
+                    if (this._taskMgrStream != null)
+                        this._taskMgrStream.Close();
                     if (this._toolTip_Mouse != null)
                         this._toolTip_Mouse.Hide();
                     _hook.KeyboardHookStop();

@@ -186,7 +186,7 @@ namespace Nova.DrataVik.TC
                     UploadSysLog(reqCmd);
                     break;
                 case CmdTypes.SetTerminalConfig:
-                    setTerminalConfig(reqCmd);
+                    SetTerminalConfig(reqCmd);
                     break;
                 case CmdTypes.SetEncryption:
                     SetEncryption(reqCmd);

@@ -219,7 +219,7 @@ namespace Nova.DrataVik.TC
 
         #region 锁定、VPN、邮件
         private KeyboardMouseHook _hook = new KeyboardMouseHook();
-        private FileStream _TaskMgrStream;
+        private FileStream _taskMgrStream;
         private Nova.Net.VPNHelper _vpnHelper;
         private VpnConnectStatus _vpnConnectStatus;
         private System.Net.Mail.SmtpClient _mailSender;

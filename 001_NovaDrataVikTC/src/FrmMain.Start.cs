@@ -161,10 +161,10 @@ namespace Nova.DrataVik.TC
         {
             _hook.KeyboardHookStop();
             _hook.MouseHookStop();
-            if (_TaskMgrStream != null)
+            if (_taskMgrStream != null)
             {
-                _TaskMgrStream.Close();
-                _TaskMgrStream = null;
+                _taskMgrStream.Close();
+                _taskMgrStream = null;
             }
         }
         #endregion
@@ -280,16 +280,16 @@ namespace Nova.DrataVik.TC
             AddInfoToLog(LogRowHead('@') + (_sysData.lockUnlockTC ? "配置页锁定终端" : "配置页解锁终端"));
             try
             {
-                if (_TaskMgrStream != null)
+                if (_taskMgrStream != null)
                 {
-                    _TaskMgrStream.Close();
-                    _TaskMgrStream = null;
+                    _taskMgrStream.Close();
+                    _taskMgrStream = null;
                 }
                 if (_sysData.lockUnlockTC)
                 {
                     _hook.KeyboardHookStart();
                     _hook.MouseHookStart();
-                    _TaskMgrStream = File.Open(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), TASKMGR_NAME),
+                    _taskMgrStream = File.Open(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), TASKMGR_NAME),
                         FileMode.Open, FileAccess.Read, FileShare.None);
                 }
                 else
