@@ -663,7 +663,7 @@ namespace Nova.DrataVik.TC
                 RecordReplyCmd(reply);
                 DeleteUnPeriodicCmd(_curConfigCmd);
                 _curConfigCmd = null;
-                _enCount = 0;
+                _migrationFailCount = 0;
                 _curConfigCmd = cmd;
             }
             else

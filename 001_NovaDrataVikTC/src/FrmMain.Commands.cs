@@ -108,16 +108,16 @@ namespace Nova.DrataVik.TC
             }
             else
             {
-                _enCount++;
-                if (_enCount < _sysData.CmdRetryTime)
+                _migrationFailCount++;
+                if (_migrationFailCount < _sysData.CmdRetryTime)
                 {
                     return;
                 }
-                AddInfoToLog(LogRowHead('-') + "心跳服务器迁移失败" + _enCount + "次，放弃迁移");
+                AddInfoToLog(LogRowHead('-') + "心跳服务器迁移失败" + _migrationFailCount + "次，放弃迁移");
                 RecordReplyCmd(new ReplyCommand(cmd.CommandId, 1, cmd.CommandPara));
             }
             _curConfigCmd = null;
-            _enCount = 0;
+            _migrationFailCount = 0;
             DeleteUnPeriodicCmd(cmd);
         }
         #endregion

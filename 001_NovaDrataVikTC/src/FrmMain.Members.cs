@@ -147,7 +147,7 @@ namespace Nova.DrataVik.TC
         private SysErrorCode _heartBeatRes;
         private bool _bHeartBeatCommunicateOk;
         private RequestCommand _curConfigCmd;
-        private int _enCount;
+        private int _migrationFailCount;
         private string _localIp = "";
         #endregion
 
