@@ -180,7 +180,7 @@ namespace Nova.DrataVik.TC
                 {
                     if (IsCmdCanRetry(recmd, _sysData.CmdRetryInterval * 60))
                     {
-                        SetFailCmdNextExecuteTime(recmd, ((DownLoadPlayListResInfo)e.DownLoadInfo).ToString(), _sysData.CmdRetryInterval * 60);
+                        SetFailCmdNextExecuteTime(recmd, e.DownLoadInfo.ToString(), _sysData.CmdRetryInterval * 60);
                         return;
                     }
 
@@ -496,7 +496,7 @@ namespace Nova.DrataVik.TC
                 {
                     if (IsCmdCanRetry(rc, _sysData.CmdRetryInterval * 60))
                     {
-                        SetFailCmdNextExecuteTime(rc, ((ListTransmiteRes)e.TransmiteRes).ToString(), _sysData.CmdRetryInterval * 60);
+                        SetFailCmdNextExecuteTime(rc, e.TransmiteRes.ToString(), _sysData.CmdRetryInterval * 60);
                         return;
                     }
                 }
