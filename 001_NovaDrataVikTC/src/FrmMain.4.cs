@@ -25,7 +25,7 @@ namespace Nova.DrataVik.TC
         private void Emergency()
         {
             List<EmergencyModel> lstempGencyContent = null;
-            bool blight = false;
+            bool bPlayOk = false;
 
             // A false return means the list could not be read; on success an empty list means
             // there is nothing to schedule.
@@ -41,17 +41,17 @@ namespace Nova.DrataVik.TC
 
             for (int i = 0; i < lstempGencyContent.Count; i++)
             {
-                DateTime dateonecmend = lstempGencyContent[i].ExecutDateTime.AddSeconds(lstempGencyContent[i].PlyDuration.TotalSeconds);
+                DateTime playEndTime = lstempGencyContent[i].ExecutDateTime.AddSeconds(lstempGencyContent[i].PlyDuration.TotalSeconds);
                 // Times are round-tripped through TimeFormat strings so both sides are compared at
                 // that format's precision; any finer part of the time is dropped before comparing.
-                // row1 compares now with the end of the window (start plus PlyDuration), row2
-                // compares now with the start.
-                int row1 = DateTime.Parse(DateTime.UtcNow.ToString(TimeFormat)).CompareTo(DateTime.Parse(dateonecmend.ToString(TimeFormat)));
-                int row2 = DateTime.Parse(DateTime.UtcNow.ToString(TimeFormat)).CompareTo(DateTime.Parse(lstempGencyContent[i].ExecutDateTime.ToString(TimeFormat)));
+                // nowVsEnd compares now with the end of the window (start plus PlyDuration),
+                // nowVsStart compares now with the start.
+                int nowVsEnd = DateTime.Parse(DateTime.UtcNow.ToString(TimeFormat)).CompareTo(DateTime.Parse(playEndTime.ToString(TimeFormat)));
+                int nowVsStart = DateTime.Parse(DateTime.UtcNow.ToString(TimeFormat)).CompareTo(DateTime.Parse(lstempGencyContent[i].ExecutDateTime.ToString(TimeFormat)));
 
                 // Now is past both start and end, so the window has fully elapsed: the record is
                 // only deleted and nothing plays.
-                if (row2 == 1 && row1 == 1)
+                if (nowVsStart == 1 && nowVsEnd == 1)
                 {
                     if (!_xmlLocalEmergencyPlyFile.DeleteEmergencyById(lstempGencyContent[i].EmergencyId))
                     {
@@ -59,15 +59,15 @@ namespace Nova.DrataVik.TC
                         System.Diagnostics.Debug.WriteLine("@@@@@@@@@@@@删除紧急清单记录失败！");
                     }
                 }
-                else if (row2 > 0 && row1 < 0)
+                else if (nowVsStart > 0 && nowVsEnd < 0)
                 {
                     // Time already played since the scheduled start, used to shorten the remaining
                     // play. Example: a start at 10:00:00 with 600 s duration, checked at 10:04:00,
-                    // gives us = 240 s and newPlaytime = 360 s.
-                    TimeSpan us = DateTime.Parse(DateTime.UtcNow.ToString(TimeFormat)) - DateTime.Parse(lstempGencyContent[i].ExecutDateTime.ToString(TimeFormat));//已经播放的
-                    TimeSpan newPlaytime = lstempGencyContent[i].PlyDuration.Subtract(us);
-                    blight = _playHelper.StartPlayEmergencyPlylistFile(0, lstempGencyContent[i].PlayPath, true, lstempGencyContent[i].MediaPath, newPlaytime);
-                    if (blight == false)
+                    // gives playedTime = 240 s and newPlaytime = 360 s.
+                    TimeSpan playedTime = DateTime.Parse(DateTime.UtcNow.ToString(TimeFormat)) - DateTime.Parse(lstempGencyContent[i].ExecutDateTime.ToString(TimeFormat));//已经播放的
+                    TimeSpan newPlaytime = lstempGencyContent[i].PlyDuration.Subtract(playedTime);
+                    bPlayOk = _playHelper.StartPlayEmergencyPlylistFile(0, lstempGencyContent[i].PlayPath, true, lstempGencyContent[i].MediaPath, newPlaytime);
+                    if (bPlayOk == false)
                     {
                         AddInfoToLog("@@@@@@@@@@@@@@@紧急清单播放失败！");
                         System.Diagnostics.Debug.WriteLine("@@@@@@@@@@@@紧急清单播放失败！");
@@ -80,8 +80,8 @@ namespace Nova.DrataVik.TC
                 }
                 else if (DateTime.Parse(DateTime.UtcNow.ToString(TimeFormat)).CompareTo(DateTime.Parse(lstempGencyContent[i].ExecutDateTime.ToString(TimeFormat))) == 0)
                 {
-                    blight = _playHelper.StartPlayEmergencyPlylistFile(0, lstempGencyContent[i].PlayPath, false, lstempGencyContent[i].MediaPath, lstempGencyContent[i].PlyDuration);
-                    if (blight == false)
+                    bPlayOk = _playHelper.StartPlayEmergencyPlylistFile(0, lstempGencyContent[i].PlayPath, false, lstempGencyContent[i].MediaPath, lstempGencyContent[i].PlyDuration);
+                    if (bPlayOk == false)
                     {
                         AddInfoToLog("@@@@@@@@@@@@@@@紧急清单播放失败！");
                         System.Diagnostics.Debug.WriteLine("@@@@@@@@@@@@紧急清单播放失败！");
