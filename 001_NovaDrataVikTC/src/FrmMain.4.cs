@@ -114,8 +114,8 @@ namespace Nova.DrataVik.TC
             TimeSpan tolTime;
             DateTime dt;
             string fileName;
-            int MD5Length;
-            MD5Helper.CaculateMode MD5CaculateMode;
+            int md5Length;
+            MD5Helper.CaculateMode md5CaculateMode;
             if (e.DownLoadInfo == DownLoadPlayListResInfo.DownLoadSucceed)
             {
                 rc = new ReplyCommand(recmd.CommandId, DownLoadPlayListResInfoTurnCmdRes(e.DownLoadInfo), "");
@@ -145,7 +145,7 @@ namespace Nova.DrataVik.TC
                 fileName = null;
                 // The success reply is already recorded and the command deleted before this check,
                 // so an invalid parameter only skips adding the emergency record.
-                if (!CmdParaInvalidByDownloadEmergencyPlayList(recmd, out fileName, out dt, out tolTime, out MD5Length, out MD5CaculateMode))
+                if (!CmdParaInvalidByDownloadEmergencyPlayList(recmd, out fileName, out dt, out tolTime, out md5Length, out md5CaculateMode))
                 {
                     return;  
                 }
@@ -577,12 +577,12 @@ namespace Nova.DrataVik.TC
 
             string playProgramName;
             DateTime publishDateTime;
-            int MD5Length;
-            MD5Helper.CaculateMode MD5CaculateMode;
+            int md5Length;
+            MD5Helper.CaculateMode md5CaculateMode;
 
 
             // This returns true when the parameters are valid, despite the name.
-            if (!IsDownLoadPlayScheduleCmdParaInvalid(cmd, out playProgramName, out publishDateTime, out MD5Length, out MD5CaculateMode))
+            if (!IsDownLoadPlayScheduleCmdParaInvalid(cmd, out playProgramName, out publishDateTime, out md5Length, out md5CaculateMode))
             {
                 CmdParaInvalid(cmd);
                 return;
@@ -590,8 +590,8 @@ namespace Nova.DrataVik.TC
 
             // These are static settings shared by every later MD5 check until the next download
             // sets them again.
-            FileMd5Caculator.Md5CaculateLength = MD5Length;
-            FileMd5Caculator.Md5CaculateMode = MD5CaculateMode;
+            FileMd5Caculator.Md5CaculateLength = md5Length;
+            FileMd5Caculator.Md5CaculateMode = md5CaculateMode;
 
             string destPath = Path.Combine(_listDestDir, Path.GetFileNameWithoutExtension(playProgramName));
             destPath = Path.Combine(destPath, playProgramName);
@@ -645,12 +645,12 @@ namespace Nova.DrataVik.TC
         /// Names with invalid file-name characters, or equal to "." or "..", are rejected so they
         /// cannot be joined into a path outside _listDestDir.
         /// </summary>
-        private bool IsDownLoadPlayScheduleCmdParaInvalid(RequestCommand cmd, out string playProgramName, out DateTime publishDateTime, out int MD5Length, out MD5Helper.CaculateMode MD5CaculateMode)
+        private bool IsDownLoadPlayScheduleCmdParaInvalid(RequestCommand cmd, out string playProgramName, out DateTime publishDateTime, out int md5Length, out MD5Helper.CaculateMode md5CaculateMode)
         {
             playProgramName = "";
             publishDateTime = new DateTime();
-            MD5Length = 0;
-            MD5CaculateMode = MD5Helper.CaculateMode.OnlyCalculateForward;
+            md5Length = 0;
+            md5CaculateMode = MD5Helper.CaculateMode.OnlyCalculateForward;
     
                 
             try
@@ -660,8 +660,8 @@ namespace Nova.DrataVik.TC
                 string[] values = commandPara.Split('+');
                 playProgramName = values[0];
                 publishDateTime = DateTime.Parse(values[2]);
-                MD5Length = int.Parse(values[3].ToString());
-                MD5CaculateMode = (MD5Helper.CaculateMode)int.Parse(values[4].ToString());
+                md5Length = int.Parse(values[3]);
+                md5CaculateMode = (MD5Helper.CaculateMode)int.Parse(values[4]);
             }
             catch
             {
