@@ -602,16 +602,16 @@ namespace Nova.DrataVik.TC
                 Directory.CreateDirectory(targetDir);
             }
 
-            Uri FtpUri;
-            string FtpUserName;
-            string FtpPwd;
+            Uri ftpUri;
+            string ftpUserName;
+            string ftpPwd;
             Uri homeFtpUri;
             string homeFtpUserName;
             string homeFtpPwd;
             
             // When the directory lookup fails and no retries remain, the method returns without
             // any reply or deletion.
-            if (!GetDownloadDir(_sysData.downLoadDir, out FtpUri, out FtpUserName, out FtpPwd, out homeFtpUri,
+            if (!GetDownloadDir(_sysData.downLoadDir, out ftpUri, out ftpUserName, out ftpPwd, out homeFtpUri,
                             out homeFtpUserName, out homeFtpPwd))
             {
                 if (IsCmdCanRetry(cmd, _sysData.CmdRetryInterval * 60))
@@ -622,13 +622,13 @@ namespace Nova.DrataVik.TC
             }
             else
             {
-                // "HomeServer" downloads use FtpUri and "BackupServer" downloads use homeFtpUri.
+                // "HomeServer" downloads use ftpUri and "BackupServer" downloads use homeFtpUri.
                 // The out-parameter names run the other way, so keep this mapping unless
                 // GetDownloadDir changes.
                 if (downloadServerType == DownloadServerType.HomeServer)
                 {
                     _ucDownLoadPlayProgram.DownloadServerType = DownloadServerType.HomeServer;
-                    _ucDownLoadPlayProgram.DownLoadPlayProgram(playProgramName, FtpUri, FtpUserName, FtpPwd, targetDir,
+                    _ucDownLoadPlayProgram.DownLoadPlayProgram(playProgramName, ftpUri, ftpUserName, ftpPwd, targetDir,
                         _sysData.MediaDownLoadPath, cmd, _sysData.IsEnableSsl);
                 }
                 else if (downloadServerType == DownloadServerType.BackupServer)
@@ -684,13 +684,13 @@ namespace Nova.DrataVik.TC
 
         private void UpdateSoftware(RequestCommand cmd)
         {
-            Uri FtpUri;
-            string FtpUserName;
-            string FtpPwd;
+            Uri ftpUri;
+            string ftpUserName;
+            string ftpPwd;
             Uri homeFtpUri;
             string homeFtpUserName;
             string homeFtpPwd;
-            if (!GetDownloadDir(_sysData.downLoadDir, out FtpUri, out FtpUserName, out FtpPwd, out homeFtpUri,
+            if (!GetDownloadDir(_sysData.downLoadDir, out ftpUri, out ftpUserName, out ftpPwd, out homeFtpUri,
                 out homeFtpUserName, out homeFtpPwd))
             {
                 CheckIfCanRetry(cmd, "DownloadDirError", _sysData.CmdRetryInterval * 60);
@@ -698,7 +698,7 @@ namespace Nova.DrataVik.TC
             }
             _ucUpdateInfo.DownloadServerType = DownloadServerType.HomeServer;
             _ucUpdateInfo.IsEnableSsl = _sysData.IsEnableSsl;
-            _ucUpdateInfo.BeginUpdate(cmd, FtpUri, FtpUserName, FtpPwd);
+            _ucUpdateInfo.BeginUpdate(cmd, ftpUri, ftpUserName, ftpPwd);
         }
 
         private void UcUpdateInfo_UpdateCompleteEvent(object sender, UpdateCompleteEventArgs e)
@@ -730,19 +730,19 @@ namespace Nova.DrataVik.TC
                 SaveSysConfigData();
                 _ucUpdateInfo.UpDateTime = _sysData.UpdateInfo.UpdateTime;
 
-                Uri FtpUri;
-                string FtpUserName;
-                string FtpPwd;
+                Uri ftpUri;
+                string ftpUserName;
+                string ftpPwd;
                 Uri homeFtpUri;
                 string homeFtpUserName;
                 string homeFtpPwd;
                 bool updateUriFlag = true;
-                if (!GetDownloadDir(_sysData.downLoadDir, out FtpUri, out FtpUserName, out FtpPwd, out homeFtpUri, 
+                if (!GetDownloadDir(_sysData.downLoadDir, out ftpUri, out ftpUserName, out ftpPwd, out homeFtpUri, 
                     out homeFtpUserName, out homeFtpPwd))
                 {
                     updateUriFlag = false;
                 }
-                // A network failure on the home server (FtpUri) switches to the backup server
+                // A network failure on the home server (ftpUri) switches to the backup server
                 // (homeFtpUri), as DownloadPlaySchedule does, and does not count as a retry.
                 if ((e.FailReason == UpdateFailReason.ConnServerErr || e.FailReason == UpdateFailReason.BadNetwork) 
                     && _ucUpdateInfo.DownloadServerType == DownloadServerType.HomeServer && updateUriFlag)

@@ -466,21 +466,21 @@ namespace Nova.DrataVik.TC
         }
 
         /// <summary>
-        /// 读取下载目录设置"首路目录+用户名+密码+备用目录+用户名+密码"：首路放在FtpUri一组，备用放在homeFtpUri一组
+        /// 读取下载目录设置"首路目录+用户名+密码+备用目录+用户名+密码"：首路放在ftpUri一组，备用放在homeFtpUri一组
         /// </summary>
         /// <returns>false：没有设置或格式错误</returns>
-        private bool GetDownloadDir(string downLoadDir, out Uri FtpUri, out string FtpUserName, out string FtpPwd, out Uri homeFtpUri,
+        private bool GetDownloadDir(string downLoadDir, out Uri ftpUri, out string ftpUserName, out string ftpPwd, out Uri homeFtpUri,
             out string homeFtpUserName, out string homeFtpPwd)
         {
-            FtpUri = null;
+            ftpUri = null;
             homeFtpUri = null;
             string ftpDir;
             string homeFtpDir;
-            if (!IsCmdParaInvalidUploadDirSet(downLoadDir, out ftpDir, out FtpUserName, out FtpPwd, out homeFtpDir, out homeFtpUserName, out homeFtpPwd))
+            if (!IsCmdParaInvalidUploadDirSet(downLoadDir, out ftpDir, out ftpUserName, out ftpPwd, out homeFtpDir, out homeFtpUserName, out homeFtpPwd))
             {
                 return false;
             }
-            return Uri.TryCreate(ftpDir, UriKind.Absolute, out FtpUri) && Uri.TryCreate(homeFtpDir, UriKind.Absolute, out homeFtpUri);
+            return Uri.TryCreate(ftpDir, UriKind.Absolute, out ftpUri) && Uri.TryCreate(homeFtpDir, UriKind.Absolute, out homeFtpUri);
         }
         #endregion
 
