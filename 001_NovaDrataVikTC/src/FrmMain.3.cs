@@ -568,12 +568,10 @@ namespace Nova.DrataVik.TC
         {
             startTime = new DateTime();
             endTime = new DateTime();
-            string pars;
              string[] strPars;
             try
             {
-                pars = cmd.CommandPara;
-                strPars= pars.Split('+');
+                strPars= cmd.CommandPara.Split('+');
                 if (cmd.CommandMode == CmdModeTypes.ConventionalCmd)
                 {
                     startTime = DateTime.Now.AddDays(-1);
@@ -825,13 +823,11 @@ namespace Nova.DrataVik.TC
             length = -1;
             caculateMode = MD5Helper.CaculateMode.all;
 
-            string pars;
             string[] strPars;
             DateTime playEndTime;
             try
             {
-                pars = cmd.CommandPara;
-                strPars = pars.Split('+');
+                strPars = cmd.CommandPara.Split('+');
                 fileUri = new Uri(strPars[0]);
                 fileUserName = strPars[1];
                 filePassword = strPars[2];

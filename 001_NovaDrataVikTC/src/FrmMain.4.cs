@@ -287,8 +287,7 @@ namespace Nova.DrataVik.TC
             {
                 fileName=null;
 
-                string commandPara = cmd.CommandPara;
-                string[] values = commandPara.Split('+');
+                string[] values = cmd.CommandPara.Split('+');
                 fileUri = new Uri(values[0]);
                 fileUserName = values[1];
                 filePassword = values[2];
@@ -344,9 +343,7 @@ namespace Nova.DrataVik.TC
             {
                 fileName = null;
 
-                string commandPara = cmd.CommandPara;
-
-                string[] values = commandPara.Split('+');
+                string[] values = cmd.CommandPara.Split('+');
                 fileUri = new Uri(values[0]);
                 fileUserName = values[1];
                 filePassword = values[2];
@@ -655,9 +652,7 @@ namespace Nova.DrataVik.TC
                 
             try
             {
-                string commandPara = cmd.CommandPara;
-
-                string[] values = commandPara.Split('+');
+                string[] values = cmd.CommandPara.Split('+');
                 playProgramName = values[0];
                 publishDateTime = DateTime.Parse(values[2]);
                 md5Length = int.Parse(values[3]);
