@@ -415,7 +415,7 @@ namespace Nova.DrataVik.TC
             AddInfoToLog(LogRowHead('*') + "Command执行完毕，" + ReplyCmdInfo(replyCmd));
         }
 
-        private void UcDownLoadPlaylist_DownLoadPlayProgramCompleteEvent(object sender, ListTransmiteCompleteEventArgs e)
+        private void UcDownLoadPlayProgram_DownLoadPlayProgramCompleteEvent(object sender, ListTransmiteCompleteEventArgs e)
         {
             try
             {

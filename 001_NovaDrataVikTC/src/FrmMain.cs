@@ -730,7 +730,7 @@ namespace Nova.DrataVik.TC
             _ucDownLoadPlayProgram.Parent = panel_main;
             _ucDownLoadPlayProgram.Dock = DockStyle.Fill;
             _ucDownLoadPlayProgram.BackColor = Color.Transparent;
-            _ucDownLoadPlayProgram.DownLoadPlayProgramCompleteEvent += UcDownLoadPlaylist_DownLoadPlayProgramCompleteEvent;
+            _ucDownLoadPlayProgram.DownLoadPlayProgramCompleteEvent += UcDownLoadPlayProgram_DownLoadPlayProgramCompleteEvent;
             _ucDownLoadPlayProgram.ImportOfflinePlayProgramCompleteEvent += UC_DownLoadPlayProgram_ImportOfflinePlayProgramCompleteEvent;
             _ucDownLoadPlayProgram.ImportFileConflictEvent += UC_DownLoadPlayProgram_ImportFileConflictEvent;
             _ucDownLoadPlayProgram.ImportStatusChangeEvent += UC_DownLoadPlayProgram_ImportStatusChangeEvent;
