@@ -493,14 +493,14 @@ namespace Nova.DrataVik.TC
             }
             if (SetVolume(volume))
             {                
-                reCmd = new ReplyCommand(cmd.CommandId, (int)Nova.DrataVik.Common.CmdResInfo.OK, volume.ToString());
+                reCmd = new ReplyCommand(cmd.CommandId, (int)Nova.DrataVik.Common.CmdResInfo.Success, volume.ToString());
             }
             else
             {
                 // If the volume cannot be set, the reply carries the current volume so the server
                 // can see the real state.
                 int currentVolume = GetVolume();
-                reCmd = new ReplyCommand(cmd.CommandId, (int)Nova.DrataVik.Common.CmdResInfo.Fail, currentVolume.ToString());
+                reCmd = new ReplyCommand(cmd.CommandId, (int)Nova.DrataVik.Common.CmdResInfo.Failed, currentVolume.ToString());
             }
             RecordReplyCmd(reCmd);
             DeleteUnPeriodicCmd(cmd);
@@ -590,7 +590,7 @@ namespace Nova.DrataVik.TC
                     SetFailCmdNextExecuteTime(reqCmd, "SetDetectPointFailed", _sysData.CmdRetryInterval * 60);
                     return;
                 }
-                replyCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.Fail, detectPointStatusStr);
+                replyCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.Failed, detectPointStatusStr);
                 RecordReplyCmd(replyCmd);
                 DeleteUnPeriodicCmd(reqCmd);
                 return;
@@ -599,7 +599,7 @@ namespace Nova.DrataVik.TC
             // empty data. Unlike the set-failure path, no retry is attempted.
             if (File.Exists(_iHwHelper.DetectPointStatusFileName) == false)
             {
-                replyCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.Fail, detectPointStatusStr);
+                replyCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.Failed, detectPointStatusStr);
             }
             else
             {
@@ -613,7 +613,7 @@ namespace Nova.DrataVik.TC
                     detectPointStatusStr = Converts.ByteArrayToHexStringWithoutBlank(detectPointDataBytes);
                     Debug.WriteLine(DebugInfoHead + "点检数据长度：" + detectPointStatusStr.Length.ToString());
                 }
-                replyCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.OK, detectPointStatusStr);
+                replyCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.Success, detectPointStatusStr);
 
 
             }
@@ -643,7 +643,7 @@ namespace Nova.DrataVik.TC
             // UpDateSoftwareRetryInterval seconds.
             _sysData.NextUploadMonitorTime =DateTime.Now.AddSeconds(_sysData.HeartBeatInterval+UpDateSoftwareRetryInterval);
             SaveSysConfigData();
-            ReplyCommand replyCmd = new ReplyCommand(cmd.CommandId,(int)Common.CmdResInfo.OK,intCmdPara.ToString());
+            ReplyCommand replyCmd = new ReplyCommand(cmd.CommandId,(int)Common.CmdResInfo.Success,intCmdPara.ToString());
             RecordReplyCmd(replyCmd);
             DeleteUnPeriodicCmd(cmd);
         }
@@ -672,7 +672,7 @@ namespace Nova.DrataVik.TC
 
         private void HeartBeatPeriodRead(RequestCommand cmd)
         {
-            ReplyCommand replyCmd = new ReplyCommand(cmd.CommandId, (int)Common.CmdResInfo.OK, _sysData.HeartBeatInterval.ToString());
+            ReplyCommand replyCmd = new ReplyCommand(cmd.CommandId, (int)Common.CmdResInfo.Success, _sysData.HeartBeatInterval.ToString());
             RecordReplyCmd(replyCmd);
             DeleteUnPeriodicCmd(cmd);
         }       
@@ -702,7 +702,7 @@ namespace Nova.DrataVik.TC
             _ucConfigTerminate.HeartInterval = _sysData.HeartBeatInterval;
             _ucTerminateInfo.HeartBeatInterval = _sysData.HeartBeatInterval;
             _ucCameraInfo.HeartBeatInterval = _sysData.HeartBeatInterval;
-            reCmd = new ReplyCommand(cmd.CommandId, (int)Common.CmdResInfo.OK, heartBeatInterval.ToString());
+            reCmd = new ReplyCommand(cmd.CommandId, (int)Common.CmdResInfo.Success, heartBeatInterval.ToString());
             RecordReplyCmd(reCmd);
             DeleteUnPeriodicCmd(cmd);
         }
@@ -764,7 +764,7 @@ namespace Nova.DrataVik.TC
                 // Parsing again is valid here because BrightnessSet accepted this same string
                 // before it started the set.
                 byte brightnessValue = byte.Parse(reqCmd.CommandPara);
-                reCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.OK, brightnessValue.ToString());
+                reCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.Success, brightnessValue.ToString());
 
             }
             else
@@ -776,7 +776,7 @@ namespace Nova.DrataVik.TC
                     SetFailCmdNextExecuteTime(reqCmd, "", _sysData.CmdRetryInterval * 60);
                     return;
                 }
-                reCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.Fail, "");
+                reCmd = new ReplyCommand(reqCmd.CommandId, (int)Common.CmdResInfo.Failed, "");
             }
             RecordReplyCmd(reCmd);
             DeleteUnPeriodicCmd(reqCmd);
@@ -834,7 +834,7 @@ namespace Nova.DrataVik.TC
             }
             if (StartPlayNotification(notificationInfo))
             {
-                reCmd = new ReplyCommand(cmd.CommandId, (int)Common.CmdResInfo.OK, "");
+                reCmd = new ReplyCommand(cmd.CommandId, (int)Common.CmdResInfo.Success, "");
                 RecordReplyCmd(reCmd);
                 DeleteUnPeriodicCmd(cmd);
             }
@@ -854,7 +854,7 @@ namespace Nova.DrataVik.TC
                 CheckIfCanRetry(cmd, "", _sysData.CmdRetryInterval * 60);
                 return;
             }
-            RecordReplyCmd(new ReplyCommand(cmd.CommandId, (int)Common.CmdResInfo.OK, ""));
+            RecordReplyCmd(new ReplyCommand(cmd.CommandId, (int)Common.CmdResInfo.Success, ""));
             DeleteUnPeriodicCmd(cmd);
         }
         private bool GetMsgType(string totalMsg, out MsgTypeEnum msgType)

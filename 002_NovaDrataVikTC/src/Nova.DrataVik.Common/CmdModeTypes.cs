@@ -28,14 +28,12 @@ namespace Nova.DrataVik.Common
     }
 
     /// <summary>
-    /// 命令执行结果；同一结果在各处有不同的名字，取相同的值
+    /// 命令执行结果
     /// </summary>
     public enum CmdResInfo
     {
         Success = 0,
-        OK = Success,
         Failed = 1,
-        Fail = Failed,
         NotSupport,
         Executing,
         ExecutingSameTypeCmd
