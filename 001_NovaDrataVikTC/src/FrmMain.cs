@@ -566,7 +566,7 @@ namespace Nova.DrataVik.TC
             }
             CmdExcuteRes cmdRes = (CmdExcuteRes)updateInfo.CmdRes;
 
-            if (cmdRes == CmdExcuteRes.Successful)
+            if (cmdRes == CmdExcuteRes.Success)
             {
                 string softWareVersion;
                 GetSoftwareVer(out softWareVersion);

@@ -38,7 +38,6 @@ namespace Nova.DrataVik.TC
     public enum CmdExcuteRes
     {
         Success = 0,
-        Successful = Success,
         Fail
     }
 }
