@@ -335,7 +335,7 @@ namespace Tests
             File.WriteAllText(files[1], "operations");
             RequestCommand cmd = Cmd(9, CmdTypes.UploadSysLog, "");
 
-            Assert.Equal(FileSetTransmiteRes.OK, UpLoadSysLog(files, FtpServer.Password, cmd).TransmiteRes);
+            Assert.Equal(FileSetTransmiteRes.Succeed, UpLoadSysLog(files, FtpServer.Password, cmd).TransmiteRes);
 
             string serverDir = Path.Combine(_ftp.Root, "logs", "MAC", "SysLog");
             Assert.Equal(new[] { "20240105.log", "error.text" }, Directory.GetFiles(serverDir).Select(Path.GetFileName).OrderBy(n => n));

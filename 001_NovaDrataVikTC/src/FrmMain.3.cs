@@ -533,7 +533,7 @@ namespace Nova.DrataVik.TC
             // The token is the command given to UpLoadFileSet.
             RequestCommand reqCmd = (RequestCommand)e.Token;
             Debug.WriteLine(DebugInfoHead + "进入日志上传完毕事件，上传结果：" + e.TransmiteRes.ToString());
-            if (e.TransmiteRes == FileSetTransmiteRes.OK)
+            if (e.TransmiteRes == FileSetTransmiteRes.Succeed)
             {
                 ReplyCommand reply = new ReplyCommand(reqCmd.CommandId, 0, "");
                 RecordReplyCmd(reply);
@@ -544,8 +544,8 @@ namespace Nova.DrataVik.TC
                 // Only an unreachable remote path or a closed socket is retried, and only while
                 // IsCmdCanRetry allows it; every other result, or used-up retries, gets a final
                 // reply with a mapped code.
-                if (e.TransmiteRes == FileSetTransmiteRes.RemotePathUnAvailable ||
-                    e.TransmiteRes == FileSetTransmiteRes.SocketClosed)
+                if (e.TransmiteRes == FileSetTransmiteRes.CreateDestDirErr ||
+                    e.TransmiteRes == FileSetTransmiteRes.ConnectToServerFailed)
                 {
                     if (IsCmdCanRetry(reqCmd, _sysData.CmdRetryInterval * 60))
                     {

@@ -8,23 +8,20 @@ using Nova.Net.Ftp;
 namespace Nova.DrataVik
 {
     /// <summary>
-    /// 文件集的传输结果；同一结果在各处有不同的名字，取相同的值
+    /// 文件集的传输结果
     /// </summary>
     public enum FileSetTransmiteRes
     {
         Succeed = 0,
-        OK = Succeed,
         InvalidPara,
         /// <summary>
         /// 连接不上服务器或连接中断（可重试）
         /// </summary>
         ConnectToServerFailed,
-        SocketClosed = ConnectToServerFailed,
         /// <summary>
         /// 服务器上的目标目录建不成（可重试）
         /// </summary>
         CreateDestDirErr,
-        RemotePathUnAvailable = CreateDestDirErr,
         DownLoadFileFailed,
         TransmiteBeCancelled,
         FileNotExistInServer,
@@ -153,7 +150,7 @@ namespace Nova.DrataVik
                 case OperateRes.UserNameOrPwdErr:
                     return FileSetTransmiteRes.WrongUserNameOrPwd;
                 case OperateRes.RemoteFileOrDirNotFound:
-                    return FileSetTransmiteRes.RemotePathUnAvailable;
+                    return FileSetTransmiteRes.CreateDestDirErr;
                 default:
                     return FileSetTransmiteRes.UpLoadFileFailed;
             }
