@@ -126,7 +126,7 @@ namespace Tests
 
             ListTransmiteCompleteEventArgs done = DownLoadPlayProgram(page, _ftp.Uri("sch"), false);
 
-            Assert.Equal(ListTransmiteRes.OK, done.TransmiteRes);
+            Assert.Equal(ListTransmiteRes.Success, done.TransmiteRes);
             Assert.Equal("week.xml", done.ListName);
             string mediaA = Path.Combine(done.MediaSaveDir, "a." + md5a + ".jpg"), mediaB = Path.Combine(done.MediaSaveDir, "b." + md5b + ".mp4");
             Assert.Equal(a, File.ReadAllBytes(mediaA));
@@ -167,7 +167,7 @@ namespace Tests
             Wait(() => ends.Count == 2 ? ends : null);
             Assert.Equal(new object[] { first, second }, ends.Select(e => e.Token));
             Assert.Equal(ListTransmiteRes.Cancelled, ends[0].TransmiteRes);
-            Assert.Equal(ListTransmiteRes.OK, ends[1].TransmiteRes);
+            Assert.Equal(ListTransmiteRes.Success, ends[1].TransmiteRes);
             Assert.Null(page.CurrentDownLoadingCommand);
         }
 

@@ -430,7 +430,7 @@ namespace Nova.DrataVik.TC
 
                 RequestCommand rc = (RequestCommand)e.Token;
 
-                if (e.TransmiteRes == ListTransmiteRes.OK)
+                if (e.TransmiteRes == ListTransmiteRes.Success)
                 {
                     _sysData.LastDownloadPlayProgramCmdID = rc.CommandId;
                     SaveSysConfigData();
@@ -488,7 +488,7 @@ namespace Nova.DrataVik.TC
 
                     return;
                 }
-                else if ((e.TransmiteRes == ListTransmiteRes.ConnServerErr || e.TransmiteRes == ListTransmiteRes.BadNetwork || e.TransmiteRes == ListTransmiteRes.DownloadFail) 
+                else if ((e.TransmiteRes == ListTransmiteRes.ConnServerErr || e.TransmiteRes == ListTransmiteRes.Timeout || e.TransmiteRes == ListTransmiteRes.DownloadFail) 
                     && _ucDownLoadPlayProgram.DownloadServerType == DownloadServerType.BackupServer)
                 {
                     if (IsCmdCanRetry(rc, _sysData.CmdRetryInterval * 60))
@@ -499,7 +499,7 @@ namespace Nova.DrataVik.TC
                 }
                 // A home-server failure retries once against the backup server. A backup failure
                 // with no retries left falls through to the failure reply below.
-                if ((e.TransmiteRes == ListTransmiteRes.ConnServerErr || e.TransmiteRes == ListTransmiteRes.BadNetwork || e.TransmiteRes == ListTransmiteRes.DownloadFail) 
+                if ((e.TransmiteRes == ListTransmiteRes.ConnServerErr || e.TransmiteRes == ListTransmiteRes.Timeout || e.TransmiteRes == ListTransmiteRes.DownloadFail) 
                     && _ucDownLoadPlayProgram.DownloadServerType == DownloadServerType.HomeServer)
                 {
                     DownloadPlaySchedule(rc, DownloadServerType.BackupServer);

@@ -37,7 +37,7 @@ namespace Nova.DrataVik.TC
                     return 0;
                 case ListTransmiteRes.Fail:                     //播放方案读取失败
                     return 13;
-                case ListTransmiteRes.ConnectFailOnPing:        //ping失败
+                case ListTransmiteRes.ConnServerErr:        //ping失败
                     return 39;
                 case ListTransmiteRes.ConnectFailOnPort:        //端口联通性失败
                     return 40;
@@ -63,12 +63,12 @@ namespace Nova.DrataVik.TC
                     return 21;
                 case ListTransmiteRes.GetPlayStatusFailed:      //获取播放失败
                     return 22;
-                case ListTransmiteRes.ServerUnauthorized:       //服务器用户名密码错误
+                case ListTransmiteRes.UserNameOrPwdWrong:       //服务器用户名密码错误
 
                     return 35;
-                case ListTransmiteRes.DownLoadFailed:               //下载方案失败
+                case ListTransmiteRes.DownloadFail:               //下载方案失败
                     return 90;
-                case ListTransmiteRes.DescriptionWrong:         //方案Ms5校验错误
+                case ListTransmiteRes.ListMD5Err:         //方案Ms5校验错误
                     return 91;
                 case ListTransmiteRes.TermNumNotMatch:               //客户端编号不匹配
                     return 93;

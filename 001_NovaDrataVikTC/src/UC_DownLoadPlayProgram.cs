@@ -441,9 +441,9 @@ namespace Nova.DrataVik.TC
             {
                 Debug.WriteLine("###########################DownLoadShedule 网络连接异常");
                 SetControlText(label_downloadSchStatus, GetLangInfoText("downLoadingSch", "正在下载排期文件：") + playProgramName + "...");
-                ListTransmiteRes res = ListTransmiteRes.ConnectToServerFailed;
+                ListTransmiteRes res = ListTransmiteRes.ConnServerErr;
                 DownLoadPlayProgramCompleteEvent(null, new ListTransmiteCompleteEventArgs(res, playProgramName, playProgramSaveDir, mediaSaveDir, token));
-                _playProgramDownLoadRes = ListTransmiteRes.ConnectToServerFailed;
+                _playProgramDownLoadRes = ListTransmiteRes.ConnServerErr;
                 DisplayDownLoadRes(playProgramName);
                 return;
             }
@@ -955,7 +955,7 @@ namespace Nova.DrataVik.TC
                 case ListTransmiteRes.Timeout:
                     downLoadRes = GetLangInfoText("Timeout", "下载超时");
                     break;
-                case ListTransmiteRes.ConnectToServerFailed:
+                case ListTransmiteRes.ConnServerErr:
                     downLoadRes = GetLangInfoText("connectServerFailed", "连接到服务器失败，下载失败！");
                     break;
                 case ListTransmiteRes.UserNameOrPwdWrong:
@@ -967,7 +967,7 @@ namespace Nova.DrataVik.TC
                 case ListTransmiteRes.UnknownErr:
                     downLoadRes = GetLangInfoText("unknownErr", "下载过程中出现未知错误，下载失败！");
                     break;
-                case ListTransmiteRes.ListPathInvalid:
+                case ListTransmiteRes.ListPathNotExistInServer:
                     downLoadRes = GetLangInfoText("schPathNotExistInServer", "服务器上不存在指定的排期文件下载路径，下载失败！");
                     break;
                 case ListTransmiteRes.ListInvalid:
@@ -976,13 +976,13 @@ namespace Nova.DrataVik.TC
                 case ListTransmiteRes.ListSizeConflict:
                     downLoadRes = GetLangInfoText("SizeConfilict", "文件大小冲突！");
                     break;
-                case ListTransmiteRes.MediaPathInvalid:
+                case ListTransmiteRes.MediaPathNotExistInServer:
                     downLoadRes = GetLangInfoText("mediaPathNotExistInServer", "服务器上不存在指定的媒体文件下载路径，下载失败！");
                     break;
                 case ListTransmiteRes.MediaSizeConflict:
                     downLoadRes = GetLangInfoText("mediaSizeConflict", "服务器上媒体文件与本地文件大小冲突，下载失败！");
                     break;
-                case ListTransmiteRes.SchInvalid:
+                case ListTransmiteRes.ListNotExistInServer:
                     downLoadRes = GetLangInfoText("schNotExistInServer", "服务器上不存在指定的排期文件，下载失败！");
                     break;
                 case ListTransmiteRes.ListMD5Err:
@@ -991,10 +991,10 @@ namespace Nova.DrataVik.TC
                 case ListTransmiteRes.ListSizeErr:
                     downLoadRes = GetLangInfoText("SizeConfilict", "文件大小冲突！");
                     break;
-                case ListTransmiteRes.NoSpaceLeft:
+                case ListTransmiteRes.InsufficientHarddiskSpaceLocal:
                     downLoadRes = GetLangInfoText("InsufficientHarddiskSpaceLocal", "磁盘空间不足！");
                     break;
-                case ListTransmiteRes.DeleteListFailed:
+                case ListTransmiteRes.DeleteLocalListErr:
                     downLoadRes = GetLangInfoText("DeleteLocalListFailed", "删除本地列表错误");
                     break;
                 case ListTransmiteRes.CreateMediaDestDirErr:
@@ -1006,7 +1006,7 @@ namespace Nova.DrataVik.TC
                 case ListTransmiteRes.MediaMD5Err:
                     downLoadRes = GetLangInfoText("mediaMD5Err", "已取消下载，媒体MD5校验失败！");
                     break;
-                case ListTransmiteRes.MediaInvalid:
+                case ListTransmiteRes.NotAllMediaExistInServer:
                     downLoadRes = GetLangInfoText("notAllMediaExistInServer", "部分媒体文件不存在于服务器，下载失败！");
                     break;
                 case ListTransmiteRes.MediaListSizeConflict:

@@ -433,10 +433,10 @@ namespace Nova.DrataVik.TC
         {
             switch (res)
             {
-                case ListTransmiteRes.BeCancled:
+                case ListTransmiteRes.Cancelled:
                     _listRes = DownLoadPlayListResInfo.TransmiteBeCancelled;
                     break;
-                case ListTransmiteRes.CannotConnectServer:
+                case ListTransmiteRes.ConnServerErr:
                     _listRes = DownLoadPlayListResInfo.ConnectToServerFailed;
                     break;
                 case ListTransmiteRes.CreateListDestDirErr:
@@ -454,7 +454,7 @@ namespace Nova.DrataVik.TC
                 case ListTransmiteRes.InsufficientHarddiskSpaceServer:
                     _listRes = DownLoadPlayListResInfo.InsufficientHarddiskSpaceServer;
                     break;
-                case ListTransmiteRes.InvalidPlaylist:
+                case ListTransmiteRes.ListInvalid:
                     _listRes = DownLoadPlayListResInfo.InvalidPlaylist;
                     break;
                 case ListTransmiteRes.ListNotExistInServer:
@@ -475,13 +475,13 @@ namespace Nova.DrataVik.TC
                 case ListTransmiteRes.NotAllMediaExistInServer:
                     _listRes = DownLoadPlayListResInfo.NotAllMediaExistInServer;
                     break;
-                case ListTransmiteRes.Succeed:
+                case ListTransmiteRes.Success:
                     _listRes = DownLoadPlayListResInfo.DownLoadSucceed;
                     break;
-                case ListTransmiteRes.UnknownError:
+                case ListTransmiteRes.UnknownErr:
                     _listRes = DownLoadPlayListResInfo.UnKnownErr;
                     break;
-                case ListTransmiteRes.WrongUserNameOrPassword:
+                case ListTransmiteRes.UserNameOrPwdWrong:
                     _listRes = DownLoadPlayListResInfo.WrongUserNameOrPwd;
                     break;
                 // Any result not listed here is shown as an unknown error.
@@ -743,13 +743,13 @@ namespace Nova.DrataVik.TC
         {
             _bDownloadedList = false;
             IntPtr flags = new IntPtr(0);
-            // wininet reports no connection, so the download fails at once as CannotConnectServer.
+            // wininet reports no connection, so the download fails at once as ConnServerErr.
             // No downloader is created. The completion event is raised on the caller's thread,
             // before this method returns.
             if (!InternetGetConnectedState(ref flags, 0))
             {
                 System.Diagnostics.Debug.WriteLine("###########################DownLoadPlaylist 网络连接异常");
-                this.GetDownLoadRes(ListTransmiteRes.CannotConnectServer);
+                this.GetDownLoadRes(ListTransmiteRes.ConnServerErr);
                 this.OnDownLoadComplete(playlistName, token);
                 this.DisplayListDownLoadRes();
             }

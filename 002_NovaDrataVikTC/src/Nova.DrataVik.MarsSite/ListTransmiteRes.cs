@@ -5,70 +5,51 @@ using Nova.Net.Ftp;
 namespace Nova.DrataVik.MarsSite
 {
     /// <summary>
-    /// 列表（播放方案、播放列表）及其媒体的下载结果；同一结果在各处有不同的名字，取相同的值
+    /// 列表（播放方案、播放列表）及其媒体的下载结果
     /// </summary>
     public enum ListTransmiteRes
     {
         Success = 0,
-        OK = Success,
-        Succeed = Success,
         Cancelled,
-        BeCancled = Cancelled,
         /// <summary>
         /// 连接不上服务器（换备用服务器重试）
         /// </summary>
-        ConnectToServerFailed,
-        CannotConnectServer = ConnectToServerFailed,
-        ConnServerErr = ConnectToServerFailed,
-        ConnectFailOnPing = ConnectToServerFailed,
+        ConnServerErr,
         /// <summary>
         /// 传输超时（换备用服务器重试）
         /// </summary>
         Timeout,
-        BadNetwork = Timeout,
         /// <summary>
         /// 连上后传输失败（换备用服务器重试）
         /// </summary>
         DownloadFail,
-        DownLoadFailed = DownloadFail,
         UserNameOrPwdWrong,
-        WrongUserNameOrPassword = UserNameOrPwdWrong,
-        ServerUnauthorized = UserNameOrPwdWrong,
         UnknownErr,
-        UnknownError = UnknownErr,
         /// <summary>
         /// 服务器上没有该列表文件
         /// </summary>
-        SchInvalid,
-        ListNotExistInServer = SchInvalid,
-        ListPathInvalid,
-        ListPathNotExistInServer = ListPathInvalid,
+        ListNotExistInServer,
+        ListPathNotExistInServer,
         /// <summary>
         /// 列表文件无法解析
         /// </summary>
         ListInvalid,
-        InvalidPlaylist = ListInvalid,
         PlayProgramInvalid,
         ListSizeConflict,
         ListSizeErr,
         ListMD5Err,
-        DescriptionWrong = ListMD5Err,
-        MediaPathInvalid,
-        MediaPathNotExistInServer = MediaPathInvalid,
+        MediaPathNotExistInServer,
         /// <summary>
         /// 服务器上缺少列表中的媒体
         /// </summary>
-        MediaInvalid,
-        NotAllMediaExistInServer = MediaInvalid,
+        NotAllMediaExistInServer,
         MediaSizeConflict,
         MediaListSizeConflict,
         MediaMD5Err,
         DestMediaInvalid,
-        NoSpaceLeft,
-        InsufficientHarddiskSpaceLocal = NoSpaceLeft,
+        InsufficientHarddiskSpaceLocal,
         InsufficientHarddiskSpaceServer,
-        DeleteListFailed,
-        DeleteLocalListErr = DeleteListFailed,
+        DeleteLocalListErr,
         CreateListDestDirErr,
         CreateMediaDestDirErr,
         UpdateMediaInfoErr,

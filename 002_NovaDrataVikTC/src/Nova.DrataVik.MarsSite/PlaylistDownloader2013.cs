@@ -118,7 +118,7 @@ namespace Nova.DrataVik.MarsSite
                     return ListTransmiteRes.Success;
                 case OperateRes.UriFormatErr:
                 case OperateRes.ConnectionErr:
-                    return ListTransmiteRes.ConnectToServerFailed;
+                    return ListTransmiteRes.ConnServerErr;
                 case OperateRes.UserNameOrPwdErr:
                     return ListTransmiteRes.UserNameOrPwdWrong;
                 case OperateRes.RemoteFileOrDirNotFound:
@@ -145,7 +145,7 @@ namespace Nova.DrataVik.MarsSite
             TransfersInfoBase transfer = new TransfersInfoBase();
             _currentTransfer = transfer;
             ListTransmiteRes res = _bCancel ? ListTransmiteRes.Cancelled : ToListTransmiteRes(
-                (OperateRes)_listClient.DownloadFile(ref transfer, listName, listSaveDir, listName, true, null), ListTransmiteRes.SchInvalid);
+                (OperateRes)_listClient.DownloadFile(ref transfer, listName, listSaveDir, listName, true, null), ListTransmiteRes.ListNotExistInServer);
             if (res != ListTransmiteRes.Success)
             {
                 return res;
@@ -220,7 +220,7 @@ namespace Nova.DrataVik.MarsSite
                     {
                         SingleFileDownloader_ProgressChangedEvent(this, new FileSetTransmitProgressChangedEventArgs(fileInfo));
                     }
-                }), ListTransmiteRes.MediaInvalid);
+                }), ListTransmiteRes.NotAllMediaExistInServer);
             if (res == ListTransmiteRes.Success && !string.IsNullOrEmpty(md5))
             {
                 string localMd5 = "";
