@@ -423,12 +423,12 @@ namespace Tests
 
             UpdateCompleteEventArgs done = BeginUpdate(page, "tc.zip", "0123456789abcdef0123456789abcdef", FtpServer.Password);
             Assert.False(done.IsUpdateOk);
-            Assert.Equal(UpdateFailReason.MD5Check_Wrong, done.FailReason);
-            Assert.Equal(UpdateFailReason.FileNotExistInServer, BeginUpdate(page, "none.zip", md5, FtpServer.Password).FailReason);
+            Assert.Equal(UpdateFailReason.MD5Err, done.FailReason);
+            Assert.Equal(UpdateFailReason.CannotFindDownLoadFile, BeginUpdate(page, "none.zip", md5, FtpServer.Password).FailReason);
             Assert.Equal(UpdateFailReason.UserNameOrPwdErr, BeginUpdate(page, "tc.zip", md5, "wrong").FailReason);
             done = BeginUpdate(page, "noexe.zip", noExeMd5, FtpServer.Password);
             Assert.False(done.IsUpdateOk);
-            Assert.Equal(UpdateFailReason.AbsentNecessaryFile, done.FailReason);
+            Assert.Equal(UpdateFailReason.ExeNotExist, done.FailReason);
             // A temp folder that cannot be made ends the update as a download error.
             string notAFolder = Path.Combine(_dir, "file");
             File.WriteAllText(notAFolder, "");

@@ -739,7 +739,7 @@ namespace Nova.DrataVik.TC
                 }
                 // A network failure on the home server (ftpUri) switches to the backup server
                 // (homeFtpUri), as DownloadPlaySchedule does, and does not count as a retry.
-                if ((e.FailReason == UpdateFailReason.ConnServerErr || e.FailReason == UpdateFailReason.BadNetwork) 
+                if ((e.FailReason == UpdateFailReason.ConnServerErr || e.FailReason == UpdateFailReason.Connection) 
                     && _ucUpdateInfo.DownloadServerType == DownloadServerType.HomeServer && updateUriFlag)
                 {
                     _ucUpdateInfo.DownloadServerType = DownloadServerType.BackupServer;
@@ -748,9 +748,9 @@ namespace Nova.DrataVik.TC
                 }
                 else
                 {
-                    if (e.FailReason == UpdateFailReason.DownloadErr || e.FailReason == UpdateFailReason.AbsentNecessaryFile
-                    || e.FailReason == UpdateFailReason.UnZipfileErr || e.FailReason == UpdateFailReason.MD5Check_Wrong
-                     || ((e.FailReason == UpdateFailReason.ConnServerErr || e.FailReason == UpdateFailReason.BadNetwork)))
+                    if (e.FailReason == UpdateFailReason.DownloadErr || e.FailReason == UpdateFailReason.ExeNotExist
+                    || e.FailReason == UpdateFailReason.UnzipFailed || e.FailReason == UpdateFailReason.MD5Err
+                     || ((e.FailReason == UpdateFailReason.ConnServerErr || e.FailReason == UpdateFailReason.Connection)))
                     {
                         if (IsUpdateCmdCanRetry(e.UpdateCmd))
                         {

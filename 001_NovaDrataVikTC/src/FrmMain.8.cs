@@ -856,7 +856,7 @@ namespace Nova.DrataVik.TC
         }
 
         /// <summary>
-        /// UpdateBeCancelled maps to 10, not to the 38 that transfers use, and UnKnownErr maps to
+        /// Cancel maps to 10, not to the 38 that transfers use, and UnKnownErr maps to
         /// 95.
         /// </summary>
         private int UpdateFailReasonTurnCmdRes(UpdateFailReason updateFailReason)
@@ -867,13 +867,13 @@ namespace Nova.DrataVik.TC
                     return 46;
                 case UpdateFailReason.GetUpdateInfoFailed:
                     return 47;
-                case UpdateFailReason.ConnectToServerFailed:
+                case UpdateFailReason.ConnServerErr:
                     return 39;
-                case UpdateFailReason.DownloadFailed:
+                case UpdateFailReason.DownloadErr:
                     return 48;
-                case UpdateFailReason.FileNotExistInServer:
+                case UpdateFailReason.CannotFindDownLoadFile:
                     return 49;
-                case UpdateFailReason.FileMD5Err:
+                case UpdateFailReason.MD5Err:
                     return 50;
                 case UpdateFailReason.UnzipFailed:
                     return 51;
@@ -889,9 +889,9 @@ namespace Nova.DrataVik.TC
                     return 56;
                 case UpdateFailReason.InsufficientHarddiskSpace:
                     return 57;
-                case UpdateFailReason.UpdateBeCancelled:
+                case UpdateFailReason.Cancel:
                     return 10;
-                case UpdateFailReason.ReplaceFileFailed:
+                case UpdateFailReason.RenameFailed:
                     return 58;
                 case UpdateFailReason.RestartFailed:
                     return 59;

@@ -464,7 +464,7 @@ namespace Nova.DrataVik.TC
             if (!bConnected)
             {
                 Debug.WriteLine("########################### SF Update 网络连接异常");
-                this.OnUpdateComplete(false, UpdateFailReason.CannotConnectFtpServer);
+                this.OnUpdateComplete(false, UpdateFailReason.ConnServerErr);
                 return;
             }
             if (!File.Exists(_updateSoftwarePath))
@@ -523,7 +523,7 @@ namespace Nova.DrataVik.TC
             catch (Exception ex)
             {
                 Debug.WriteLine(DebugInfoHead + "下载更新文件时出现异常：" + ex.Message);
-                OnUpdateComplete(false, UpdateFailReason.DownLoadErr);
+                OnUpdateComplete(false, UpdateFailReason.DownloadErr);
             }
         }
 
@@ -573,7 +573,7 @@ namespace Nova.DrataVik.TC
                 switch (fileExistRes)
                 {
                     case OperateRes.UriFormatErr:
-                        errMsg = UpdateFailReason.CannotConnectFtpServer;
+                        errMsg = UpdateFailReason.ConnServerErr;
                         return false;
 
                     case OperateRes.ConnectionErr:
@@ -697,15 +697,15 @@ namespace Nova.DrataVik.TC
             switch (res)
             {
                 case OperateRes.UriFormatErr:
-                    OnUpdateComplete(false, UpdateFailReason.CannotConnectFtpServer);
+                    OnUpdateComplete(false, UpdateFailReason.ConnServerErr);
                     break;
 
                 case OperateRes.ExistingTransfer:
-                    OnUpdateComplete(false, UpdateFailReason.DownLoadErr);
+                    OnUpdateComplete(false, UpdateFailReason.DownloadErr);
                     break;
 
                 case OperateRes.LocalFileErr:
-                    OnUpdateComplete(false, UpdateFailReason.DownLoadErr);
+                    OnUpdateComplete(false, UpdateFailReason.DownloadErr);
                     break;
 
                 case OperateRes.ConnectionErr:
@@ -713,11 +713,11 @@ namespace Nova.DrataVik.TC
                     break;
 
                 case OperateRes.TransferRefused:
-                    OnUpdateComplete(false, UpdateFailReason.DownLoadErr);
+                    OnUpdateComplete(false, UpdateFailReason.DownloadErr);
                     break;
 
                 case OperateRes.DirExist:
-                    OnUpdateComplete(false, UpdateFailReason.DownLoadErr);
+                    OnUpdateComplete(false, UpdateFailReason.DownloadErr);
                     break;
 
                 case OperateRes.RemoteFileOrDirNotFound:
@@ -725,7 +725,7 @@ namespace Nova.DrataVik.TC
                     break;
 
                 case OperateRes.PassiveModeErr:
-                    OnUpdateComplete(false, UpdateFailReason.DownLoadErr);
+                    OnUpdateComplete(false, UpdateFailReason.DownloadErr);
                     break;
 
                 case OperateRes.UserNameOrPwdErr:
@@ -733,7 +733,7 @@ namespace Nova.DrataVik.TC
                     break;
 
                 default:
-                    OnUpdateComplete(false, UpdateFailReason.DownLoadErr);
+                    OnUpdateComplete(false, UpdateFailReason.DownloadErr);
                     break;
             }
             return;
@@ -787,7 +787,7 @@ namespace Nova.DrataVik.TC
                 {
                     File.Delete(Path.Combine(_tempDirectoryPath, _downLoadFileName));
                 }
-                this.OnUpdateComplete(false, UpdateFailReason.DownLoadErr);
+                this.OnUpdateComplete(false, UpdateFailReason.DownloadErr);
                 return;
             }
 
@@ -864,7 +864,7 @@ namespace Nova.DrataVik.TC
                 }
                 else
                 {
-                    this.OnUpdateComplete(false, UpdateFailReason.ExtractErr);
+                    this.OnUpdateComplete(false, UpdateFailReason.UnzipFailed);
                 }
                 return;
             }
@@ -958,7 +958,7 @@ namespace Nova.DrataVik.TC
                     SetControlText(label_failRes, strTmpPar);
                     break;
 
-                case UpdateFailReason.CannotConnectFtpServer:
+                case UpdateFailReason.ConnServerErr:
                     string strTmpFtp = "无法连接到ftp服务器";
                     if (null != _infoTable)
                     {
@@ -970,7 +970,7 @@ namespace Nova.DrataVik.TC
                     SetControlText(label_failRes, strTmpFtp);
                     break;
 
-                case UpdateFailReason.DownLoadErr:
+                case UpdateFailReason.DownloadErr:
                     string strTmpDown = "下载更新文件时出现异常";
                     if (null != _infoTable)
                     {
@@ -982,7 +982,7 @@ namespace Nova.DrataVik.TC
                     SetControlText(label_failRes, strTmpDown);
                     break;
 
-                case UpdateFailReason.ExtractErr:
+                case UpdateFailReason.UnzipFailed:
                     string strTmpExt = "解压缩文件时出现异常";
                     if (null != _infoTable)
                     {
