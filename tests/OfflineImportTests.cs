@@ -96,7 +96,7 @@ namespace Tests
 
                 ImportResult result = RunImport(page, drive);
 
-                Assert.Equal(ImportResult.Enmu_Success, result);
+                Assert.Equal(ImportResult.OK, result);
                 Assert.Equal("成功", StatusText(page));
                 DataGridView grid = (DataGridView)page.Controls.Find("doublebufferDataGridView_ImportSchedule", true)[0];
                 Assert.Equal("show.xml", grid.Rows[0].Cells[0].Value);
@@ -128,7 +128,7 @@ namespace Tests
             {
                 UC_OfflinePlayProgramImport page = ShowPage(form);
 
-                Assert.Equal(ImportResult.Enum_MacIsInconsistent, RunImport(page, other));
+                Assert.Equal(ImportResult.MACErr, RunImport(page, other));
                 Assert.Equal("Mac不匹配", StatusText(page));
 
                 Assert.Equal(ImportResult.TerminalPwdErr, RunImport(page, wrongPwd));
@@ -136,7 +136,7 @@ namespace Tests
 
                 string asked = null;
                 page.ImportFileConflictEvent += (s, e) => { asked = e.ConflictMediaList[0]; e.IsOverWrite = false; };
-                Assert.Equal(ImportResult.Enum_GetCollideFilesYet, RunImport(page, drive));
+                Assert.Equal(ImportResult.MediaCopyConflict, RunImport(page, drive));
                 Assert.Equal("媒体冲突", StatusText(page));
                 Assert.Equal(local, asked);
             }

@@ -138,7 +138,7 @@ namespace Nova.DrataVik.TC
             try
             {
                 //用户在"导入中"中断了,软件直接继续播放当前播放节目
-                if (e.ImportResult == ImportResult.Enmu_UserCancel)
+                if (e.ImportResult == ImportResult.Cancel)
                 {
                     // After a cancel, playback resumes only if this import stopped it, and the
                     // progress window is closed.
@@ -204,7 +204,7 @@ namespace Nova.DrataVik.TC
                 #endregion
 
                 //失败退出
-                if (e.ImportResult != ImportResult.Enmu_Success)
+                if (e.ImportResult != ImportResult.OK)
                 {
                     if (_bShowProgress)
                     {
@@ -347,34 +347,34 @@ namespace Nova.DrataVik.TC
             importResultText = "";
             switch (importResult)
             {
-                case ImportResult.Enmu_Success:
+                case ImportResult.OK:
                     importResultText = "成功";
                     break;
-                case ImportResult.Enum_GetImportPathFail:
+                case ImportResult.ImportDirctoryNoExsit:
                     importResultText = "导入目录异常";
                     break;
-                case ImportResult.Enmu_PlayProgramMd5Fail:
+                case ImportResult.CheckScheduleMD5Fail:
                     importResultText = "播放方案MD5校验失败";
                     break;
-                case ImportResult.Enum_ReadImportConfigFail:
+                case ImportResult.ReadImportSetErr:
                     importResultText = "读取导入设置失败";
                     break;
-                case ImportResult.Enmu_GetCollideFileFail:
+                case ImportResult.MediaConflict:
                     importResultText = "媒体冲突检查异常";
                     break;
-                case ImportResult.Enum_ImportFileFail:
+                case ImportResult.CopyFileErr:
                     importResultText = "导入文件异常";
                     break;
-                case ImportResult.Enum_MacIsInconsistent:
+                case ImportResult.MACErr:
                     importResultText = "Mac不匹配";
                     break;
-                case ImportResult.Enum_ClientNoIsInconsistent:
+                case ImportResult.TerminalPwdErr:
                     importResultText = "终端密码不匹配";
                     break;
-                case ImportResult.Enmu_ImportMediaDirIsNotExists:
+                case ImportResult.DriveNotExsit:
                     importResultText = "U盘媒体目录不存在";
                     break;
-                case ImportResult.Enum_GetCollideFilesYet:
+                case ImportResult.MediaCopyConflict:
                     importResultText = "媒体冲突";
                     break;
                 case ImportResult.Enum_VersionNoIsInconsistent:         //泛播组件
@@ -385,46 +385,46 @@ namespace Nova.DrataVik.TC
                     break;
                 case ImportResult.Enum_Success_WithConflictAndMissingFILES://泛播组件
                     break;
-                case ImportResult.Enum_ProgramFileIsNotExists:
+                case ImportResult.DrivePlayProgramNotExist:
                     importResultText = "播放方案文件不存在";
                     break;
-                case ImportResult.Enum_NotFindOrderXmlFile:
+                case ImportResult.DrivePlayProgramSuffixError:
                     importResultText = "播放方案文件后缀错误";
                     break;
-                case ImportResult.Enum_ProgramFileException:
+                case ImportResult.InitializePlayProgramErr:
                     importResultText = "播放方案文件解析失败";
                     break;
-                case ImportResult.Enum_NotFindOrderMD5File:
+                case ImportResult.DrivePlayProgramMD5NotExist:
                     importResultText = "播放方案MD5文件不存在";
                     break;
-                case ImportResult.Enum_NotVerifiedOrderMD5File:
+                case ImportResult.CheckDrivePlayProgramMD5Fail:
                     importResultText = "播放方案MD5文件校验失败";
                     break;
-                case ImportResult.Enum_NotCorrectOrderXmlFile:
+                case ImportResult.DrivePlayProgramMD5NotMatch:
                     importResultText = "播放方案MD5不匹配";
                     break;
-                case ImportResult.Enum_NotFindMediaFile:
+                case ImportResult.PlayProgramFileNotEnough:
                     importResultText = "媒体文件不存在";
                     break;
-                case ImportResult.Enum_NotVerifiedMD5FiledMediaFile:
+                case ImportResult.MediaMd5FileNotFound:
                     importResultText = "媒体MD5文件校验失败";
                     break;
-                case ImportResult.Enum_NotFindMD5FiledMediaFile:
+                case ImportResult.SchMd5FileNotFind:
                     importResultText = "媒体MD5文件不存在";
                     break;
-                case ImportResult.Enum_NotCorrectMediaFile:
+                case ImportResult.MediaMd5FileNotMatch:
                     importResultText = "媒体MD5文件不匹配";
                     break;
-                case ImportResult.Enmu_UnknownError:
+                case ImportResult.UnKonwErr:
                     importResultText = "未知错误";
                     break;
-                case ImportResult.Enum_SetImportResOptionsFail:
+                case ImportResult.SetResultErr:
                     importResultText = "设置导入结果失败";
                     break;
-                case ImportResult.Enum_CreateImportResultFileException:
+                case ImportResult.CreateOrLoadImportResultFileErr:
                     importResultText = "创建或加载导入结果文件异常";
                     break;
-                case ImportResult.Enmu_UserCancel:
+                case ImportResult.Cancel:
                     importResultText = "导入被取消";
                     break;
             }

@@ -1,7 +1,7 @@
 namespace Nova.DrataVik.OfflinePlayProgram
 {
     /// <summary>
-    /// 离线导入的结果；界面与主窗体用两套名字，文字一一对应的两个名字取相同的值
+    /// 离线导入的结果
     /// </summary>
     public enum ImportResult
     {
@@ -106,32 +106,7 @@ namespace Nova.DrataVik.OfflinePlayProgram
         Enum_VersionNoIsInconsistent = 32,
         Enum_Success_WithConflictFILES = 33,
         Enum_Success_WithMissingFILES = 34,
-        Enum_Success_WithConflictAndMissingFILES = 35,
-
-        Enmu_Success = OK,
-        Enum_GetImportPathFail = ImportDirctoryNoExsit,
-        Enmu_PlayProgramMd5Fail = CheckScheduleMD5Fail,
-        Enum_ReadImportConfigFail = ReadImportSetErr,
-        Enmu_GetCollideFileFail = MediaConflict,
-        Enum_ImportFileFail = CopyFileErr,
-        Enum_MacIsInconsistent = MACErr,
-        Enum_ClientNoIsInconsistent = TerminalPwdErr,
-        Enmu_ImportMediaDirIsNotExists = DriveNotExsit,
-        Enum_GetCollideFilesYet = MediaCopyConflict,
-        Enum_ProgramFileIsNotExists = DrivePlayProgramNotExist,
-        Enum_NotFindOrderXmlFile = DrivePlayProgramSuffixError,
-        Enum_ProgramFileException = InitializePlayProgramErr,
-        Enum_NotFindOrderMD5File = DrivePlayProgramMD5NotExist,
-        Enum_NotVerifiedOrderMD5File = CheckDrivePlayProgramMD5Fail,
-        Enum_NotCorrectOrderXmlFile = DrivePlayProgramMD5NotMatch,
-        Enum_NotFindMediaFile = PlayProgramFileNotEnough,
-        Enum_NotVerifiedMD5FiledMediaFile = MediaMd5FileNotFound,
-        Enum_NotFindMD5FiledMediaFile = SchMd5FileNotFind,
-        Enum_NotCorrectMediaFile = MediaMd5FileNotMatch,
-        Enmu_UnknownError = UnKonwErr,
-        Enum_SetImportResOptionsFail = SetResultErr,
-        Enum_CreateImportResultFileException = CreateOrLoadImportResultFileErr,
-        Enmu_UserCancel = Cancel
+        Enum_Success_WithConflictAndMissingFILES = 35
     }
 
     /// <summary>
