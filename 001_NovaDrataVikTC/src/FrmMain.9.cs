@@ -314,28 +314,28 @@ namespace Nova.DrataVik.TC
             statusText = "";
             switch (importStatus)
             {
-                case ImportStatus.Enmu_CheckVaildity:
+                case ImportStatus.Info:
                     statusText = "检查终端信息...";
                     break;
-                case ImportStatus.Enmu_CreateImportResultFile:
+                case ImportStatus.InitializeImportResult:
                     statusText = "创建或加载导入结果文件...";
                     break;
-                case ImportStatus.Enmu_GetCollideFile:
+                case ImportStatus.MediaConflict:
                     statusText = "媒体冲突检查...";
                     break;
-                case ImportStatus.Enmu_GetImportFileList:
+                case ImportStatus.LoadImportFile:
                     statusText = "获取导入文件列表...";
                     break;
-                case ImportStatus.Enmu_GetImportPath:
+                case ImportStatus.PreImport:
                     statusText = "导入目录检查...";
                     break;
-                case ImportStatus.Enmu_ImportFiles:
+                case ImportStatus.Sending:
                     statusText = "拷贝文件...";
                     break;
-                case ImportStatus.Enmu_PlayProgramMd5Check:
+                case ImportStatus.ScheduleMD5Check:
                     statusText = "播放方案MD5校验...";
                     break;
-                case ImportStatus.Enmu_ReadImportConfig:
+                case ImportStatus.Setting:
                     statusText = "读取导入设置...";
                     break;
             }

@@ -110,7 +110,7 @@ namespace Nova.DrataVik.OfflinePlayProgram
     }
 
     /// <summary>
-    /// 离线导入的当前阶段；两套名字同上
+    /// 离线导入的当前阶段
     /// </summary>
     public enum ImportStatus
     {
@@ -145,15 +145,6 @@ namespace Nova.DrataVik.OfflinePlayProgram
         /// <summary>
         /// 拷贝文件
         /// </summary>
-        Sending = 7,
-
-        Enmu_GetImportPath = PreImport,
-        Enmu_ReadImportConfig = Setting,
-        Enmu_CheckVaildity = Info,
-        Enmu_PlayProgramMd5Check = ScheduleMD5Check,
-        Enmu_GetImportFileList = LoadImportFile,
-        Enmu_GetCollideFile = MediaConflict,
-        Enmu_CreateImportResultFile = InitializeImportResult,
-        Enmu_ImportFiles = Sending
+        Sending = 7
     }
 }
