@@ -6,7 +6,7 @@ using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 
-using Nova.DrataVik.TC;
+using Nova.DrataVik.MarsSite;
 using Nova.Runtime.Serialization;
 using Nova.Diagnostics;
 using Nova.Resource.Language;
@@ -94,21 +94,20 @@ namespace Nova.DrataVik.TC
             isExit = File.Exists(ConfigInfoPath);
             if (!isExit)
             {
-               // An empty info object lets the failure code still be recorded; 11 marks a missing
-               // configuration file.
+               // An empty info object lets the failure code still be recorded.
                _info = new UpdateDrataVikTCInfo();
-               this.RecordExecuateResAndStartTC(CmdExcuteRes.Fail, 11.ToString());
+               this.RecordExecuateResAndStartTC(CmdExcuteRes.Fail, ((int)UpdateFailReason.GetUpdateInfoFailed).ToString());
                return;
             }
 
             //初始化信息存储实例,加载更新信息，若更新信息为空，则退出
             // If the loaded object is not an UpdateDrataVikTCInfo, "as" yields null and the update
-            // is reported as failure 15.
+            // is reported as UpdateInfoErr.
             _info = _accessor.LoadInfo() as UpdateDrataVikTCInfo;
             if (_info == null)
             {
                 _info = new UpdateDrataVikTCInfo();
-                this.RecordExecuateResAndStartTC(CmdExcuteRes.Fail, 15.ToString());
+                this.RecordExecuateResAndStartTC(CmdExcuteRes.Fail, ((int)UpdateFailReason.UpdateInfoErr).ToString());
                 return;
             }
 
@@ -192,8 +191,7 @@ namespace Nova.DrataVik.TC
                 //若第二步重命名成功则升级成功，否则第二步回退操作
                 if (_renameTime <= RenameMaxTime)
                 {
-                    // '0'.ToString() yields "0", which is the success code.
-                    RecordExecuateResAndStartTC(CmdExcuteRes.Success, '0'.ToString());
+                    RecordExecuateResAndStartTC(CmdExcuteRes.Success, ((int)UpdateFailReason.UpdateOK).ToString());
                 }
                 else
                 {
@@ -206,16 +204,16 @@ namespace Nova.DrataVik.TC
                         this._traceSaver.AddText( "               重命名次数：" + _renameTime.ToString());
                         Thread.Sleep(3000);
                     }
-                    // Rollback tries to move MarsSite_backup back; the result is failure 12
+                    // Rollback tries to move MarsSite_backup back; the result is RenameFailed
                     // whether or not that move succeeded.
-                    this.RecordExecuateResAndStartTC(CmdExcuteRes.Fail, 12.ToString());
+                    this.RecordExecuateResAndStartTC(CmdExcuteRes.Fail, ((int)UpdateFailReason.RenameFailed).ToString());
                 }
 
             }
             else
             {
                 // The installed folder could not be moved, so nothing was changed on disk.
-                this.RecordExecuateResAndStartTC(CmdExcuteRes.Fail, 12.ToString());
+                this.RecordExecuateResAndStartTC(CmdExcuteRes.Fail, ((int)UpdateFailReason.RenameFailed).ToString());
             }
         }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Nova.DrataVik.TC;
-
 namespace Nova.DrataVik.TC
 {
     static class Program
