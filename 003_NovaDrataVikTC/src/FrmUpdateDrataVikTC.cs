@@ -77,8 +77,8 @@ namespace Nova.DrataVik.TC
             // The writer is only initialized after the Log folder is known to exist.
             this._traceSaver = new TextTraceSaver(this.UpdateLogPath, true);
 
-            bool isExit = Directory.Exists(Path.GetDirectoryName(this.UpdateLogPath));
-            if (!isExit)
+            bool isExist = Directory.Exists(Path.GetDirectoryName(this.UpdateLogPath));
+            if (!isExist)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(this.UpdateLogPath));
             }
@@ -91,8 +91,8 @@ namespace Nova.DrataVik.TC
             _accessor = new DataAccessor(FormatterCreator.CreateFormatter(FormatterCreator.FormatType.Xml), ConfigInfoPath);
 
             //判断信修修改文件是否存在，若不存在则退出
-            isExit = File.Exists(ConfigInfoPath);
-            if (!isExit)
+            isExist = File.Exists(ConfigInfoPath);
+            if (!isExist)
             {
                // An empty info object lets the failure code still be recorded.
                _info = new UpdateDrataVikTCInfo();
@@ -264,11 +264,11 @@ namespace Nova.DrataVik.TC
             {
                 // Directory.Delete without the recursive flag only accepts an empty folder, so
                 // files and subfolders are removed depth-first first.
-                string[] FileSystemEntries = System.IO.Directory.GetFileSystemEntries(dir);
+                string[] fileSystemEntries = System.IO.Directory.GetFileSystemEntries(dir);
                 //遍历所有的文件和目录     
-                for (int i = 0; i < FileSystemEntries.Length; i++)
+                for (int i = 0; i < fileSystemEntries.Length; i++)
                 {
-                    string file = FileSystemEntries[i];
+                    string file = fileSystemEntries[i];
                     if (File.Exists(file))
                         File.Delete(file);
                     else
@@ -296,8 +296,8 @@ namespace Nova.DrataVik.TC
                 for (int i = 0; i < myProc.Length; i++)
                 {
                     Debug.WriteLine(DebugInfoHead + "准备终止" + procName + "进程 ");
-                    long Err = TerminateProcess(int.Parse(myProc[i].Handle.ToString()), 0);
-                    if (Err != 0)
+                    long res = TerminateProcess(myProc[i].Handle.ToInt32(), 0);
+                    if (res != 0)
                     {
                         Debug.WriteLine(DebugInfoHead + "终止" + procName + "进程成功。");
                     }
