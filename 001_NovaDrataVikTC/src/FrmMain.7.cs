@@ -830,14 +830,14 @@ namespace Nova.DrataVik.TC
         /// and then restarts the process. If the watchdog window is absent,
         /// OnCurSoftware_DogNoExist is called first.
         /// </summary>
-        private void UIExceptionHandlerDelegate(object sender, System.Exception e, string ExceptionMsg)
+        private void UIExceptionHandlerDelegate(object sender, System.Exception e, string exceptionMsg)
         {
             ////如果软件锁进程不存在，则重新启动软件，软件
             if (Nova.Assistant.FunctionAPI.FindWindow(null, "NovaSoftwareDog") == 0)
             {
                 OnCurSoftware_DogNoExist(null);
             }
-            AddInfoToLog(LogRowHead('!') + "出现UI异常，异常信息:" + ExceptionMsg);
+            AddInfoToLog(LogRowHead('!') + "出现UI异常，异常信息:" + exceptionMsg);
             AddInfoToLog(LogRowHead('!') + "软件遇到异常即将重启");
             lock (_operareLogLockObj)
             {
@@ -851,14 +851,14 @@ namespace Nova.DrataVik.TC
             ExceptionRestart();
 
         }
-        private void NonUIExceptionHandlerDelegate(object sender, System.Exception e, string ExceptionMsg)
+        private void NonUIExceptionHandlerDelegate(object sender, System.Exception e, string exceptionMsg)
         {
             ////如果软件锁进程不存在，则重新启动软件，软件
             if (Nova.Assistant.FunctionAPI.FindWindow(null, "NovaSoftwareDog") == 0)
             {
                 OnCurSoftware_DogNoExist(null);
             }
-            AddInfoToLog(LogRowHead('!') + "出现非UI异常，异常信息:" + ExceptionMsg);
+            AddInfoToLog(LogRowHead('!') + "出现非UI异常，异常信息:" + exceptionMsg);
             AddInfoToLog(LogRowHead('!') + "软件遇到异常即将重启");
             lock (_operareLogLockObj)
             {
@@ -869,7 +869,7 @@ namespace Nova.DrataVik.TC
                 }
             }
             
-            System.Diagnostics.Debug.WriteLine(DebugInfoHead + "出现非UI异常，异常信息:" + ExceptionMsg);
+            System.Diagnostics.Debug.WriteLine(DebugInfoHead + "出现非UI异常，异常信息:" + exceptionMsg);
 
 
             ExceptionRestart();
