@@ -628,13 +628,13 @@ namespace Nova.DrataVik.TC
             List<string> canNotDeleteMediaMD5List;
             GetCanNotDeleteMediaList(canNotDeleteMediaListByPlayList, out canNotDeleteMediaList, out canNotDeleteMediaMD5List);
 
-            List<string> abc = new List<string>();
+            List<string> protectedMediaList = new List<string>();
             // The media listing is taken before the download check below. Files added after this
             // point are not considered this round.
             string[] mdPath = Directory.GetFiles(_sysData.MediaDownLoadPath);
 
             //加入防删除列表
-            abc.AddRange(canNotDeleteMediaList);
+            protectedMediaList.AddRange(canNotDeleteMediaList);
 
             #endregion
 
@@ -687,9 +687,9 @@ namespace Nova.DrataVik.TC
             {
                 // The media file is skipped if any protected path equals it exactly. The
                 // comparison is case-sensitive.
-                foreach (string ndlist in abc)
+                foreach (string protectedPath in protectedMediaList)
                 {
-                    if (mdfile != ndlist)
+                    if (mdfile != protectedPath)
                     {
                         continue;
                     }
