@@ -352,9 +352,9 @@ namespace Nova.DrataVik.TC
                 // dates, only for modes other than Real and Periodic. A missing field, a bad URI
                 // or a bad date ends in the catch below and is reported as InvalidPara.
                 args = cmdStr.Split('+');
-                logUri = new Uri(args[0]);
-                userName = args[1];
-                password = args[2];
+                logUri = new Uri(args[(int)UpLoadLogCmdParaIndex.logUri]);
+                userName = args[(int)UpLoadLogCmdParaIndex.userName];
+                password = args[(int)UpLoadLogCmdParaIndex.password];
 
                 if (cmd.CommandMode == Nova.DrataVik.Common.CmdModeTypes.Real)
                 {
@@ -371,8 +371,8 @@ namespace Nova.DrataVik.TC
                 }
                 else
                 {
-                    startTime = DateTime.Parse(args[3]);
-                    endTime = DateTime.Parse(args[4]);
+                    startTime = DateTime.Parse(args[(int)UpLoadLogCmdParaIndex.startTime]);
+                    endTime = DateTime.Parse(args[(int)UpLoadLogCmdParaIndex.endTime]);
                     // A reversed date range is rejected with InvalidPara, and the command is
                     // removed instead of retried.
                     if (endTime < startTime)

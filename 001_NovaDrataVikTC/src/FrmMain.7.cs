@@ -97,10 +97,10 @@ namespace Nova.DrataVik.TC
 
                 // A missing field or a non-numeric interval throws here, and the catch block below
                 // handles it.
-                int CaptureInterval = int.Parse(cmdParaArr[0]);
+                int CaptureInterval = int.Parse(cmdParaArr[(int)ScreenShotPeriodSetParaIndex.period]);
                 //监控内容的捕获周期命令以2表示
-                string bScreenIsCapture = cmdParaArr[1];
-                string bCameraIsCapture = cmdParaArr[2];
+                string bScreenIsCapture = cmdParaArr[(int)ScreenShotPeriodSetParaIndex.desktopShot];
+                string bCameraIsCapture = cmdParaArr[(int)ScreenShotPeriodSetParaIndex.cameraShot];
 
                 replyPar = CaptureInterval.ToString();
                 // replyPar is built before any setting changes. For a "2" field it therefore
