@@ -89,20 +89,18 @@ namespace Nova.DrataVik.TC
                 bool bScreenCapture = true;
                 bool bCameraCapture = true;
 
-                string CmdPara = cmd.CommandPara;
-
                 //读取命令参数信息 拍照周期 ：屏幕设置 ： 摄像头设置
                 char[] separator = { '+' };
-                string[] cmdParaArr = CmdPara.Split(separator);
+                string[] cmdParaArr = cmd.CommandPara.Split(separator);
 
                 // A missing field or a non-numeric interval throws here, and the catch block below
                 // handles it.
-                int CaptureInterval = int.Parse(cmdParaArr[(int)ScreenShotPeriodSetParaIndex.period]);
+                int captureInterval = int.Parse(cmdParaArr[(int)ScreenShotPeriodSetParaIndex.period]);
                 //监控内容的捕获周期命令以2表示
                 string bScreenIsCapture = cmdParaArr[(int)ScreenShotPeriodSetParaIndex.desktopShot];
                 string bCameraIsCapture = cmdParaArr[(int)ScreenShotPeriodSetParaIndex.cameraShot];
 
-                replyPar = CaptureInterval.ToString();
+                replyPar = captureInterval.ToString();
                 // replyPar is built before any setting changes. For a "2" field it therefore
                 // echoes the state that was stored before this command.
                 if (bScreenIsCapture == "2")
@@ -145,7 +143,7 @@ namespace Nova.DrataVik.TC
                     _sysData.CameraCaptureInfo = new IpCameraCaptureInfo();
                 }
                 //设置截图周期
-                _sysData.CameraCaptureInfo.CaptureInterval = CaptureInterval;
+                _sysData.CameraCaptureInfo.CaptureInterval = captureInterval;
                 /////////////本地监控图片上传路径////////////////////////// 
                 string username = "";
                 string pwd = "";
@@ -184,7 +182,7 @@ namespace Nova.DrataVik.TC
                 //for screen
                 if (bScreenIsCapture != "2" 
                     && bScreenCapture != _sysData.CameraCaptureInfo.IsScreenCapture 
-                    ||_sysData.CameraCaptureInfo.CaptureInterval != CaptureInterval)
+                    ||_sysData.CameraCaptureInfo.CaptureInterval != captureInterval)
                 {
                     _sysData.CameraCaptureInfo.IsScreenCapture = bScreenCapture;
                     _ucCameraInfo.IniCameraCaptureInfo = _sysData.CameraCaptureInfo;
@@ -197,7 +195,7 @@ namespace Nova.DrataVik.TC
                         return true;
                 if (bCameraIsCapture != "2"
                     && bCameraCapture != _sysData.CameraCaptureInfo.IsCameraCapture ||
-                    _sysData.CameraCaptureInfo.CaptureInterval != CaptureInterval)
+                    _sysData.CameraCaptureInfo.CaptureInterval != captureInterval)
                 {
                     // Saved before the user control is refreshed, so the control re-reads stored
                     // values that already include the new camera flag.
