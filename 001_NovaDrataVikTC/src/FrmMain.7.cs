@@ -297,9 +297,9 @@ namespace Nova.DrataVik.TC
         private delegate bool VpnCreateOrConnectionDel(  
             bool bDeleteVPN,
 
-            string IPToPing ,
-            string VPNName,
-            string UserName,
+            string ipToPing ,
+            string vpnName,
+            string userName,
             string pwd,
             string userIdentifier);
 
@@ -311,9 +311,9 @@ namespace Nova.DrataVik.TC
         /// </summary>
         private bool VPNCreateOrConnection(
             bool bDeleteVPN, 
-            string IPToPing, 
-            string VPNName,
-            string UserName,
+            string ipToPing, 
+            string vpnName,
+            string userName,
             string pwd,
             string userIdentifier)
         {
@@ -337,9 +337,9 @@ namespace Nova.DrataVik.TC
                     System.Threading.Thread.Sleep(1000);
                 }
 
-                _vpnHelper.IPToPing = IPToPing;
-                _vpnHelper.VPNName = VPNName;
-                _vpnHelper.UserName = UserName + "@" + userIdentifier;
+                _vpnHelper.IPToPing = ipToPing;
+                _vpnHelper.VPNName = vpnName;
+                _vpnHelper.UserName = userName + "@" + userIdentifier;
                 _vpnHelper.PassWord = pwd;
 
 
@@ -349,7 +349,7 @@ namespace Nova.DrataVik.TC
 
                 if (!bCon)
                 {
-                    AddInfoToLog("VPN连接失败，参数：" + IPToPing + "," + userIdentifier);
+                    AddInfoToLog("VPN连接失败，参数：" + ipToPing + "," + userIdentifier);
                     _vpnConnectStatus = VpnConnectStatus.ConnectionFail;
                     return false;
                 }

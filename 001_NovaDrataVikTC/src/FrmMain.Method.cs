@@ -257,17 +257,17 @@ namespace Nova.DrataVik.TC
 
         #region VPN相关函数
 
-        #region bool HeartBeatMigrationVpnConnection(int WaitingSeconds)
+        #region bool HeartBeatMigrationVpnConnection(int waitingSeconds)
         //创建VpnConnection的函数
-        private bool HeartBeatMigrationVpnConnection(int WaitingSeconds, string WebUrl, string Pwd, string UserName)
+        private bool HeartBeatMigrationVpnConnection(int waitingSeconds, string webUrl, string pwd, string userIdentifier)
         {
-            if (!VPNCreateOrConnection(true, WebUrl, VpnName, this._sysData.MacAddress, Pwd, UserName))
+            if (!VPNCreateOrConnection(true, webUrl, VpnName, this._sysData.MacAddress, pwd, userIdentifier))
             {
                 return false;
             }
 
             //等待VPN连接成功
-            int count = WaitingSeconds * 1000 / 100;
+            int count = waitingSeconds * 1000 / 100;
             for (int i = 0; i < count; i++)
             {
                 // The loop sleeps only while the status is still Connectioning. Any other status
