@@ -535,10 +535,10 @@ namespace Nova.DrataVik.TC
             }
 
             //"失败"
-            string strOK = "失败";         
+            string strFail = "失败";         
             if (this._infoTable != null && this._infoTable.Contains("Fail".ToLower()))
             {
-                strOK = (string)this._infoTable["Fail".ToLower()];
+                strFail = (string)this._infoTable["Fail".ToLower()];
             }
 
             //读取硬件状态文件。
@@ -547,7 +547,7 @@ namespace Nova.DrataVik.TC
             {
                 AddInfoToLog(LogRowHead(' ') + "硬件状态文件路径为null"  );
                 this._readStatusRes = false;
-                this._ucTerminateInfo.ReadStatusRes = strOK;
+                this._ucTerminateInfo.ReadStatusRes = strFail;
                 this._ucTerminateInfo.LastReadStatusTime = System.DateTime.Now;
                 readTime = DateTime.UtcNow;
 
@@ -573,7 +573,7 @@ namespace Nova.DrataVik.TC
             {
                 AddInfoToLog(LogRowHead('　') + "硬件状态文件路径为空");
                 this._readStatusRes = false;
-                this._ucTerminateInfo.ReadStatusRes = strOK;
+                this._ucTerminateInfo.ReadStatusRes = strFail;
                 readTime = this._lastStatusTime.ToUniversalTime();
 
                 if (this._sysData.NextUploadMonitorTime.CompareTo(System.DateTime.Now) > 0)
@@ -585,13 +585,13 @@ namespace Nova.DrataVik.TC
             }
 
             //"成功"
-            string strOK_1 = "成功";      
+            string strSuccess = "成功";      
             if (this._infoTable != null && this._infoTable.Contains("Success".ToLower()))
             {
-                strOK_1 = (string)this._infoTable["Success".ToLower()];
+                strSuccess = (string)this._infoTable["Success".ToLower()];
             }
             this._readStatusRes = true;
-            this._ucTerminateInfo.ReadStatusRes = strOK_1;
+            this._ucTerminateInfo.ReadStatusRes = strSuccess;
 
             bool isNeedUploadMonitorInfo = false;
             // Alarm thresholds can force an upload before the hourly time. If parsing them fails,
