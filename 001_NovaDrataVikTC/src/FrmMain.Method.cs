@@ -486,12 +486,12 @@ namespace Nova.DrataVik.TC
             try
             {
                 //获取本机ip
-                IPHostEntry IPy = Dns.GetHostEntry(Dns.GetHostName());
+                IPHostEntry hostEntry = Dns.GetHostEntry(Dns.GetHostName());
                 IPAddress[] ips;
-                ips = IPy.AddressList;
+                ips = hostEntry.AddressList;
                 // Only the first IPv4 address is used. If there is none, or the lookup throws, the
                 // last known _localIp is returned.
-                for (int i = 0; i < IPy.AddressList.Length; i++)
+                for (int i = 0; i < hostEntry.AddressList.Length; i++)
                 {
                     if (ips[i].AddressFamily == AddressFamily.InterNetwork)
                     {
