@@ -474,9 +474,8 @@ namespace Nova.DrataVik.TC
                     {
                         continue;
                     }
-                    // The value must parse as a byte (0–255), otherwise the catch logs and skips.
                     // The same index is used for every schedule in the current month.
-                    _iHwHelper.SetGlobalBrightness(null, byte.Parse(_brightnessScheduleInfoList[n].BrightnessList[index].Brightness.ToString()));
+                    _iHwHelper.SetGlobalBrightness(null, _brightnessScheduleInfoList[n].BrightnessList[index].Brightness);
                 }
             }
             catch (Exception err)
