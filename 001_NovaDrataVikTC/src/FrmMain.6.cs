@@ -182,7 +182,7 @@ namespace Nova.DrataVik.TC
 
             // Controller type 1 has no screen-info file, so the command is answered NotSupport at
             // once with no retry.
-            if (_sysData.HwController == 1)
+            if (_sysData.HwController == (int)HwControllerType.SecondHwController)
             {
                 this.AddInfoToLog(LogRowHead('@') + "当前为N200控制系统，屏体信息不存在");
                 replyCmd = new Nova.DrataVik.MarsSite.ReplyCommand(cmd.CommandId, Nova.DrataVik.Common.CmdResInfo.NotSupport, "");
@@ -296,7 +296,7 @@ namespace Nova.DrataVik.TC
             AssemblyName assem;
             // Controller type 1 reads its version from ServerPath and other controllers read it
             // from MarsServerFileName. Without that server program the controller part is empty.
-            string serverFile = _sysData.HwController == 1 ? this.ServerPath : this.MarsServerFileName;
+            string serverFile = _sysData.HwController == (int)HwControllerType.SecondHwController ? this.ServerPath : this.MarsServerFileName;
             if (File.Exists(serverFile))
             {
                 assem = AssemblyName.GetAssemblyName(serverFile);
