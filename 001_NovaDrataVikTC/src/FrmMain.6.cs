@@ -729,7 +729,7 @@ namespace Nova.DrataVik.TC
             try
             {
                 //亮灭灯没有初始化成功
-                if (_iHwHelper == null || _connectEquipProxyResult != 0)
+                if (_iHwHelper == null || _connectEquipProxyResult != (int)DetectPointFailInfo.ConnectToEquipSucceed)
                 {
                     CheckIfCanRetry(cmd, "", 5);
                     return;
