@@ -369,7 +369,6 @@ namespace Nova.DrataVik.TC
 
         }
         #endregion
-        #region 12
         private const int LogHeadCharacterCount = 10;
 
         private System.Windows.Forms.DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
@@ -411,7 +410,6 @@ namespace Nova.DrataVik.TC
             /// </summary>
             ClearUnPlaying
         };
-        #endregion
 
         private delegate void DetectPointDelegate(Nova.DrataVik.MarsSite.RequestCommand cmd);
 
