@@ -510,7 +510,7 @@ namespace Nova.DrataVik.TC
                 || _sysData.MacAddress != _ucConfigTerminate.MacAddress)
                 {//比较强制的下载文件请求到新服务器上
                     //将各种需求上传类型的md5值置为文件值
-                    bool value = _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.TerminalTransfered.ToString(), false,"");
+                    _xmlLocalDemandTypeFile.AddDemandType(DemandTypes.TerminalTransfered.ToString(), false,"");
                     _sysData.IsUploadAlarmInfo = true;
                     SaveSysConfigData();
                     try
