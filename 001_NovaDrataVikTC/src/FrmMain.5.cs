@@ -55,7 +55,7 @@ namespace Nova.DrataVik.TC
             string backUpLogServerUserName = "";
             string backUpLogServerPwd = "";
             // If the configured upload directory does not give both home and backup server
-            // settings, a CommandParaInvalid demand is recorded and the check is tried again in 30
+            // settings, a DownloadLogDirRead demand is recorded and the check is tried again in 30
             // minutes.
             if (!IsCmdParaInvalidUploadDirSet(_sysData.UploadDir, out homeUploadServerPath, out homeLogServerUserName, out homeLogServerPwd,
                 out backUpLogServerPath, out backUpLogServerUserName, out backUpLogServerPwd))
