@@ -546,29 +546,28 @@ namespace Nova.DrataVik.TC
         /// <summary>
         /// 当屏出现异常时，获取相应的点位与告警内容
         /// </summary>
-        /// <param name="Point">相应点位的位置信息</param>
-        /// <param name="AlarmContent">告警内容</param>
+        /// <param name="point">相应点位的位置信息</param>
+        /// <param name="alarmContent">告警内容</param>
         /// <returns></returns>
-        private bool GetQueryResultIfExcept(string AlarmContent, out string Point)
+        private bool GetQueryResultIfExcept(string alarmContent, out string point)
         {
-            Point = string.Empty;
+            point = string.Empty;
             bool result = false;
             try
             {
                 #region 增加对电源、温湿度客显的支持
                 // Temperature, humidity and power alarms need no lookup. Their content is returned
                 // as the point itself.
-                if ((AlarmContent.Contains("温度")) || AlarmContent.Contains("湿度")
-                    || AlarmContent.Contains("电源"))
+                if ((alarmContent.Contains("温度")) || alarmContent.Contains("湿度")
+                    || alarmContent.Contains("电源"))
                 {
 
-                    string tmpAlarm = AlarmContent;
-                    Point = tmpAlarm;
+                    point = alarmContent;
                     return true;
                 }
                 #endregion
 
-                SqlParameter[] paras = { new SqlParameter("@AlarmContent", AlarmContent) };
+                SqlParameter[] paras = { new SqlParameter("@AlarmContent", alarmContent) };
                 //这里的字段列明要与下面数据表列明对应
                 string[] dic = { "SenderIndex", "Port", "ConnectIndex", "ModuleRow", "ModuleCol", "DisplayRow", "DisplayCol", "ExAlarmType" };
                 DataSet mySet = new DataSet();
@@ -583,7 +582,7 @@ namespace Nova.DrataVik.TC
                             // in the order listed. For example, 0, 1, 2 … give "012…".
                             for (int i = 0; i < dic.Length; i++)
                             {
-                                Point += mySet.Tables[0].Rows[0][dic[i]].ToString().Trim();
+                                point += mySet.Tables[0].Rows[0][dic[i]].ToString().Trim();
                             }
                             result = true;
                         }//end if (mySet.Tables[0].Rows.Count>0)
