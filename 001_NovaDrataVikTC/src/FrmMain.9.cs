@@ -667,7 +667,7 @@ namespace Nova.DrataVik.TC
         private bool IsTemperatureHumidity(List<AlarmInfo> alInfoList, MonitorAlarmConfigInfo alarmPara)
         {
             int humidity = 0;
-            int Temperature = 0;
+            int temperature = 0;
             for (int k = 0; k < alInfoList.Count; k++)
             {
                 // Any alarm other than temperature or humidity means mail must be sent, so the
@@ -682,13 +682,13 @@ namespace Nova.DrataVik.TC
                 }
                 if (alInfoList[k].Type == AlarmTypes.bwatemp_h || alInfoList[k].Type == AlarmTypes.bwatemp_h_exit)
                 {
-                    Temperature++;
+                    temperature++;
                 }
             }
             // Mail is held back only while both counts stay under their thresholds. With both
             // AlarmCount values at 3, two humidity alarms and one temperature alarm return false.
             // A third humidity alarm returns true.
-            if (humidity < alarmPara.HumidityAlarm.AlarmCount && Temperature < alarmPara.TempeAlarm.AlarmCount)
+            if (humidity < alarmPara.HumidityAlarm.AlarmCount && temperature < alarmPara.TempeAlarm.AlarmCount)
             {
                 return false;
             }
@@ -708,7 +708,7 @@ namespace Nova.DrataVik.TC
             // Each port's entry is one more than the highest SenderIndex seen on it. Indexes 0 and
             // 2 give 3. Ports with no monitor data get no entry. The scan restarts from -1 for
             // every port.
-            int Index = -1;
+            int maxSenderIndex = -1;
             dicSendIndexdic = new Dictionary<string, int>();
 
             List<byte> comportlist = new List<byte>();
@@ -716,16 +716,16 @@ namespace Nova.DrataVik.TC
             {
                 foreach (string scanmonitordataKey in comportNumScanMonitorDicDic[comNum].Keys)
                 {
-                    if (comportNumScanMonitorDicDic[comNum][scanmonitordataKey].SBRegionInfo.SenderIndex > Index)
+                    if (comportNumScanMonitorDicDic[comNum][scanmonitordataKey].SBRegionInfo.SenderIndex > maxSenderIndex)
                     {
-                        Index = comportNumScanMonitorDicDic[comNum][scanmonitordataKey].SBRegionInfo.SenderIndex;
+                        maxSenderIndex = comportNumScanMonitorDicDic[comNum][scanmonitordataKey].SBRegionInfo.SenderIndex;
                     }
                 }
-                if (Index != -1)
+                if (maxSenderIndex != -1)
                 {
-                    dicSendIndexdic.Add(comNum, Index + 1);
+                    dicSendIndexdic.Add(comNum, maxSenderIndex + 1);
                 }
-                Index = -1;
+                maxSenderIndex = -1;
             }
             // The result is always true.
             return true;
@@ -741,8 +741,8 @@ namespace Nova.DrataVik.TC
             }
 
 
-            string ScreenInfoFilePath = _iHwHelper.LedScreenInfoName;
-            if (ScreenInfoFilePath == null || !File.Exists(ScreenInfoFilePath))
+            string screenInfoFilePath = _iHwHelper.LedScreenInfoName;
+            if (screenInfoFilePath == null || !File.Exists(screenInfoFilePath))
             {
                 AddInfoToLog(LogRowHead('@') + "ThirdLedDisplayInfoCompression屏体信息文件不存在");
                 return false;
@@ -751,13 +751,13 @@ namespace Nova.DrataVik.TC
             // The layout file is zipped, read back as bytes, sent through a hex string and
             // unzipped again before parsing. If zipping or unzipping fails, the result is false
             // and the output stays null.
-            if (_zipFile.ZipFiles(ScreenInfoFilePath, ZipScreenInfoFilePath))
+            if (_zipFile.ZipFiles(screenInfoFilePath, ZipScreenInfoFilePath))
             {
                 string result = "";
-                using (FileStream FS = File.OpenRead(ZipScreenInfoFilePath))
+                using (FileStream fs = File.OpenRead(ZipScreenInfoFilePath))
                 {
-                    byte[] bytes = new byte[FS.Length];
-                    FS.Read(bytes, 0, bytes.Length); result = Converts.ByteArrayToHexStringWithoutBlank(bytes);
+                    byte[] bytes = new byte[fs.Length];
+                    fs.Read(bytes, 0, bytes.Length); result = Converts.ByteArrayToHexStringWithoutBlank(bytes);
                     AddInfoToLog(LogRowHead(' ') + "屏体信息数据长度：" + result.Length);
                 }
                 byte[] intputByte = Converts.HexStringWithoutBlankToByteArray(result);
