@@ -602,20 +602,20 @@ namespace Nova.DrataVik.TC
             return result;
         }
 
-        private bool GetPosition(Dictionary<string, List<ILEDDisplayInfo>> LedInfoDic, string keys, string ScannerMonitorDataKey, out Point p)
+        private bool GetPosition(Dictionary<string, List<ILEDDisplayInfo>> ledInfoDic, string keys, string scannerMonitorDataKey, out Point p)
         {
             p = new Point(0, 0);
             try
             {
                 // A match returns at once with the first scan board whose key matches.
-                for (int k = 0; k < LedInfoDic.Count; k++)  //增加对调联卡的支持
+                for (int k = 0; k < ledInfoDic.Count; k++)  //增加对调联卡的支持
                 {
-                    for (int i = 0; i < LedInfoDic[keys].Count; i++)
+                    for (int i = 0; i < ledInfoDic[keys].Count; i++)
                     {
-                        ILEDDisplayInfo ILEDDisplayInfoIten = LedInfoDic[keys][i];
-                        if (ILEDDisplayInfoIten is SimpleLEDDisplayInfo)
+                        ILEDDisplayInfo ledDisplayInfo = ledInfoDic[keys][i];
+                        if (ledDisplayInfo is SimpleLEDDisplayInfo)
                         {
-                            SimpleLEDDisplayInfo m_SimpleLEDDisplayInfo = ILEDDisplayInfoIten as SimpleLEDDisplayInfo;
+                            SimpleLEDDisplayInfo m_SimpleLEDDisplayInfo = ledDisplayInfo as SimpleLEDDisplayInfo;
 
                             for (int col = 0; col < m_SimpleLEDDisplayInfo.ScanBdCols; col++)
                             {
@@ -624,8 +624,8 @@ namespace Nova.DrataVik.TC
                                     ScanBoardRegionInfo m_ScanBoardRegionInfo = m_SimpleLEDDisplayInfo[col, row];
                                     // Keys have the form SenderIndex-PortIndex-ConnectIndex, such
                                     // as "0-1-3", and must match the format the monitor data uses.
-                                    string DataKey = m_ScanBoardRegionInfo.SenderIndex + "-" + m_ScanBoardRegionInfo.PortIndex + "-" + m_ScanBoardRegionInfo.ConnectIndex;
-                                    if (ScannerMonitorDataKey == DataKey)
+                                    string dataKey = m_ScanBoardRegionInfo.SenderIndex + "-" + m_ScanBoardRegionInfo.PortIndex + "-" + m_ScanBoardRegionInfo.ConnectIndex;
+                                    if (scannerMonitorDataKey == dataKey)
                                     {
                                         // The position is 1-based with X = row and Y = column. For
                                         // example, col 2 and row 0 give the point (1, 3).
@@ -635,17 +635,17 @@ namespace Nova.DrataVik.TC
                                 }
                             }
                         }
-                        if (ILEDDisplayInfoIten is StandardLEDDisplayInfo)
+                        if (ledDisplayInfo is StandardLEDDisplayInfo)
                         {
-                            StandardLEDDisplayInfo m_StandardLEDDisplayInfo = ILEDDisplayInfoIten as StandardLEDDisplayInfo;
+                            StandardLEDDisplayInfo m_StandardLEDDisplayInfo = ledDisplayInfo as StandardLEDDisplayInfo;
 
                             for (int col = 0; col < m_StandardLEDDisplayInfo.ScanBoardCols; col++)
                             {
                                 for (int row = 0; row < m_StandardLEDDisplayInfo.ScanBoardRows; row++)
                                 {
                                     ScanBoardRegionInfo m_ScanBoardRegionInfo = m_StandardLEDDisplayInfo[col, row];
-                                    string DataKey = m_ScanBoardRegionInfo.SenderIndex + "-" + m_ScanBoardRegionInfo.PortIndex + "-" + m_ScanBoardRegionInfo.ConnectIndex;
-                                    if (ScannerMonitorDataKey == DataKey)
+                                    string dataKey = m_ScanBoardRegionInfo.SenderIndex + "-" + m_ScanBoardRegionInfo.PortIndex + "-" + m_ScanBoardRegionInfo.ConnectIndex;
+                                    if (scannerMonitorDataKey == dataKey)
                                     {
                                         p = new Point(row + 1, col + 1);
                                         return true;
