@@ -678,7 +678,6 @@ namespace Nova.DrataVik.TC
             sb.Append(capability);
             sb.Append('+');
 
-            sb.ToString();
             return sb.ToString();
         }
         #endregion private string ReadComputerStatus()
