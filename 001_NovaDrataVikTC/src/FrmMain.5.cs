@@ -27,7 +27,7 @@ namespace Nova.DrataVik.TC
             // below leaves the daily schedule in place unless it sets another interval.
             SetUploadLogTimerInterval();
 
-            if ((_sysData.PlayLogUploadState == false))
+            if (_sysData.PlayLogUploadState == false)
             {
                 return;
             }

@@ -230,7 +230,7 @@ namespace Nova.DrataVik.TC
                 {
                     cameraID1 = _sysData.CameraCaptureInfo.CameraInfoList[0].ID;
                 }
-                if ((_sysData.CameraCaptureInfo.CameraInfoList.Count >= 2))
+                if (_sysData.CameraCaptureInfo.CameraInfoList.Count >= 2)
                 {
                     cameraID1 = _sysData.CameraCaptureInfo.CameraInfoList[0].ID;
                     cameraID2 = _sysData.CameraCaptureInfo.CameraInfoList[1].ID;
