@@ -506,8 +506,7 @@ namespace Nova.DrataVik.TC
             // playlist的媒体保护列表
             foreach (string fpath in canNotDeleteMediaListByPlayList)
             {
-                string tmpPath = fpath;
-                canNotDeleteMediaList.Add(tmpPath);
+                canNotDeleteMediaList.Add(fpath);
             }
 
             bool readSucceed = false;
@@ -530,10 +529,9 @@ namespace Nova.DrataVik.TC
 
             foreach (string playpath in playList)
             {
-                string tmpPath = playpath;
                 // Protected entries are rebuilt as MediaDownLoadPath plus the file name, so they
                 // compare equal to the paths from Directory.GetFiles.
-                canNotDeleteMediaList.Add(Path.Combine(_sysData.MediaDownLoadPath, Path.GetFileName(tmpPath)));
+                canNotDeleteMediaList.Add(Path.Combine(_sysData.MediaDownLoadPath, Path.GetFileName(playpath)));
             }
         }
 
