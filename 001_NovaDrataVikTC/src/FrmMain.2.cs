@@ -245,7 +245,7 @@ namespace Nova.DrataVik.TC {
 					_connectEquipProxyResult = _iHwHelper.ConnectEquipProxy(MarsServerProcessName, MarsServerFileName);
 				}
 
-				if (_connectEquipProxyResult != 0) {
+				if (_connectEquipProxyResult != (int)DetectPointFailInfo.ConnectToEquipSucceed) {
 					// The connect attempt failed, so retry on a pool thread every 10000 ms
 					// starting at once; the first tick runs immediately. The tick stops itself
 					// only after a successful connect.
@@ -290,7 +290,7 @@ namespace Nova.DrataVik.TC {
 					_connectEquipProxyResult = _iHwHelper.ConnectEquipProxy(MarsServerProcessName, MarsServerFileName);
 				}
 
-				if (_connectEquipProxyResult != 0) {
+				if (_connectEquipProxyResult != (int)DetectPointFailInfo.ConnectToEquipSucceed) {
 					return;
 				}
 				
